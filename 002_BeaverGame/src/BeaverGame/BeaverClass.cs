@@ -1,0 +1,7 @@
+namespace BeaverGame
+{
+    /// <summary>
+    /// Roles a unit can take.
+    /// </summary>
+    public enum BeaverClass { SOLDIER, OVERSEER, REPAIR };
+}

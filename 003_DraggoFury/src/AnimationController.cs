@@ -1,0 +1,359 @@
+using System;
+using System.Collections.Generic;
+using FlatRedBall;
+using FlatRedBall.Input;
+using FlatRedBall.Graphics.Animation;
+using FlatRedBall.Graphics.Particle;
+using FlatRedBall.Utilities;
+using FlatRedBall.Debugging;
+using FlatRedBall.Graphics;
+using FlatRedBall.Gui;
+using System.Xml.Serialization;
+using FlatRedBall.Graphics.Model;
+using FlatRedBall.Math.Geometry;
+using FlatRedBall.Math.Splines;
+using FlatRedBall.Math.Collision;
+using System.Runtime.CompilerServices;
+using FlatRedBall.AI.Pathfinding;
+using DraggoFury;
+using DraggoFury.Entities;
+using DraggoFury.AI;
+using FlatRedBall.IO;
+using FlatRedBall.Math;
+using FlatRedBall.Content.Polygon;
+using FlatRedBall.Content.AI.SteeringBehaviors;
+using FlatRedBall.Audio;
+using FlatRedBall.TileCollisions;
+
+/// <summary>
+/// Tracks spawned entities in per-kind lists and resolves the player ship's collisions against them
+/// each frame. The ship is static, so every instance of this class works on the same one.
+/// </summary>
+public sealed class AnimationController
+{
+    ScreenBase screen;
+    public EventHandler EntitySpawned;
+    public string spawnName;
+    public GameplayScreen currentScreen;
+    public List<AxisAlignedRectangle> BlockingRectangles;
+    public PositionedObjectList<Barrel> Barrels;
+    private IProcessor levelContext;
+    private PositionedObjectList<Enemy> actors = new PositionedObjectList<Enemy>();
+    private PositionedObjectList<IOptionTarget> hazards = new PositionedObjectList<IOptionTarget>();
+    private PositionedObjectList<Enemy> fireTargets = new PositionedObjectList<Enemy>();
+    private PositionedObjectList<CursorEmitter> emitters = new PositionedObjectList<CursorEmitter>();
+    public PositionedObjectList<Actor> turrets = new PositionedObjectList<Actor>();
+    private PositionedObjectList<Pirate> pirates = new PositionedObjectList<Pirate>();
+    private PositionedObjectList<Launcher> launchers = new PositionedObjectList<Launcher>();
+    public List<Platform> platforms = new List<Platform>();
+    public AnimationController()
+    {
+    }
+    public IProcessor GetLevelContext()
+    {
+        return levelContext;
+    }
+    public void SetLevelContext( IProcessor value)
+    {
+        levelContext = value;
+    }
+    static ExitMode playerShip;
+    public static  ExitMode GetPlayerShip ()
+    {
+        return playerShip;
+    }
+    public static  void SetPlayerShip( ExitMode value)
+    {
+        playerShip = value;
+    }
+    public PositionedObjectList<Enemy> GetActors()
+    {
+        return actors;
+    }
+    /// <summary>
+    /// Builds T through a constructor that takes one string, sets its position and adds it to every
+    /// list whose type it matches. An Actor, for example, goes into actors, fireTargets and
+    /// turrets. Any exception is logged and null is returned, so callers must check for null.
+    /// </summary>
+    public T SpawnEntity<T>(float value1, float value2, string value3) where T : Enemy, new()
+    {
+        T eb = null;
+        try
+        {
+            // spawnName, when not null, wins over value3 for every spawn.
+            eb = (T)System.Activator.CreateInstance(typeof(T),  new object[]{spawnName ?? value3});
+            eb.X = value1;
+            eb.Y = value2;
+            eb.ju(this);
+            actors.Add(eb);
+            if (eb is Platform)
+            {
+                platforms.Add(eb as Platform);
+            }
+            if (eb is IOptionTarget)
+            {
+                hazards.Add(eb as IOptionTarget);
+            }
+            if (eb is Actor || eb is Projectile)
+            {
+                AddFireTarget(eb);
+            }
+            if ( eb is Actor)
+            {
+                (eb as Actor).ph(GetPlayerShip());
+                turrets.Add(eb as Actor);
+            }
+            if (eb is CursorEmitter)
+            {
+                emitters.Add(eb as CursorEmitter);
+            }
+            if (eb is Launcher)
+            {
+                launchers.Add(eb as Launcher);
+            }
+            if (eb is Pirate)
+            {
+                pirates.Add(eb as Pirate);
+            }
+            // Raised only after the entity is in all of its lists, with null as the event args.
+            if (EntitySpawned != null)
+            {
+                EntitySpawned(eb, null);
+            }
+            return eb;
+        }
+        catch (Exception err)
+        {
+            ErrorReporter.LogError(err);
+        }
+        return null;
+    }
+    public PositionedObjectList<Launcher> GetLaunchers()
+    {
+        return launchers;
+    }
+    public void AddFireTarget(Enemy value)
+    {
+        fireTargets.Add(value);
+    }
+    /// <summary>
+    /// Walks backwards so that removing the current entry during the loop does not skip the ones
+    /// still to be checked.
+    /// </summary>
+    public void ResolveHazardHits(ExitMode draggo)
+    {
+        for (int i = hazards.Count - 1; i >= 0; i--)
+        {
+            IOptionTarget c = hazards[i];
+            if (draggo.vn(c.byk()))
+            {
+                c.__ne90e98a6dc39435af877e96b(draggo);
+            }
+        }
+    }
+    /// <summary>
+    /// Does nothing until a player ship is set. Each state flag is cleared first and set again only
+    /// by a collision this frame, so it never carries over from the last frame.
+    /// </summary>
+    public void UpdateCollisions(List<AxisAlignedRectangle> boundaries, PositionedObjectList<MovingBlock> fans, PositionedObjectList<Rope> pushableRectangles, List<Polygon> polygons)
+    {
+        if (GetPlayerShip () == null)
+        {
+            return;
+        }
+        GetPlayerShip().vq(false);
+        if (platforms != null)
+        {
+            foreach (Platform particleEmitter in platforms)
+            {
+                if (particleEmitter.ady)
+                {
+                    GetPlayerShip().vq(true);
+                }
+            }
+        }
+        GetPlayerShip().vp(false);
+        CollideWithBoundaries (boundaries, polygons);
+        // Ropes and fans are checked only while the ship is moving down; while it rises or holds
+        // still it passes through them.
+        if (GetPlayerShip().YVelocity < 0)
+        {
+            foreach (Rope pushableRectangle in pushableRectangles)
+            {
+                pushableRectangle.nk(GetPlayerShip());
+            }
+            foreach (MovingBlock fan in  fans)
+            {
+                if (fan.cbw().CollideAgainstBounce(GetPlayerShip().byk(), 1, 0, 0))
+                {
+                    // Landing on a fan carries the ship along at the fan's horizontal speed.
+                    GetPlayerShip().XVelocity = fan.XVelocity;
+                    GetPlayerShip().vp(true);
+                }
+            }
+        }
+        foreach (CursorEmitter buoyantObject in emitters)
+        {
+            if (GetPlayerShip().vn(buoyantObject.byk()))
+            {
+                buoyantObject.cnt();
+            }
+        }
+        foreach (Launcher cannon in launchers)
+        {
+            cannon.Activity();
+            // Every cannon ball is tested against every turret. When several balls hit the same
+            // turret, the last one tested is the one kept.
+            foreach (Sprite drool in cannon.cen())
+            {
+                foreach (Actor pirate in turrets)
+                {
+                    if (pirate.byk().CollideAgainstMove(drool.CollisionCircle, 0, 1))
+                    {
+                        pirate.HitByCannonBall = drool;
+                    }
+                }
+            }
+        }
+        foreach (Pirate pirate in pirates)
+        {
+            // Backwards because caught balls are removed inside the loop. Each ball caught gives
+            // default ammo once.
+            for (int i = pirate.AllEmittedBalls.Count - 1; i > -1; i--)
+            {
+                Sprite ball = pirate.AllEmittedBalls[i];
+                if (GetPlayerShip().vn(ball.CollisionCircle))
+                {
+                    AddDefaultAmmo();
+                    pirate.AllEmittedBalls.Remove(ball);
+                }
+            }
+        }
+        ResolveHazardHits(GetPlayerShip());
+        foreach (Sprite particle in GetPlayerShip().byo())
+        {
+            for (int i = fireTargets.Count - 1; i > -1; i--)
+            {
+                Enemy @object = fireTargets[i];
+                if (@object.CollideAgainstDraggoFire(particle.CollisionCircle))
+                {
+                    // fireTargets[i] is read again below, so the index is checked against the
+                    // current count first.
+                    if (fireTargets.Count > i)
+                    {
+                        if (@object.__nbc90cbdb62de0ab38e420e48())
+                        {
+                            if (fireTargets[i] is Pirate)
+                            {
+                                (fireTargets[i] as Pirate).ShouldDropTrousers = true;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+    /// <summary>
+    /// Blocking rectangles always push the ship. Boundaries, platforms and polygons are tested only
+    /// while it falls, and they set the flags cleared at the top of this method.
+    /// </summary>
+    private void CollideWithBoundaries(List<AxisAlignedRectangle> boundaries, List<Polygon> polygons)
+    {
+        GetPlayerShip().vu(false);
+        GetPlayerShip().vo(false);
+        BlockingRectangles.ForEach(BounceOffBlocking);
+        if (GetPlayerShip().YVelocity < 0)
+        {
+            boundaries.ForEach(LandOnBoundary);
+            if (platforms != null)
+            {
+                platforms.ForEach(LandOnPlatform);
+            }
+            polygons.ForEach(CollideWithPolygon);
+        }
+    }
+    /// <summary>
+    /// Base of 25, which becomes 37 on Hard (25 × 1.5 = 37.5, truncated).
+    /// </summary>
+    public void AddDefaultAmmo()
+    {
+        AddAmmo(25);
+    }
+    /// <summary>
+    /// On Hard the amount is multiplied by 1.5 and truncated toward zero, so 10 becomes 15 and 25
+    /// becomes 37.
+    /// </summary>
+    public void AddAmmo(int percent)
+    {
+        if (GameSettings.Current.GetDifficulty() == GameSettings.Difficulty.Hard)
+        {
+            percent = (int)(percent * 1.5f);
+        }
+        GetPlayerShip().vq(percent);
+    }
+    public void ApplyHazard(IOptionTarget puff)
+    {
+        if (GetPlayerShip().vn(puff.byk()))
+        {
+            puff.__ne90e98a6dc39435af877e96b(GetPlayerShip());
+        }
+    }
+    /// <summary>
+    /// Entities move first, so collisions are resolved against this frame's positions, and the
+    /// ship's own step runs last.
+    /// </summary>
+    public void UpdateAll(List<AxisAlignedRectangle> boundaries, PositionedObjectList<MovingBlock> fans, PositionedObjectList<Rope> pushableRectangles, List<Polygon> polygons)
+    {
+        foreach (Enemy eb in actors)
+        {
+            eb.Activity();
+        }
+        UpdateCollisions(boundaries, fans, pushableRectangles, polygons);
+        if (GetPlayerShip() != null)
+        {
+            GetPlayerShip().cec();
+        }
+    }
+    public void ClearAll()
+    {
+        actors.Clear();
+        hazards.Clear();
+        fireTargets.Clear();
+        emitters.Clear();
+        turrets.Clear();
+        pirates.Clear();
+        launchers.Clear();
+    }
+    /// <summary>
+    /// These static helpers serve as ForEach delegates and read the static ship, so they must not
+    /// run before it is set.
+    /// </summary>
+    private static void BounceOffBlocking(AxisAlignedRectangle boundary)
+    {
+        boundary.CollideAgainstBounce(GetPlayerShip().byk(), 1, 0, 0);
+    }
+    private static void LandOnBoundary(AxisAlignedRectangle boundary)
+    {
+        if (boundary.CollideAgainstBounce(GetPlayerShip().byk(), 1, 0, 0))
+        {
+            GetPlayerShip().vu(true);
+        }
+    }
+    /// <summary>
+    /// A platform counts as ground only through its ady flag; there is no shape test here.
+    /// </summary>
+    private static void LandOnPlatform(Platform particleEmitter)
+    {
+        if (particleEmitter.ady)
+        {
+            GetPlayerShip().vu(true);
+        }
+    }
+    private static void CollideWithPolygon(Polygon polygon)
+    {
+        if (polygon.CollideAgainstBounce(GetPlayerShip().byk(), 1, 0, 0))
+        {
+            GetPlayerShip().vo(true);
+        }
+    }
+}

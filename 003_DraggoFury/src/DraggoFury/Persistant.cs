@@ -1,0 +1,68 @@
+using System;
+
+namespace DraggoFury {
+    /// <summary>
+    /// BinaryFormatter stores the private fields by name, so renaming or retyping any field stops
+    /// older save files from loading.
+    /// </summary>
+    [System.SerializableAttribute]
+    public sealed class Persistant {
+		private int LevelMaxUnlocked;
+		private int MusicVolume;
+		private GameSettings.Difficulty SelectedDifficulty;
+		private int numOfAttempts;
+		private int LevelAttempts;
+		
+		
+		/// <summary>
+		/// The defaults used when no save file exists are 5 slots, 4 stages, Easy difficulty and
+		/// the starting screen.
+		/// </summary>
+		public Persistant() {
+            SetSlotCount(5);
+			SetStageCount(4);
+			SetDifficulty(GameSettings.Difficulty.Easy);
+			SetLastScreen(ExitMode.uy);
+		}
+
+		
+		public int GetSlotCount() {
+            return LevelMaxUnlocked;
+        }
+
+        public void SetSlotCount(int value) {
+            LevelMaxUnlocked = value;
+        }
+		public int GetStageCount() {
+            return MusicVolume;
+        }
+
+        public void SetStageCount(int value) {
+            MusicVolume = value;
+        }
+
+        public GameSettings.Difficulty GetDifficulty() {
+            return SelectedDifficulty;
+        }
+
+        public void SetDifficulty(GameSettings.Difficulty value) {
+            SelectedDifficulty = value;
+        }
+	
+		public int GetBonusPoints() {
+            return numOfAttempts;
+        }
+		public void SetBonusPoints(int value) {
+            numOfAttempts = value;
+        }
+		
+		public int GetLastScreen() {
+			return LevelAttempts;
+		}
+		
+		public void SetLastScreen(int value) {
+			LevelAttempts = value;
+		}
+		
+    }
+}
