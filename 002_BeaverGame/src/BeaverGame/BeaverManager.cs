@@ -197,7 +197,7 @@ namespace BeaverGame
 
     public float NearestOverseer(BeaverGlue b)
     {
-      float hold = 5000;
+      float hold = 5000 * 5000;
       float current = 0;
       foreach (var s in BeaverList)
       {

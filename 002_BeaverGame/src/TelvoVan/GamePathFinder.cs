@@ -53,9 +53,8 @@ namespace TelvoVan
             BitArray map = new BitArray(width * height);
             foreach( Vector2 block in blockades)
             {
-                // Indexed as height*Y+X, which matches row-major width*Y+X only when the grid is
-                // square.
-                map.Set( height * (int)block.Y + (int)block.X, true );
+                // Row-major, as PathFinder.ComputeIndex reads it.
+                map.Set( width * (int)block.Y + (int)block.X, true );
             }
             
             finder.Load(map);

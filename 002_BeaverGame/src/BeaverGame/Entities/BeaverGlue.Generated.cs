@@ -14,9 +14,7 @@ using FlatRedBall.Sounds;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.GamerServices;
 using FlatRedBall.Content.Scene;
 #endregion
 namespace BeaverGame.Entities
@@ -734,7 +732,7 @@ namespace BeaverGame.Entities
                 if (type > 0)
                 {
                     compare = Vector2.Distance(Position2, new Vector2(section.X, section.Y));
-                    if (type == 1 && compare <= 100 || type == 2 && compare <= 5000)
+                    if ((type == 1 && compare <= 100 || type == 2 && compare <= 5000) && compare < temp)
                     {
                         temp = compare;
                         tempSec = section;

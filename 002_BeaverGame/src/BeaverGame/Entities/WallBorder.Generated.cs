@@ -21,7 +21,7 @@ using FlatRedBall.Graphics.Particle;
 using FlatRedBall.Math.Splines;
 using FlatRedBall.Localization;
 using Microsoft.Xna.Framework;
-using Color = Microsoft.Xna.Framework.Graphics.Color;
+using Color = Microsoft.Xna.Framework.Color;
 using Keys = Microsoft.Xna.Framework.Input.Keys;
 // End Generated Usings
 #endregion

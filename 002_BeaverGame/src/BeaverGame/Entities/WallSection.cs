@@ -287,7 +287,7 @@ namespace BeaverGame.Entities
 
 
             CollisionSolid.Radius = LEAK_KILL_RADIUS;
-            CollisionSolid.Color = Color.Orange;
+            CollisionSolid.Color = Microsoft.Xna.Framework.Color.Orange;
             // The kill circle is drawn only in debug builds of the game state.
             CollisionSolid.Visible = GlobalData.Debug;
             bool relativeToCamera = false;

@@ -10,6 +10,7 @@ using FlatRedBall.AI.Pathfinding;
 using FlatRedBall.Graphics.Particle;
 using FlatRedBall.Graphics.Model;
 using FlatRedBall.Gui;
+using FlatRedBall.Screens;
 
 namespace BeaverGame.Screens
 {
@@ -319,7 +320,6 @@ namespace BeaverGame.Screens
 			if(readyToLeave && InputManager.Keyboard.KeyPushed(Microsoft.Xna.Framework.Input.Keys.Space))
             {
 				Music.Stop();
-				Destroy();
 				MoveToScreen(typeof(MenuScreen).FullName);
             }
 		}
@@ -336,6 +336,7 @@ namespace BeaverGame.Screens
 
         private static void CustomLoadStaticContent(string contentManagerName)
         {
+            BeaverGlue.LoadStaticContent(contentManagerName);
 
         }
 
