@@ -370,7 +370,7 @@ namespace ToJam10.Entities
                     this.ChangeState(states.missright);
                 }
             }
-            if (InputManager.Keyboard.KeyPushed(Keys.Left) == true)
+            else if (InputManager.Keyboard.KeyPushed(Keys.Left) == true)
             {
                 Enemy e = this.GetLeftTarget();
                 if (e != null)
@@ -494,9 +494,9 @@ namespace ToJam10.Entities
 
         public void OnAttacked(Enemy attacker, int attack)
         {
+            // A hit that arrives after death is ignored, so health never indexes a dot below 0.
+            if (mHealth <= 0) return;
             PlayerHit.Play();
-            // Nothing stops this from going below zero. A hit that arrives after death would index
-            // the health list at -1 and throw.
             mHealth--;
             // mHealth has already been decremented, so it indexes the rightmost dot still showing.
             // A negative scale velocity shrinks that dot, and UpdateHUD hides it once ScaleY drops
@@ -534,7 +534,10 @@ namespace ToJam10.Entities
 
         public void OnBottled()
         {            
+             if (mHealth <= 0) return;
              mHealth--;
+             // The bottle shrinks a health dot the same way an attack does.
+             this.mHealthSprites[mHealth].ScaleXVelocity = this.mHealthSprites[mHealth].ScaleYVelocity = -80;
              mComboCount = 0;
              if (mHealth > 0)
              {

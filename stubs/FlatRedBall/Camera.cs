@@ -1,0 +1,75 @@
+// Stand-in for the FlatRedBall engine (see README): the camera's view (perspective or orthogonal),
+// its destination rectangle and the conversions between screen pixels and world units.
+using System;
+using Microsoft.Xna.Framework;
+using FlatRedBall.Graphics;
+
+namespace FlatRedBall
+{
+    public partial class Camera : PositionedObject
+    {
+        public Microsoft.Xna.Framework.Color BackgroundColor = Microsoft.Xna.Framework.Color.Black;
+        public bool Orthogonal { get; set; }
+        public float OrthogonalWidth { get; set; } = 800;
+        public float OrthogonalHeight { get; set; } = 600;
+        public float FieldOfView { get; set; } = (float)System.Math.PI / 4;
+        public bool DrawsWorld { get; set; } = true;
+        public Layer Layer { get; } = new Layer();
+        Rectangle mDestination;
+
+        public Camera() : this(FlatRedBallServices.GlobalContentManager) { }
+
+        public Camera(string contentManagerName)
+        {
+            ContentManagerName = contentManagerName;
+            mDestination = new Rectangle(0, 0, FlatRedBallServices.IsInitialized ? FlatRedBallServices.ClientWidth : 800,
+                FlatRedBallServices.IsInitialized ? FlatRedBallServices.ClientHeight : 600);
+            Z = 40;
+        }
+
+        public Rectangle DestinationRectangle
+        {
+            get => mDestination;
+            set { mDestination = value; if (Orthogonal) { OrthogonalWidth = value.Width; OrthogonalHeight = value.Height; } }
+        }
+
+        public int TopDestination { get => mDestination.Top; set => mDestination = new Rectangle(mDestination.X, value, mDestination.Width, mDestination.Bottom - value); }
+        public int BottomDestination { get => mDestination.Bottom; set => mDestination.Height = value - mDestination.Y; }
+        public int LeftDestination { get => mDestination.Left; set => mDestination = new Rectangle(value, mDestination.Y, mDestination.Right - value, mDestination.Height); }
+        public int RightDestination { get => mDestination.Right; set => mDestination.Width = value - mDestination.X; }
+
+        public float AspectRatio => mDestination.Height == 0 ? 1 : mDestination.Width / (float)mDestination.Height;
+
+        /// <summary>2D: one world unit is one pixel of the destination.</summary>
+        public void UsePixelCoordinates() => UsePixelCoordinates(false);
+
+        public void UsePixelCoordinates(bool moveCornerToOrigin)
+        {
+            Orthogonal = true;
+            OrthogonalWidth = mDestination.Width;
+            OrthogonalHeight = mDestination.Height;
+            if (moveCornerToOrigin) { X = OrthogonalWidth / 2; Y = OrthogonalHeight / 2; }
+        }
+
+        /// <summary>Half the visible height, in world units, at the given depth.</summary>
+        public float RelativeYEdgeAt(float z) =>
+            Orthogonal ? OrthogonalHeight / 2 : (float)System.Math.Abs(Z - z) * (float)System.Math.Tan(FieldOfView / 2);
+
+        public float RelativeXEdgeAt(float z) => Orthogonal ? OrthogonalWidth / 2 : RelativeYEdgeAt(z) * AspectRatio;
+
+        public float XEdge => RelativeXEdgeAt(0);
+        public float YEdge => RelativeYEdgeAt(0);
+
+        public float PixelsPerUnitAt(float z) => mDestination.Height / (2 * RelativeYEdgeAt(z));
+        public float PixelsPerUnitAt(ref Vector3 position) => PixelsPerUnitAt(position.Z);
+
+        public float WorldXAt(float screenX, float z) => X + (screenX - mDestination.X - mDestination.Width / 2f) / PixelsPerUnitAt(z);
+        public float WorldYAt(float screenY, float z) => Y - (screenY - mDestination.Y - mDestination.Height / 2f) / PixelsPerUnitAt(z);
+
+        public bool IsPointInView(double x, double y, double absoluteZ) =>
+            System.Math.Abs(x - X) <= RelativeXEdgeAt((float)absoluteZ) && System.Math.Abs(y - Y) <= RelativeYEdgeAt((float)absoluteZ);
+
+        public bool IsSpriteInView(Sprite sprite) =>
+            System.Math.Abs(sprite.X - X) <= RelativeXEdgeAt(sprite.Z) + sprite.ScaleX && System.Math.Abs(sprite.Y - Y) <= RelativeYEdgeAt(sprite.Z) + sprite.ScaleY;
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in for the FlatRedBall engine (see README): resolution and full-screen settings applied to
+// MonoGame's GraphicsDeviceManager.
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace FlatRedBall.Graphics
+{
+    public partial class GraphicsOptions
+    {
+        GraphicsDeviceManager mGraphics;
+        bool mSuspended;
+        public int ResolutionWidth { get; private set; } = 800;
+        public int ResolutionHeight { get; private set; } = 600;
+        public bool IsFullScreen { get; private set; }
+        public Microsoft.Xna.Framework.Color BackgroundColor { get; set; } = Microsoft.Xna.Framework.Color.Black;
+        public TextureFilter TextureFilter { get; set; } = TextureFilter.Linear;
+        public bool UseMultiSampling { get; set; }
+
+        public GraphicsOptions() { }
+
+        internal void Attach(GraphicsDeviceManager graphics)
+        {
+            mGraphics = graphics;
+            ResolutionWidth = graphics.PreferredBackBufferWidth;
+            ResolutionHeight = graphics.PreferredBackBufferHeight;
+            IsFullScreen = graphics.IsFullScreen;
+        }
+
+        public void SetResolution(int width, int height)
+        {
+            ResolutionWidth = width; ResolutionHeight = height; IsFullScreen = false;
+            Apply();
+        }
+
+        public void SetFullScreen(int width, int height)
+        {
+            ResolutionWidth = width; ResolutionHeight = height; IsFullScreen = true;
+            Apply();
+        }
+
+        public void SuspendDeviceReset() => mSuspended = true;
+        public void ResumeDeviceReset() { mSuspended = false; Apply(); }
+
+        void Apply()
+        {
+            if (mGraphics == null || mSuspended) return;
+            mGraphics.PreferredBackBufferWidth = ResolutionWidth;
+            mGraphics.PreferredBackBufferHeight = ResolutionHeight;
+            mGraphics.IsFullScreen = IsFullScreen;
+            mGraphics.ApplyChanges();
+            foreach (var camera in SpriteManager.Cameras)
+            {
+                camera.DestinationRectangle = new Rectangle(0, 0, ResolutionWidth, ResolutionHeight);
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the FlatRedBall engine (see README): the GUI cursor, following MonoGame's mouse.
+using System;
+using FlatRedBall.Input;
+
+namespace FlatRedBall.Gui
+{
+    public partial class Cursor
+    {
+        public int ScreenX => InputManager.Mouse.X;
+        public int ScreenY => InputManager.Mouse.Y;
+        public bool PrimaryDown => InputManager.Mouse.ButtonDown(Mouse.MouseButtons.LeftButton);
+        public bool PrimaryPush => InputManager.Mouse.ButtonPushed(Mouse.MouseButtons.LeftButton);
+        public bool PrimaryClick => InputManager.Mouse.ButtonReleased(Mouse.MouseButtons.LeftButton);
+        public bool SecondaryPush => InputManager.Mouse.ButtonPushed(Mouse.MouseButtons.RightButton);
+        public float WorldXAt(float z) => InputManager.Mouse.WorldXAt(z);
+        public float WorldYAt(float z) => InputManager.Mouse.WorldYAt(z);
+    }
+}
