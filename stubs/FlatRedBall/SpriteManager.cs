@@ -37,6 +37,7 @@ namespace FlatRedBall
         {
             mSprites.Clear(); mManualSprites.Clear(); mPositionedObjects.Clear(); mLayers.Clear(); mEmitters.Clear();
             TextManager.AutomaticallyUpdatedTexts.Clear();
+            Math.Geometry.ShapeManager.Reset(); DrawableBatches.Clear();
             Instructions.InstructionManager.Reset();
             Content.ContentLoader.Reset();
             Camera = new Camera();

@@ -69,14 +69,14 @@ namespace FlatRedBall.Content
         }
 
         /// <summary>
-        /// Finds a file by a path relative to the program's folder (or absolute), ignoring case and
+        /// Finds a file by a path relative to FileManager.RelativeDirectory (the program's folder unless a game moves it; or absolute), ignoring case and
         /// '\' separators; tries the given extensions where the name has none. Null when not there.
         /// </summary>
         public static string ResolvePath(string path, params string[] extensions)
         {
             if (string.IsNullOrEmpty(path)) return null;
             path = path.Replace('\\', '/');
-            string root = Path.IsPathRooted(path) ? "/" : AppContext.BaseDirectory;
+            string root = Path.IsPathRooted(path) ? "/" : IO.FileManager.RelativeDirectory;
             string found = FindIgnoringCase(root, path.TrimStart('/'));
             if (found != null && File.Exists(found)) return found;
             if (Path.HasExtension(path) && extensions.Length == 0) return null;
@@ -157,6 +157,7 @@ namespace FlatRedBall.Content
             if (type == typeof(AnimationChainList)) return AnimationChainList.FromFile(assetName, contentManagerName);
             if (type == typeof(BitmapFont)) return new BitmapFont(assetName, contentManagerName);
             if (type == typeof(FlatRedBall.Scene)) return FlatRedBall.Scene.FromFile(assetName, contentManagerName);
+            if (type == typeof(FlatRedBall.Math.Geometry.ShapeCollection)) return FlatRedBall.Math.Geometry.ShapeCollection.FromFile(assetName);
             if (type == typeof(EmitterList)) return new EmitterList { Name = assetName, IsPlaceholder = true };
             if (type == typeof(string))
             {
