@@ -225,6 +225,9 @@ namespace BeaverGame.Entities
             VisOverseer = VisualOverseer.Sprites.FindByName("overseer_move1").Clone();
             VisSoldier = VisualSoldier.Sprites.FindByName("cop_move1").Clone();
             VisRepair = VisualRepair.Sprites.FindByName("worker_move1").Clone();
+            VisOverseer.AnimationChains = AnimsOverseer;
+            VisSoldier.AnimationChains = AnimsSoldier;
+            VisRepair.AnimationChains = AnimsRepair;
 			
 			
 			

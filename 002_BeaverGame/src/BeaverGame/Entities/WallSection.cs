@@ -150,6 +150,7 @@ namespace BeaverGame.Entities
 			
 			//////////////////////////////////////Default Visibles///////////////////////////////////////////
 			VisualRepresentation = VisualRepresentationFile.Clone();
+			VisualRepresentation.Sprites[0].AnimationChains = AnimationChainList;
 			//////////////////////////////////////End Default Visibles///////////////////////////////////////
 			
 			SetCustomVariables();

@@ -527,6 +527,7 @@ namespace BeaverGame.Entities
         {
             LoadStaticContent(ContentManagerName);
             VisualRepresentation = VisualRepresentationFile.Clone();
+            VisualRepresentation.Sprites[0].AnimationChains = AnimationChainList;
             SetCustomVariables();
             // The order of initializations is potentially important so this must be called
             // after SetCustomVariables is called.
