@@ -8,6 +8,7 @@ using FlatRedBall;
 using FlatRedBall.Input;
 using FlatRedBall.Utilities;
 using Microsoft.Xna.Framework;
+using Keyboard = Microsoft.Xna.Framework.Input.Keyboard;
 
 #endregion
 

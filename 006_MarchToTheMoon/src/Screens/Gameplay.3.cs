@@ -38,7 +38,7 @@ namespace MarchToTheMoon.Screens
 
                 // The hurt sound only plays for a living Marcher. Next(1, 5) picks one of hurt_1
                 // to hurt_4, because the upper bound is exclusive.
-                if (target.MyType == FighterBase.Type.Marcher && damageDone > 0 && target.isDead == false)
+                if (target.MyType == FighterBase.FighterType.Hero && damageDone > 0 && target.isDead == false)
                 {
                     GlobalData.audio.AddSFX("hurt_" + GlobalData.rand.Next(1, 5));
                     playerHurt = true;
@@ -55,7 +55,7 @@ namespace MarchToTheMoon.Screens
             bool destroyBlast = true;
 
             //do headwear unlocks
-            if (target.MyType == FighterBase.Type.Marcher)
+            if (target.MyType == FighterBase.FighterType.Hero)
             {
                                // Hitting the Marcher with either of these two abilities unlocks
                                // headwear 7, whether or not any damage was done.

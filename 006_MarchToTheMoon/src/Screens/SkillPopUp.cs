@@ -18,7 +18,6 @@ using FlatRedBall.Utilities;
 using FlatRedBall.Performance.Measurement;
 using Microsoft.Xna.Framework.Media;
 using FlatRedBall.Math;
-using Parallax;
 using MarchToTheMoon.Entities;
 
 namespace MarchToTheMoon.Screens

@@ -31,7 +31,7 @@ namespace FlatRedBall.Input
         public float Magnitude => Position.Length();
         public float Angle => (float)System.Math.Atan2(Position.Y, Position.X);
 
-        internal void Update(Vector2 position) { mLast = Position; Position = position; }
+        public void Update(Vector2 position) { mLast = Position; Position = position; }
 
         static bool Down(Vector2 p, Xbox360GamePad.DPadDirection d) => d switch
         {
@@ -57,7 +57,8 @@ namespace FlatRedBall.Input
         public enum Button
         {
             A, B, X, Y, LeftShoulder, RightShoulder, Back, Start, LeftStick, RightStick,
-            DPadUp, DPadDown, DPadLeft, DPadRight, LeftTrigger, RightTrigger
+            DPadUp, DPadDown, DPadLeft, DPadRight, LeftTrigger, RightTrigger,
+            LeftStickButton = LeftStick, RightStickButton = RightStick
         }
         public enum DPadDirection { Up, Down, Left, Right }
 
