@@ -113,9 +113,9 @@ public partial class Enemy
         }
 
         // Collision box is fixed at 40 by 40 half-extents, giving an 80 by 80 area.
-        CollisionRectangle.Visible = true;
-        CollisionRectangle.ScaleX = 40f;
-        CollisionRectangle.ScaleY = 40f;
+        Collision.Visible = true;
+        Collision.ScaleX = 40f;
+        Collision.ScaleY = 40f;
     }
 
     public virtual void AddToManagersBottomUp(Layer layerToAddTo)
@@ -172,8 +172,8 @@ public partial class Enemy
         // The entity, its current sprite and its collision rectangle are each excluded from
         // pausing so that all three keep moving together.
         InstructionManager.IgnorePausingFor(this);
-        InstructionManager.IgnorePausingFor(this.CurrentSprite);
-        InstructionManager.IgnorePausingFor(this.CollisionRectangle);
+        InstructionManager.IgnorePausingFor(this.Visual);
+        InstructionManager.IgnorePausingFor(this.Collision);
     }
 
     protected virtual void CreateReward()
@@ -210,7 +210,7 @@ public partial class Enemy
     {
         // A hit is reported only on overlap with the collision rectangle, and damage is applied
         // before returning true.
-        if (circle.CollideAgainst(CollisionRectangle))
+        if (circle.CollideAgainst(Collision))
         {
             OnHitByDraggoFire();
             return true;
@@ -236,7 +236,7 @@ public partial class Enemy
     {
         get
         {
-            return CurrentSprite.CurrentChainName;
+            return Visual.CurrentChainName;
         }
 
         set
@@ -244,7 +244,7 @@ public partial class Enemy
             // Setting the chain also updates the resolved content path and the horizontal
             // velocity, which depends on whether the name contains the same marker the spawner
             // uses for its side.
-            this.CurrentSprite.CurrentChainName = value;
+            this.Visual.CurrentChainName = value;
              currentChainPath = ContentResolver(value);
              setHorizontalVelocityFromFilePath(value.Contains(StringTable.Get(341905519)));
         }

@@ -136,7 +136,7 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
 
         DraggoFury.Persistant persistant = GameSettings.Current;
 
-        MusicPlaylist.hy(persistant.GetStageCount(), persistant.GetSlotCount());
+        MusicPlaylist.hy(persistant.GetMusicVolume(), persistant.GetEffectsVolume());
 
         // The splash screen starts first, and the level index is synced to its type.
         StateLog.StartScreen(typeof(SplashScreen).FullName);
@@ -158,7 +158,7 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
     /// </summary>
     public static void SelectLevelIndex(Type value)
     {
-        var value2 = GetLevelTypes().Where(item => item != value);
+        var value2 = GetLevelTypes().Where(item => item == value);
 
         if (value2.Any())
         {

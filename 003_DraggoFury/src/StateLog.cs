@@ -188,7 +188,7 @@ public static class StateLog
         if (!string.IsNullOrEmpty(val.Screen))
         {
             _currentScreen.SetNextScreenName(val.Screen);
-            _currentScreen.SetIsActivityFinished(true);
+            _currentScreen.IsActivityFinished(true);
             _currentScreen.SetPreserveBackStack(true);
         }
         else
@@ -219,7 +219,7 @@ public static class StateLog
         _currentScreen.Activity(false);
         _currentScreen.SetScreenRefreshCount(_currentScreen.GetScreenRefreshCount() + 1);
 
-        if (_currentScreen.GetIsActivityFinished())
+        if (_currentScreen.IsActivityFinished())
         {
             // Keeps the click that ended the screen from also being read by the next one.
             GuiManager.Cursor.IgnoreNextClick = true;
@@ -237,7 +237,7 @@ public static class StateLog
                     State = -1 // no defined state
                 };
                 // State -1 marks an entry as a screen, not a state.
-                _backStack.MoveTo(stackItem, _currentScreen.PreviousBackState);
+                _backStack.MoveTo(stackItem, _currentScreen.BackStackBehavior);
             }
 
 

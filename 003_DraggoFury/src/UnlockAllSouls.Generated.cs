@@ -312,7 +312,7 @@ public sealed partial class MainMenu : FlatRedBall.PositionedObject, FlatRedBall
         FlatRedBall.Instructions.InstructionManager.IgnorePausingFor(SoulGlow4);
         FlatRedBall.Instructions.InstructionManager.IgnorePausingFor(SoulGlow5);
     }
-    public SimpleCarouselSelector GetHudElements()
+    public SimpleCarouselSelector GetOptionsMenu()
     {
         return Characters;
     }
@@ -345,7 +345,7 @@ public sealed partial class MainMenu : FlatRedBall.PositionedObject, FlatRedBall
         // anchors are set.
         Characters.SetRightAnchor(RightIndicator);
         Characters.SetLeftAnchor(LeftIndicator);
-        Characters.Select();
+        Characters.ChangeBehaviorSetSelected();
     }
     void CustomActivity()
     {

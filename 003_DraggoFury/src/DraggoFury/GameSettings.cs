@@ -52,7 +52,7 @@ namespace DraggoFury {
                     Current = new Persistant();
                 }
             } catch (Exception ex) {
-                ErrorReporter.awm(ex);
+                ErrorReporter.LogError(ex);
             }
         }
 
@@ -117,14 +117,16 @@ namespace DraggoFury {
                 if (Encrypt) {
                     FileManager.XmlSerialize(Current, filePath);
                 } else {
-                    // FileMode.Create truncates an existing file, so each save fully replaces the
-                    // previous contents.
-                    fs = new System.IO.FileStream(filePath, System.IO.FileMode.Create);
+                    // Serialized to memory first, so a failure leaves the previous file as it was;
+                    // FileMode.Create then fully replaces the previous contents.
                     var bf = new BinaryFormatter();
-                    bf.Serialize(fs, Current);
+                    var ms = new System.IO.MemoryStream();
+                    bf.Serialize(ms, Current);
+                    fs = new System.IO.FileStream(filePath, System.IO.FileMode.Create);
+                    ms.WriteTo(fs);
                 }
             } catch (Exception ex) {
-                ErrorReporter.awm(ex);
+                ErrorReporter.LogError(ex);
             } finally {
                 // The stream is closed even when serialization throws.
                 if (fs != null) fs.Close();
@@ -138,7 +140,7 @@ namespace DraggoFury {
 				Current.SetLastScreen(screen);
 				Save();
 			} catch (Exception ex) {
-                ErrorReporter.awm(ex);
+                ErrorReporter.LogError(ex);
             }
         }
 

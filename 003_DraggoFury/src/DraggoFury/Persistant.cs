@@ -19,25 +19,25 @@ namespace DraggoFury {
 		/// the starting screen.
 		/// </summary>
 		public Persistant() {
-            SetSlotCount(5);
-			SetStageCount(4);
+            SetEffectsVolume(5);
+			SetMusicVolume(4);
 			SetDifficulty(GameSettings.Difficulty.Easy);
 			SetLastScreen(ExitMode.uy);
 		}
 
 		
-		public int GetSlotCount() {
+		public int GetEffectsVolume() {
             return LevelMaxUnlocked;
         }
 
-        public void SetSlotCount(int value) {
+        public void SetEffectsVolume(int value) {
             LevelMaxUnlocked = value;
         }
-		public int GetStageCount() {
+		public int GetMusicVolume() {
             return MusicVolume;
         }
 
-        public void SetStageCount(int value) {
+        public void SetMusicVolume(int value) {
             MusicVolume = value;
         }
 
@@ -49,10 +49,10 @@ namespace DraggoFury {
             SelectedDifficulty = value;
         }
 	
-		public int GetBonusPoints() {
+		public int GetLevelReached() {
             return numOfAttempts;
         }
-		public void SetBonusPoints(int value) {
+		public void SetLevelReached(int value) {
             numOfAttempts = value;
         }
 		

@@ -95,15 +95,15 @@ namespace DraggoFury.Screens
             leveltoworldmap.Add(9, 10);
             leveltoworldmap.Add(10, 13);
 
-            FlatRedBall.Graphics.Animation.AnimationChain chain = mMapSelectIcons.CurrentChain;
+            FlatRedBall.Graphics.Animation.AnimationChain chain = mMapSelectIconsAnimNumeric[0];
             List<Texture2D> textures = chain.Select(frame => frame.Texture).ToList();
             levelGrid = new LevelGrid(textures, mGuiManagerScrollingButtonsSprite, GameSettings.IsActive() ? mArrowsMap : null);
 
             int row, column;
             GetStartPosition(out row, out column);
-            levelGrid.SelectCell(row, column);
+            levelGrid.MoveCursorTo(row, column);
             mArrowsMap.Visible = false;
-            levelGrid.AddLevelChosenHandler(new EventHandler(OnLevelChosen));
+            levelGrid.AddSelectionListener(new EventHandler(OnLevelChosen));
             mMapSelectIcons.Visible = false;
             mMainMenu.Hide();
 
@@ -123,8 +123,8 @@ namespace DraggoFury.Screens
             column = 0;
             if (GameSettings.Current.GetLevelReached() > 0)
             {
-                row = GameSettings.Current.GetLevelReached() / levelGrid.Layout.Columns;
-                column = GameSettings.Current.GetLevelReached() % levelGrid.Layout.Columns;
+                row = GameSettings.Current.GetLevelReached() / levelGrid.Grid.ColumnCount;
+                column = GameSettings.Current.GetLevelReached() % levelGrid.Grid.ColumnCount;
             }
         }
 
@@ -136,7 +136,7 @@ namespace DraggoFury.Screens
             {
                 return;
             }
-            GameSession.SetLevelType(levelType);
+            GameSession.SelectLevelIndex(levelType);
             MoveToScreen(typeof(LoadLevelScreen).ToString());
         }
 
@@ -151,13 +151,13 @@ namespace DraggoFury.Screens
 
         private void CustomActivity(bool firstTimeCalled)
         {
-            levelGrid.Activity(firstTimeCalled);
+            levelGrid.UpdateInput(firstTimeCalled);
             CheckBonusLevelKey();
         }
 
         private void CustomDestroy()
         {
-            levelGrid.Destroy();
+            levelGrid.DestroyCells();
         }
 
         private static void CustomLoadStaticContent(string contentManagerName)
@@ -171,13 +171,13 @@ namespace DraggoFury.Screens
         // Generated Methods
         public override void Initialize(bool addToManagers)
         {
-			LoadStaticContent(ContentManagerName);
-            mMapSelectIconsAnimNumeric = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Graphics.Animation.AnimationChainList>(@"content/spriteframes/mapselecticons.achx", ContentManagerName);
-            worldSceneChooselevelScene = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(@"content/screens/chooselevelscreen/chooselevelscene.scnx", ContentManagerName);
+			LoadStaticContent(GetContentManagerName());
+            mMapSelectIconsAnimNumeric = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Graphics.Animation.AnimationChainList>(@"content/spriteframes/mapselecticons.achx", GetContentManagerName());
+            worldSceneChooselevelScene = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(@"content/screens/chooselevelscreen/chooselevelscene.scnx", GetContentManagerName());
             mMapSelectIcons = worldSceneChooselevelScene.Sprites.FindByName(StringTable.Get(341913121));
             mContinueButtonsNumericList = new FlatRedBall.Math.PositionedObjectList<FlatRedBall.Sprite>();
             mGuiManagerScrollingButtonsSprite = worldSceneChooselevelScene.Sprites.FindByName(StringTable.Get(341905051));
-            mMainMenu = new ButtonPanel(ContentManagerName, false);
+            mMainMenu = new ButtonPanel(GetContentManagerName(), false);
             mMainMenu.Name = StringTable.Get(341913135);
             mArrowsMap = worldSceneChooselevelScene.Sprites.FindByName(StringTable.Get(341922271));
             
@@ -200,7 +200,7 @@ namespace DraggoFury.Screens
                 
             base.Activity(firstTimeCalled);
             
-            if (!IsActivityFinished)
+            if (!IsActivityFinished())
             {
                 CustomActivity(firstTimeCalled);
             }
@@ -210,9 +210,9 @@ namespace DraggoFury.Screens
         
         public override void Destroy()
         {
-            if (IsInDestroyTasks)
+            if (UnloadsContentManagerWhenDestroyed())
             {
-                worldSceneChooselevelScene.RemoveFromManagers(ContentManagerName != "Global");
+                worldSceneChooselevelScene.RemoveFromManagers(GetContentManagerName() != "Global");
             }
             else
             {

@@ -72,8 +72,8 @@ namespace DraggoFury.Screens
         // Generated Methods
         public override void Initialize(bool addToManagers)
         {
-			LoadStaticContent(ContentManagerName);
-            creditSceneCreditScene = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(@"content/screens/creditsscreen/creditscene.scnx", ContentManagerName);
+			LoadStaticContent(GetContentManagerName());
+            creditSceneCreditScene = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(@"content/screens/creditsscreen/creditscene.scnx", GetContentManagerName());
             
             base.Initialize(addToManagers);
         }
@@ -90,7 +90,7 @@ namespace DraggoFury.Screens
                 
             base.Activity(firstTimeCalled);
             
-            if (!IsActivityFinished)
+            if (!IsActivityFinished())
             {
                 CustomActivity(firstTimeCalled);
             }
@@ -100,9 +100,9 @@ namespace DraggoFury.Screens
         
         public override void Destroy()
         {
-            if (IsInDestroyTasks)
+            if (UnloadsContentManagerWhenDestroyed())
             {
-                creditSceneCreditScene.RemoveFromManagers(ContentManagerName != "Global");
+                creditSceneCreditScene.RemoveFromManagers(GetContentManagerName() != "Global");
             }
             else
             {

@@ -73,9 +73,9 @@ namespace DraggoFury.Screens
         // Generated Methods
         public override void Initialize(bool addToManagers)
         {
-			LoadStaticContent(ContentManagerName);
-            demoEndScreenScene = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(@"content/screens/demoendscreen/demoendscreen.scnx", ContentManagerName);
-            demoEndScreenAnimNumeric = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Graphics.Animation.AnimationChainList>(@"content/spriteframes/demoendscreen.achx", ContentManagerName);
+			LoadStaticContent(GetContentManagerName());
+            demoEndScreenScene = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(@"content/screens/demoendscreen/demoendscreen.scnx", GetContentManagerName());
+            demoEndScreenAnimNumeric = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Graphics.Animation.AnimationChainList>(@"content/spriteframes/demoendscreen.achx", GetContentManagerName());
             
             base.Initialize(addToManagers);
         }
@@ -92,7 +92,7 @@ namespace DraggoFury.Screens
                 
             base.Activity(firstTimeCalled);
             
-            if (!IsActivityFinished)
+            if (!IsActivityFinished())
             {
                 CustomActivity(firstTimeCalled);
             }
@@ -102,9 +102,9 @@ namespace DraggoFury.Screens
         
         public override void Destroy()
         {
-            if (IsInDestroyTasks)
+            if (UnloadsContentManagerWhenDestroyed())
             {
-                demoEndScreenScene.RemoveFromManagers(ContentManagerName != "Global");
+                demoEndScreenScene.RemoveFromManagers(GetContentManagerName() != "Global");
             }
             else
             {

@@ -89,13 +89,13 @@ namespace DraggoFury.Screens
         private void CustomInitialize()
         {
             int zOffset = 20;
-            if (GameSession.GetCurrent() != null && GameSession.GetCurrent().GetPlayer() != null)
+            if (GameSession.GetCurrentScreen() != null && GameSession.GetCurrentScreen().GetPlayer() != null)
             {
-                float deltaX = GameSession.GetCurrent().GetPlayer().X - mFill.X;
-                float deltaY = GameSession.GetCurrent().GetPlayer().Y - mFill.Y;
-                mFill.X = GameSession.GetCurrent().GetPlayer().X;
-                mFill.Y = GameSession.GetCurrent().GetPlayer().Y;
-                mFill.OffsetZ(zOffset);
+                float deltaX = GameSession.GetCurrentScreen().GetPlayer().X - mFill.X;
+                float deltaY = GameSession.GetCurrentScreen().GetPlayer().Y - mFill.Y;
+                mFill.X = GameSession.GetCurrentScreen().GetPlayer().X;
+                mFill.Y = GameSession.GetCurrentScreen().GetPlayer().Y;
+                mFill.AdjustDepth(zOffset);
                 foreach (FlatRedBall.Sprite sprite in levelEndSceneLevelEndScene.Sprites)
                 {
                     sprite.X += deltaX;
@@ -110,32 +110,32 @@ namespace DraggoFury.Screens
                 }
             }
             mTouchStart.Visible = false;
-            mEffects.Stars = Stars;
+            mEffects.Particles = Stars;
         }
 
         public bool CanFinish
         {
             get
             {
-                return mFill.IsFinished;
+                return mFill.AnimationFinished;
             }
         }
 
         private void CustomActivity(bool firstTimeCalled)
         {
-            if (!mFill.IsFinished)
+            if (!mFill.AnimationFinished)
             {
                 return;
             }
             if (!mCountingFinished)
             {
                 mEffects.Update();
-                if (!CountUp(mDeathDisplay, GameSession.GetCurrent().GetPlayer().GetDeathCount())
-                    && !CountUp(mTreasureDisplay, GameSession.GetCurrent().GetPlayer().GetTreasureCount())
-                    && !CountUp(mHourglassText, GameSession.GetCurrent().GetHourglassCount()))
+                if (!CountUp(mDeathDisplay, GameSession.GetCurrentScreen().GetPlayer().GetDeathCount())
+                    && !CountUp(mTreasureDisplay, GameSession.GetCurrentScreen().GetPlayer().GetTreasureCount())
+                    && !CountUp(mHourglassText, GameSession.GetCurrentScreen().GetHourglassCount()))
                 {
                     mCountingFinished = true;
-                    mEffects.Stop();
+                    mEffects.ClearParticles();
                 }
             }
             else if (FlatRedBall.TimeManager.CurrentTime - mLastBlinkTime > 0.2)
@@ -149,8 +149,8 @@ namespace DraggoFury.Screens
         {
             if (int.Parse(text.DisplayText) < target)
             {
-                mEffects.PositionX = text.X + 20f;
-                mEffects.PositionY = text.Y;
+                mEffects.OriginX = text.X + 20f;
+                mEffects.OriginY = text.Y;
                 if (FlatRedBall.TimeManager.CurrentTime - mLastCountTime > 0.03)
                 {
                     text.DisplayText = (int.Parse(text.DisplayText) + 1).ToString();
@@ -175,7 +175,7 @@ namespace DraggoFury.Screens
 
         private void CustomDestroy()
         {
-            mEffects.Stop();
+            mEffects.ClearParticles();
         }
 
         private static void CustomLoadStaticContent(string contentManagerName)
@@ -193,9 +193,9 @@ namespace DraggoFury.Screens
         // Generated Methods
         public override void Initialize(bool addToManagers)
         {
-			LoadStaticContent(ContentManagerName);
-            levelEndSceneLevelEndScene = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(@"content/screens/levelend/levelendscene.scnx", ContentManagerName);
-            mFill = new ScoreTracker(ContentManagerName, false);
+			LoadStaticContent(GetContentManagerName());
+            levelEndSceneLevelEndScene = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(@"content/screens/levelend/levelendscene.scnx", GetContentManagerName());
+            mFill = new ScoreTracker(GetContentManagerName(), false);
             mFill.Name = "mFill";
             mDeathDisplay = levelEndSceneLevelEndScene.Texts.FindByName("mDeathDisplay");
             mDeathDisplay.AdjustPositionForPixelPerfectDrawing = true;
@@ -228,7 +228,7 @@ namespace DraggoFury.Screens
         {
             if (!IsPaused)
             {
-                mFill.Activity();
+                mFill.UpdateAndManage();
                 for (int i = Stars.Count - 1; i > -1; i--)
                 {
                     if (i < Stars.Count)
@@ -240,7 +240,7 @@ namespace DraggoFury.Screens
                 
             base.Activity(firstTimeCalled);
             
-            if (!IsActivityFinished)
+            if (!IsActivityFinished())
             {
                 CustomActivity(firstTimeCalled);
             }
@@ -250,9 +250,9 @@ namespace DraggoFury.Screens
         
         public override void Destroy()
         {
-            if (IsInDestroyTasks)
+            if (UnloadsContentManagerWhenDestroyed())
             {
-                levelEndSceneLevelEndScene.RemoveFromManagers(ContentManagerName != "Global");
+                levelEndSceneLevelEndScene.RemoveFromManagers(GetContentManagerName() != "Global");
             }
             else
             {
@@ -299,12 +299,12 @@ namespace DraggoFury.Screens
         public virtual void AddToManagersBottomUp()
         {
             levelEndSceneLevelEndScene.AddToManagers(mLayer);
-            mFill.AddToManagersBottomUp(mLayer);
+            mFill.AddToLayer(mLayer);
         }
         public virtual void ConvertToManuallyUpdated()
         {
             levelEndSceneLevelEndScene.ConvertToManuallyUpdated();
-            mFill.ConvertToManuallyUpdated();
+            mFill.MakeManuallyUpdated();
             FlatRedBall.Graphics.TextManager.ConvertToManuallyUpdated(mDeathDisplay);
             FlatRedBall.Graphics.TextManager.ConvertToManuallyUpdated(mTreasureDisplay);
             FlatRedBall.Graphics.TextManager.ConvertToManuallyUpdated(mHourglassText);
@@ -316,7 +316,7 @@ namespace DraggoFury.Screens
         }
         public static void LoadStaticContent(string contentManagerName)
         {
-            ScoreTracker.LoadStaticContent(contentManagerName);
+            ScoreTracker.LoadContent(contentManagerName);
             CustomLoadStaticContent(contentManagerName);
         }
         private object GetMember(string memberName)

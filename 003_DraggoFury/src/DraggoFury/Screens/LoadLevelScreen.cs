@@ -187,7 +187,7 @@ public class LoadLevelScreen : ScreenBase
 			TitleScreen.ResetCameraDepth(1200);
 			// A forced bonus level always shows the banner, even when the session would go to the
 			// demo end screen.
-			if (!ForceBonusLevel && GameSession.GetNextScreenType() == typeof(DemoEndScreen))
+			if (!ForceBonusLevel && GameSession.GetCurrentLevelType() == typeof(DemoEndScreen))
 			{
 				isDemoEnd = true;
 				// The camera moves far off to the side so the banner is out of view; no frame
@@ -196,10 +196,10 @@ public class LoadLevelScreen : ScreenBase
 				return;
 			}
 
-			levelFrameIndex = GameSession.LevelIndex;
-			// A level index past the end of the banner chain falls back to frame 0. With 5 frames,
-			// level 5 shows frame 0 while level 4 shows frame 4.
-			if (CurrentLevelProle.CurrentChain.Count <= levelFrameIndex)
+			levelFrameIndex = GameSession.CurrentLevelIndex;
+			// A level index past the end of the banner chain, or a banner without a chain, falls back
+			// to frame 0. With 5 frames, level 5 shows frame 0 while level 4 shows frame 4.
+			if (CurrentLevelProle.CurrentChain == null || CurrentLevelProle.CurrentChain.Count <= levelFrameIndex)
 			{
 				levelFrameIndex = 0;
 			}
@@ -219,7 +219,7 @@ public class LoadLevelScreen : ScreenBase
 			}
 			else
 			{
-				SetNextScreen(GameSession.GetNextScreenType().FullName);
+				SetNextScreenName(GameSession.GetCurrentLevelType().FullName);
 			}
 			IsActivityFinished(true);
 		}

@@ -66,7 +66,7 @@ public class MenuScreen : ScreenBase
 		{
 			if (!IsPaused)
 			{
-				MainMenu.Activity();
+				MainMenu.UpdateAndManage();
             }
 			base.Activity (firstTimeCalled);
 			if (!IsActivityFinished())
@@ -94,15 +94,15 @@ public class MenuScreen : ScreenBase
 		
 		public virtual void AddToManagersBottomUp()
 		{
-			MainMenu.AddToManagers(mLayer);
+			MainMenu.AddToLayer(mLayer);
 		}
         public virtual void ConvertToManuallyUpdated()
         {
-			MainMenu.ConvertToManuallyUpdated();
+			MainMenu.MakeManuallyUpdated();
         }
 		public static void LoadStaticContent(string contentManagerName)
 		{
-			MainMenu.LoadStaticContent(contentManagerName);
+			MainMenu.LoadContent(contentManagerName);
 			CustomLoadStaticContent(contentManagerName);
 		}
 
@@ -111,10 +111,10 @@ public class MenuScreen : ScreenBase
 			MusicPlaylist.SetEnabled(true);
 			// LoadLevelScreen is the default next screen, so Start (index 0), which calls no
 			// MoveToScreen, leads into level loading.
-			SetNextScreen(typeof(LoadLevelScreen).ToString());
+			SetNextScreenName(typeof(LoadLevelScreen).ToString());
 			// The session is cleared every time the menu comes up, so returning here always starts
 			// a new game.
-			GameSession.Reset();
+			GameSession.ResetLevelIndex();
 			TitleScreen.ResetCameraDepth(1200);
 			if (!IntroPlayed)
 			{
@@ -126,13 +126,13 @@ public class MenuScreen : ScreenBase
 			cursorEmitter.Y -= 135f;
 			cursorEmitter.X -= 65f;
 			cursorEmitter.RotationZ = -0.24f;
-			MainMenu.SetDepth(-10);
+			MainMenu.OffsetElementsZ(-10);
 			// Reserved holds the last selected index. 0 is the default selection, so it needs no
 			// restore.
 			if (GameSettings.Reserved > 0)
 			{
 				MainMenu.GetOptionsMenu().SelectedIndex = GameSettings.Reserved;
-				MainMenu.GetOptionsMenu().RefreshSelection();
+				MainMenu.GetOptionsMenu().ChangeBehaviorSetSelected();
 			}
 		}
 

@@ -197,14 +197,14 @@ public class OptionsScreen : TitleScreen
 		{
 			leftIndicator = new SelectorIndicator(StringTable.Get(341905506));
 			rightIndicator = new SelectorIndicator(StringTable.Get(341905506));
-			optionsMenu.AddLeftIndicator(leftIndicator);
-			optionsMenu.AddRightIndicator(rightIndicator);
-			optionsMenu.RefreshSelection();
+			optionsMenu.SetLeftAnchor(leftIndicator);
+			optionsMenu.SetRightAnchor(rightIndicator);
+			optionsMenu.ChangeBehaviorSetSelected();
 		}
 
 		private void CustomActivity(bool firstTimeCalled)
 		{
-			optionsMenu.Update();
+			optionsMenu.HandleKeyboardNavigation();
 			// The handler runs on key release, not on push, so holding a key changes a value only
 			// once.
 			if (InputManager.Keyboard.KeyReleased(Keys.Left) || InputManager.Keyboard.KeyReleased(Keys.Right))
@@ -256,7 +256,7 @@ public class OptionsScreen : TitleScreen
         } 
       } catch(Exception ex)
       {
-        ErrorReporter.LogException(ex);
+        ErrorReporter.LogError(ex);
       }
     }
 
@@ -265,19 +265,19 @@ public class OptionsScreen : TitleScreen
       return IsVolumeText(text) || IsGameMode(text);
     }
 
-    private static bool IsGameMode(Text text)
+    private bool IsGameMode(Text text)
     {
-      return text.Name.Contains("GameModeTXT");
+      return text == musicVolumeTXT;
     }
 
-    private static bool IsVolumeText(Text text)
+    private bool IsVolumeText(Text text)
     {
-      return text.Name.Contains("Volume");
+      return text == soundFxTXT;
     }
 
-    private static bool IsToggleText(Text text)
+    private bool IsToggleText(Text text)
     {
-      return text.Name.Contains(StringTable.Get(341923563));
+      return text == gameDifficultyTXT;
     }
 
     private void OnSelectChanged(Text text, int newValue)
@@ -291,13 +291,13 @@ public class OptionsScreen : TitleScreen
         if (MusicPlaylist.GetEffectsVolume() == newValue)
         {
           text.DisplayText = newValue.ToString(CultureInfo.InvariantCulture);
-          MusicPlaylist.PlayEffect(StringTable.Get(341916707));
+          MusicPlaylist.PlaySound(StringTable.Get(341916707));
         }
       } else if (IsGameMode(text))
       {
-        ErrorReporter.Log("GameMode: " + MusicPlaylist.GetMusicVolume() + "Text: " + newValue);
+        ErrorReporter.LogInfo("GameMode: " + MusicPlaylist.GetMusicVolume() + "Text: " + newValue);
         MusicPlaylist.SetMusicVolume(newValue);
-        ErrorReporter.Log("GameMode: " + MusicPlaylist.GetMusicVolume() + "Text: " + newValue);
+        ErrorReporter.LogInfo("GameMode: " + MusicPlaylist.GetMusicVolume() + "Text: " + newValue);
 
         if (MusicPlaylist.GetMusicVolume() == newValue)
         {
@@ -342,7 +342,7 @@ public class OptionsScreen : TitleScreen
       }
       catch (Exception ex)
       {
-        ErrorReporter.LogException(ex);
+        ErrorReporter.LogError(ex);
       }
 		}
 
@@ -370,8 +370,8 @@ public class OptionsScreen : TitleScreen
 
     private GameSettings.Difficulty GetEnumValue(string text)
     {
-      // Only the exact text "Off" maps to Hard; any other text maps to Easy.
-      if (text == "Off")
+      // "Off" and the enum name "Hard" map to Hard; any other text maps to Easy.
+      if (text == "Off" || text == "Hard")
         return GameSettings.Difficulty.Hard;
 
       return GameSettings.Difficulty.Easy;

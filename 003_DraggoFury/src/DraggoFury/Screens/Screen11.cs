@@ -108,7 +108,7 @@ public class Screen11 : GameplayScreen
 		public override void Destroy()
 		{
 			// The engine hooks are notified before any content is removed.
-			EngineHooks.OnScreenDestroyed();
+			EngineHooks.Reset();
 			if (UnloadsContentManagerWhenDestroyed())
 			{
 				BackgroundShapes.RemoveFromManagers(GetContentManagerName() != StringTable.Get(341905506));
@@ -235,7 +235,7 @@ public class Screen11 : GameplayScreen
 
 			// The goal message appears only before the player has taken any action, and it is
 			// cleared after the first action.
-			if(PlayerInput.ActionCount == 0 && GetPlayerProgress().CollidesWith(GoalRectangle))
+			if(PlayerInput.ActionCount == 0 && GetPlayerProgress().vn(GoalRectangle))
 			{
 				SetHudMessage(GoalMessage, false);
 			}
@@ -245,9 +245,9 @@ public class Screen11 : GameplayScreen
 				UpdateHud();
 			}
 
-			if(!Actor.IsLocked && GetPlayerProgress().CollidesWith(RestartRectangle))
+			if(!Actor.IsLocked && GetPlayerProgress().vn(RestartRectangle))
 			{
-				GameSession.GetGameplayScreen().ShowPauseHint();
+				GameSession.GetCurrentScreen().ShowPauseHint();
 			}
 
 			// These triggers use a box of ±550 horizontally and ±20 vertically around each

@@ -68,7 +68,7 @@ namespace DraggoFury.Screens
         public override void Activity(bool firstTimeCalled)
         {
             base.Activity(firstTimeCalled);
-            if (!IsPaused())
+            if (!IsPaused)
             {
                 this.CustomActivity(firstTimeCalled);
             }
@@ -80,8 +80,8 @@ namespace DraggoFury.Screens
         public override void Destroy()
         {
             // Engine hooks are told first, before any scene or shape is removed from the managers.
-            EngineHooks.OnScreenDestroy();
-            if(ShouldDestroyContentManager())
+            EngineHooks.Reset();
+            if(UnloadsContentManagerWhenDestroyed())
             {
                 // Content from the global content manager is kept; only content owned by this
                 // screen's manager is unloaded.
@@ -91,7 +91,7 @@ namespace DraggoFury.Screens
             {
                 EntityContainer.RemoveFromManagers(false);
             }
-            if(ShouldDestroyContentManager())
+            if(UnloadsContentManagerWhenDestroyed())
             {
                 CurrentScreenCollision.RemoveFromManagers(GetContentManagerName() != @"global");
             }
@@ -144,8 +144,8 @@ namespace DraggoFury.Screens
             FlatRedBall.SpriteManager.Camera.RotationX = 0f;
             FlatRedBall.SpriteManager.Camera.RotationY = 0f;
             FlatRedBall.SpriteManager.Camera.RotationZ = 0f;
-            EntityContainer.AddToManagers(Layer);
-            CurrentScreenCollision.AddToManagers(Layer);
+            EntityContainer.AddToManagers(mLayer);
+            CurrentScreenCollision.AddToManagers(mLayer);
             FlatRedBall.SpriteManager.Camera.X = positionX;
             FlatRedBall.SpriteManager.Camera.Y = positionY;
             FlatRedBall.SpriteManager.Camera.Z = positionZ;

@@ -71,7 +71,7 @@ namespace DraggoFury.Screens
         public override void Activity(bool firstTimeCalled)
         {
             base.Activity(firstTimeCalled);
-            if (!IsPaused())
+            if (!IsPaused)
             {
                 this.CustomActivity(firstTimeCalled);
             }
@@ -81,8 +81,8 @@ namespace DraggoFury.Screens
 
         public override void Destroy()
         {
-            EngineHooks.OnScreenDestroy();
-            if(ShouldDestroyContentManager())
+            EngineHooks.Reset();
+            if(UnloadsContentManagerWhenDestroyed())
             {
                 CurrentScreenCollision.RemoveFromManagers(GetContentManagerName() != @"global");
             }
@@ -90,7 +90,7 @@ namespace DraggoFury.Screens
             {
                 CurrentScreenCollision.RemoveFromManagers(false);
             }
-            if(ShouldDestroyContentManager())
+            if(UnloadsContentManagerWhenDestroyed())
             {
                 EntityContainer.RemoveFromManagers(GetContentManagerName() != @"global");
             }
@@ -122,8 +122,8 @@ namespace DraggoFury.Screens
             base.AddToManagersBottomUp();
             // Unlike Screen2, the camera is not reset here, so the objects are added relative to
             // where the camera currently is.
-            CurrentScreenCollision.AddToManagers(Layer);
-            EntityContainer.AddToManagers(Layer);
+            CurrentScreenCollision.AddToManagers(mLayer);
+            EntityContainer.AddToManagers(mLayer);
         }
 
         public override void ConvertToManuallyUpdated()

@@ -43,7 +43,7 @@ namespace DraggoFury.Screens
             FlatRedBall.SpriteManager.Camera.BackgroundColor = Microsoft.Xna.Framework.Color.Black;
 
             // The splash replaces the top back-stack entry instead of adding a new one.
-            mBackStackBehavior = FlatRedBall.Utilities.BackStackBehavior.ReplaceTopWithNewEntry;
+            BackStackBehavior = FlatRedBall.Utilities.BackStackBehavior.ReplaceTopWithNewEntry;
 
             // Setting this state puts the logo at alpha 0 before the first frame.
             CurrentState = VariableState.Transparent;
@@ -115,7 +115,7 @@ namespace DraggoFury.Screens
                     // Transparent.
                     if(this.CurrentState == VariableState.Transparent)
                     {
-                        SetActivityFinished(true);
+                        IsActivityFinished(true);
                     }
                     break;
             }
@@ -169,7 +169,7 @@ namespace DraggoFury.Screens
         public override void Activity(bool firstTimeCalled)
         {
             base.Activity(firstTimeCalled);
-            if (!IsPaused())
+            if (!IsPaused)
             {
                 CustomActivity(firstTimeCalled);
             }
@@ -178,7 +178,7 @@ namespace DraggoFury.Screens
 
         public override void Destroy()
         {
-            if(ShouldDestroyContentManager())
+            if(UnloadsContentManagerWhenDestroyed())
             {
                 mCurrentScene.RemoveFromManagers(GetContentManagerName() != @"global");
             }
@@ -195,7 +195,7 @@ namespace DraggoFury.Screens
         }
         public virtual void AddToManagersBottomUp()
         {
-            mCurrentScene.AddToManagers(Layer);
+            mCurrentScene.AddToManagers(mLayer);
         }
         public virtual void ConvertToManuallyUpdated()
         {
@@ -329,7 +329,7 @@ namespace DraggoFury.Screens
         public void PushState(SplashScreen.VariableState state)
         {
             CurrentState = state;
-            StateLog.Push((int)CurrentState);
+            StateLog.PushState((int)CurrentState);
         }
         #endregion
         private object GetMember (string memberName)

@@ -85,8 +85,8 @@ namespace DraggoFury.Screens
         // Generated Methods
         public override void Initialize(bool addToManagers)
         {
-			LoadStaticContent(ContentManagerName);
-            telviLiaSceneTelviLiaScene = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(@"content/screens/telviliascreen/telviliascene.scnx", ContentManagerName);
+			LoadStaticContent(GetContentManagerName());
+            telviLiaSceneTelviLiaScene = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(@"content/screens/telviliascreen/telviliascene.scnx", GetContentManagerName());
             
             mTelviLiaLogoSprite = telviLiaSceneTelviLiaScene.Sprites.FindByName("TelviLiaLogoSprite");
             
@@ -112,7 +112,7 @@ namespace DraggoFury.Screens
                 
             base.Activity(firstTimeCalled);
             
-            if (!IsActivityFinished)
+            if (!IsActivityFinished())
             {
                 CustomActivity(firstTimeCalled);
             }
@@ -122,9 +122,9 @@ namespace DraggoFury.Screens
         
         public override void Destroy()
         {
-            if (IsInDestroyTasks)
+            if (UnloadsContentManagerWhenDestroyed())
             {
-                telviLiaSceneTelviLiaScene.RemoveFromManagers(ContentManagerName != "Global");
+                telviLiaSceneTelviLiaScene.RemoveFromManagers(GetContentManagerName() != "Global");
             }
             else
             {
@@ -175,7 +175,7 @@ namespace DraggoFury.Screens
             CurrentState = SplashScreen.VariableState.Transparent;
             mPreviousTargetElapsedTime = FlatRedBall.FlatRedBallServices.Game.TargetElapsedTime;
             FlatRedBall.FlatRedBallServices.Game.TargetElapsedTime = new TimeSpan(0, 0, 0, 0, 100);
-            NextScreen = typeof(MenuScreen).FullName;
+            SetNextScreenName(typeof(MenuScreen).FullName);
         }
 
         public FlatRedBall.Instructions.Instruction InterpolateToState(SplashScreen.VariableState stateToInterpolateTo, double secondsToTake)
@@ -248,7 +248,7 @@ namespace DraggoFury.Screens
 
         private void UpdateFade()
         {
-            if (ActivityCallCount < 3)
+            if (GetScreenRefreshCount() < 3)
             {
                 return;
             }
@@ -275,7 +275,7 @@ namespace DraggoFury.Screens
                 case FadeStage.FadingOut:
                     if (CurrentState == SplashScreen.VariableState.Transparent)
                     {
-                        IsActivityFinished = true;
+                        IsActivityFinished(true);
                     }
                     break;
             }
