@@ -16,11 +16,23 @@ public sealed class GameDriver : IDisposable
 
     public GameDriver(Game game)
     {
-        Environment.SetEnvironmentVariable("ALSOFT_DRIVERS", Environment.GetEnvironmentVariable("ALSOFT_DRIVERS") ?? "null");
+        ReviveSound();
         Environment.CurrentDirectory = AppContext.BaseDirectory;
         InputManager.Source = Input;
         Game = game;
         Game.RunOneFrame();
+    }
+
+    /// <summary>MonoGame closes its OpenAL context when a Game is disposed and never reopens it; a later
+    /// Game in the same test process gets it opened again here.</summary>
+    static void ReviveSound()
+    {
+        var flags = BindingFlags.Static | BindingFlags.NonPublic;
+        var controller = typeof(Microsoft.Xna.Framework.Audio.SoundEffect).Assembly.GetType("Microsoft.Xna.Framework.Audio.OpenALSoundController");
+        if (controller?.GetField("_instance", flags)?.GetValue(null) != null) return;
+        var state = typeof(Microsoft.Xna.Framework.Audio.SoundEffect).GetField("_systemState", flags);
+        state?.SetValue(null, Enum.ToObject(state.FieldType, 0));
+        try { Microsoft.Xna.Framework.Audio.SoundEffect.Initialize(); } catch (Exception) { }
     }
 
     public void Frames(int count = 1)

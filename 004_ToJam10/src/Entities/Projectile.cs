@@ -8,7 +8,7 @@ namespace ToJam10.Entities
 {
 	/// <summary>
 	/// A bottle thrown by an enemy. It flies straight along the ground line; when it reaches the
-	/// player it smashes on him, and on its way it smashes on an enemy facing it (GameScreen).
+	/// player it smashes on him, and when it misses him it smashes on an enemy facing it (GameScreen).
 	/// </summary>
 	public partial class Projectile : PositionedObject, IDestroyable
 	{
@@ -17,6 +17,7 @@ namespace ToJam10.Entities
 
 		public const float Speed = 700;
 		public const float SpinSpeed = 12;
+		public const float HitRange = 60;
 
 		public string ContentManagerName { get; set; }
 		public Sprite mSprite { get; private set; }
@@ -66,8 +67,8 @@ namespace ToJam10.Entities
 			{
 				return;
 			}
-			bool reached = mDirection == 1 ? X >= mTarget.X : X <= mTarget.X;
-			if (reached && !mTarget.GetIsDead())
+			// A player who has leapt out of the bottle's path is missed; the bottle flies on.
+			if (Math.Abs(X - mTarget.X) < HitRange && !mTarget.GetIsDead())
 			{
 				mTarget.OnBottled();
 				Smash();
