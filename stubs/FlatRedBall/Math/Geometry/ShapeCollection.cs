@@ -36,15 +36,15 @@ namespace FlatRedBall.Math.Geometry
             foreach (var shape in All()) ShapeManager.AddToLayer(shape, layer);
         }
 
-        /// <summary>Takes the shapes out of the manager; clearThis also empties the collection.</summary>
-        public void RemoveFromManagers(bool clearThis)
+        /// <summary>Takes the shapes out of the manager; clearAssets also empties the collection.</summary>
+        public void RemoveFromManagers(bool clearAssets)
         {
             foreach (var shape in All())
             {
-                if (clearThis) ShapeManager.RemoveShape(shape);
+                if (clearAssets) ShapeManager.RemoveShape(shape);
                 else ShapeManager.RemoveOneWay(shape);
             }
-            if (clearThis) { AxisAlignedRectangles.Clear(); Circles.Clear(); Polygons.Clear(); Lines.Clear(); }
+            if (clearAssets) { AxisAlignedRectangles.Clear(); Circles.Clear(); Polygons.Clear(); Lines.Clear(); }
         }
 
         public void MakeOneWay()
