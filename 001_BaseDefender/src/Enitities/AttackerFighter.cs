@@ -10,7 +10,7 @@ using FlatRedBall.Utilities;
 using FlatRedBall.Graphics;
 using FlatRedBall.Graphics.Animation;
 using FlatRedBall.Math.Geometry;
-using Base_Defender.Data.Global;
+using static Base_Defender.Data.Global;
 
 #endregion
 

@@ -15,7 +15,7 @@ using FlatRedBall.Graphics.Model;
 using FlatRedBall.Math.Geometry;
 using Base_Defender.Screens;
 using Base_Defender.Data;
-using Base_Defender.Data.Global;
+using static Base_Defender.Data.Global;
 
 namespace Base_Defender.Enitities
 {

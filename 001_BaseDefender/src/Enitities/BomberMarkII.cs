@@ -14,7 +14,7 @@ using FlatRedBall.Math;
 using FlatRedBall.Math.Geometry;
 using FlatRedBall.AI.Pathfinding;
 
-using BomberMarkIIData = Base_Defender.Data.Global.BomberMarkIIData;
+using static Base_Defender.Data.Global;
 
 using Base_Defender.Screens;
 #endregion

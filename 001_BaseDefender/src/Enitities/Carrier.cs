@@ -12,7 +12,7 @@ using FlatRedBall.Graphics.Particle;
 using FlatRedBall.Math.Geometry;
 using FlatRedBall.AI.Pathfinding;
 
-using CarrierData = Base_Defender.Data.Global.CarrierData;
+using static Base_Defender.Data.Global;
 using Base_Defender.Screens;
 #endregion
 

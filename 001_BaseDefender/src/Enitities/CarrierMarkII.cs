@@ -11,7 +11,7 @@ using FlatRedBall.Graphics.Particle;
 using FlatRedBall.Math.Geometry;
 using FlatRedBall.AI.Pathfinding;
 
-using CarrierMarkIIData = Base_Defender.Data.Global.CarrierMarkIIData;
+using static Base_Defender.Data.Global;
 
 using Base_Defender.Screens;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using FlatRedBall;
 using FlatRedBall.Graphics;
 using FlatRedBall.Graphics.Particle;
-using FlatRedBall.Graphics.Text;
 using FlatRedBall.Graphics.Animation;
 using FlatRedBall.Input;
 using FlatRedBall.Instructions;
@@ -16,10 +15,8 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 
-using Base_Defender.Entities;
 using Base_Defender.Screens;
-using Base_Defender.Data.Factory;
-using Base_Defender.Data.Global;
+using static Base_Defender.Data.Global;
 
 namespace Base_Defender.Enitities
 {

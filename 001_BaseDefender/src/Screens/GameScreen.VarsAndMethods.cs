@@ -48,5 +48,12 @@ namespace Base_Defender.Screens
         /// </summary>
         float fStartTimer = (float)TimeManager.CurrentTime + 2.0f;
         bool bPlayerDead = false;
+
+        // Read by the entity version of the game (Enitities/, Other/, Sprites/BossShip.cs); no
+        // screen sets them.
+        public static Enitities.Player PlayerShip;
+        public static Other.GameEnemyControl EnemyControl;
+        public static Enitities.Explosion ExplosionManager;
+        public static Enitities.Groups.CityBaseGroup GroupofCityBases;
     }
 }

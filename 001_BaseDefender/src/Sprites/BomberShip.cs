@@ -25,7 +25,6 @@ using Microsoft.Xna.Framework.Audio;
     using Texture2D = FlatRedBall.Texture;
 #endif
 
-using Base_Defender.ObjectClasses;
 using Base_Defender.Data;
 using Base_Defender.Screens.UIScreens;
 

@@ -12,7 +12,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Base_Defender.Data;
-using Base_Defender.Data.Global;
+using static Base_Defender.Data.Global;
 using Base_Defender.Screens;
 
 namespace Base_Defender.Sprites
@@ -159,7 +159,7 @@ namespace Base_Defender.Sprites
             // Resets the thrust state and sets the ship texture before the first frame.
             ShipThrust(false);
             TurnOffEdge();
-            iShootsFired = 2 * GameData.Difficulty;
+            iShootsFired = 2 * Global.GameData.Difficulty;
             // Start X adds the current game time, a random share of the world width and a quarter
             // world to the player's X, so it can land outside the world range; SwitchEdge wraps it
             // on the first Activity call.

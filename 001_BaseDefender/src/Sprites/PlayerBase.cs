@@ -76,10 +76,8 @@ namespace Base_Defender.Sprites
 
             soundAlert = FlatRedBallServices.Load<SoundEffect>(@"Content/Sounds/BaseAlert", "Sound");
 
-            // sEdgeRadarDotSprite is still null here; it is only assigned on the next line, so
-            // this call receives null rather than the sprite created below.
-            SpriteManager.AddPositionedObject(sEdgeRadarDotSprite);
             sEdgeRadarDotSprite = SpriteManager.AddSprite(@"Content/Textures/RadarBaseDot", contentManagerName);
+            SpriteManager.AddPositionedObject(sEdgeRadarDotSprite);
 
             tBaseShield = FlatRedBallServices.Load<Texture2D>(@"Content/Textures/BaseShield");
             tRadarDot = FlatRedBallServices.Load<Texture2D>(@"Content/Textures/RadarBaseDot");

@@ -6,7 +6,6 @@ using FlatRedBall.Math.Geometry;
 using FlatRedBall.Audio;
 using FlatRedBall.Graphics;
 
-using Base_Defender.ExtraClasses;
 using Base_Defender.Screens;
 using Base_Defender.Data;
 
@@ -236,7 +235,7 @@ namespace Base_Defender.Sprites
 					if (XVelocity < 600 && XVelocity > 500)
 						XAcceleration = pad.RightTrigger.Position * 10;
 
-					iBulletVolocity = (int)XVelocity + iBulletVolocity;
+					iBulletVolocity = 2000 + (int)XVelocity;
 
 					bShipThrust = true;
 				}
@@ -249,7 +248,7 @@ namespace Base_Defender.Sprites
 					if (XVelocity > -600 && XVelocity < -500)
 						XAcceleration = pad.RightTrigger.Position * -10;
 
-					iBulletVolocity = (int)XVelocity - iBulletVolocity;
+					iBulletVolocity = -2000 + (int)XVelocity;
 
 					bShipThrust = true;
 				}
@@ -260,14 +259,14 @@ namespace Base_Defender.Sprites
                 RotationY = (float)Math.PI;
                 spriteEdgeShip.RotationY = (float)Math.PI;
                 spriteRadar.RotationY = (float)Math.PI;
-                iBulletVolocity = (int)XVelocity - iBulletVolocity;
+                iBulletVolocity = -2000 + (int)XVelocity;
             }
             if (pad.LeftStick.Position.X > 0.5f)
             {
                 RotationY = 0;
                 spriteEdgeShip.RotationY = 0;
                 spriteRadar.RotationY = 0;
-                iBulletVolocity = (int)XVelocity + iBulletVolocity;
+                iBulletVolocity = 2000 + (int)XVelocity;
             }
 
             if (InputManager.Keyboard.KeyDown(Keys.Right))

@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using FlatRedBall.Math.Splines;
 using FlatRedBall.Math;
-using Color = Microsoft.Xna.Framework.Graphics.Color;
 
 namespace Base_Defender.Sprites
 {

@@ -14,7 +14,7 @@ using FlatRedBall.Math.Geometry;
 using FlatRedBall.Instructions;
 using FlatRedBall.AI.Pathfinding;
 
-using CarrierData = Base_Defender.Data.Global.CarrierData;
+using static Base_Defender.Data.Global;
 #endregion
 
 namespace Base_Defender.Enitities.Groups

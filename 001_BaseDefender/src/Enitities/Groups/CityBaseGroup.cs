@@ -14,8 +14,7 @@ using FlatRedBall.Math.Geometry;
 using FlatRedBall.Instructions;
 using FlatRedBall.AI.Pathfinding;
 
-using GameData = Base_Defender.Data.Global.GameData;
-using BaseData = Base_Defender.Data.Global.BaseData;
+using static Base_Defender.Data.Global;
 
 using Base_Defender.Enitities;
 

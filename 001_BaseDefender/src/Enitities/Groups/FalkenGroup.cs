@@ -14,7 +14,7 @@ using FlatRedBall.Math.Geometry;
 using FlatRedBall.Instructions;
 using FlatRedBall.AI.Pathfinding;
 
-using FalkenData = Base_Defender.Data.Global.FalkenData;
+using static Base_Defender.Data.Global;
 
 using Base_Defender.Enitities;
 #endregion

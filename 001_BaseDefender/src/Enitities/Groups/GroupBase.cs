@@ -12,7 +12,7 @@ using FlatRedBall.Graphics;
 using FlatRedBall.Graphics.Animation;
 
 using Microsoft.Xna.Framework.Graphics;
-using Base_Defender.Data.Global;
+using static Base_Defender.Data.Global;
 
 #endregion
 

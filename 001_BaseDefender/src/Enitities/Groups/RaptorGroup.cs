@@ -1,6 +1,7 @@
 namespace Base_Defender.Enitities.Groups
 {
     using Base_Defender.Data;
+    using Raptor = Base_Defender.Enitities.Raptor;
     using Base_Defender.Screens;
     using FlatRedBall;
     using FlatRedBall.Math;

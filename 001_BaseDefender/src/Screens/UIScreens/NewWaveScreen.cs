@@ -224,7 +224,7 @@ namespace Base_Defender.Screens.UIScreens
 
 					//BaseShield
 					if (Data.GlobalData.BaseHasShield[0] == true &&
-						Data.GlobalData.PlayerCredits >= 100 - Data.GlobalData.BaseShield[0] * 2 &&
+						Data.GlobalData.PlayerCredits >= (100 - Data.GlobalData.BaseShield[0]) * 2 &&
 						Data.GlobalData.BaseShield[0] < 100)
 					{
 						buttonBaseShieldOne.Text = "Base One " + Data.GlobalData.BaseShield[0] + " Shield";
@@ -261,7 +261,7 @@ namespace Base_Defender.Screens.UIScreens
 					}
 					//BaseTwoShield
 					if (Data.GlobalData.BaseHasShield[1] == true &&
-						Data.GlobalData.PlayerCredits >= 100 - Data.GlobalData.BaseShield[1] * 2 &&
+						Data.GlobalData.PlayerCredits >= (100 - Data.GlobalData.BaseShield[1]) * 2 &&
 						Data.GlobalData.BaseShield[1] < 100)
 					{
 						buttonBaseShieldTwo.Text = "Base Two " + Data.GlobalData.BaseShield[1] + " Shield";
@@ -297,7 +297,7 @@ namespace Base_Defender.Screens.UIScreens
 
 					//BaseThreeShield
 					if (Data.GlobalData.BaseHasShield[2] == true &&
-						Data.GlobalData.PlayerCredits >= 100 - Data.GlobalData.BaseShield[2] * 2 &&
+						Data.GlobalData.PlayerCredits >= (100 - Data.GlobalData.BaseShield[2]) * 2 &&
 						Data.GlobalData.BaseShield[2] < 100)
 					{
 
@@ -337,7 +337,7 @@ namespace Base_Defender.Screens.UIScreens
 
 					//BaseFourShield
 					if (Data.GlobalData.BaseHasShield[3] == true &&
-						Data.GlobalData.PlayerCredits >= 100 - Data.GlobalData.BaseShield[3] * 2 &&
+						Data.GlobalData.PlayerCredits >= (100 - Data.GlobalData.BaseShield[3]) * 2 &&
 						Data.GlobalData.BaseShield[3] < 100)
 					{
 
