@@ -69,6 +69,25 @@ namespace FlatRedBall
         public bool IsPointInView(double x, double y, double absoluteZ) =>
             System.Math.Abs(x - X) <= RelativeXEdgeAt((float)absoluteZ) && System.Math.Abs(y - Y) <= RelativeYEdgeAt((float)absoluteZ);
 
+        public float MinimumX = float.NegativeInfinity, MinimumY = float.NegativeInfinity, MaximumX = float.PositiveInfinity, MaximumY = float.PositiveInfinity;
+
+        public override void ForceUpdateDependencies()
+        {
+            base.ForceUpdateDependencies();
+            X = System.Math.Clamp(X, MinimumX, MaximumX);
+            Y = System.Math.Clamp(Y, MinimumY, MaximumY);
+        }
+
+        /// <summary>Keeps the view at depth z inside the rectangle (the camera stays centred on it when it is smaller).</summary>
+        public void SetBordersAtZ(float minX, float minY, float maxX, float maxY, float z)
+        {
+            float dz = System.Math.Abs(Z - z) < 1e-6 ? 0 : z;
+            MinimumX = minX + RelativeXEdgeAt(dz); MaximumX = maxX - RelativeXEdgeAt(dz);
+            MinimumY = minY + RelativeYEdgeAt(dz); MaximumY = maxY - RelativeYEdgeAt(dz);
+            if (MinimumX > MaximumX) MinimumX = MaximumX = (minX + maxX) / 2;
+            if (MinimumY > MaximumY) MinimumY = MaximumY = (minY + maxY) / 2;
+        }
+
         public bool IsSpriteInView(Sprite sprite) =>
             System.Math.Abs(sprite.X - X) <= RelativeXEdgeAt(sprite.Z) + sprite.ScaleX && System.Math.Abs(sprite.Y - Y) <= RelativeYEdgeAt(sprite.Z) + sprite.ScaleY;
     }

@@ -68,12 +68,12 @@ namespace FlatRedBall
 
         public void RemoveFromManagers() => RemoveFromManagers(true);
 
-        public void RemoveFromManagers(bool clearThis)
+        public void RemoveFromManagers(bool clearAssets)
         {
             mAddedToManagers = false;
-            foreach (var s in Sprites.ToArray()) if (clearThis) SpriteManager.RemoveSprite(s); else SpriteManager.RemoveSpriteOneWay(s);
-            foreach (var t in Texts.ToArray()) if (clearThis) TextManager.RemoveText(t); else TextManager.RemoveTextOneWay(t);
-            if (clearThis) { Sprites.Clear(); Texts.Clear(); }
+            foreach (var s in Sprites.ToArray()) if (clearAssets) SpriteManager.RemoveSprite(s); else SpriteManager.RemoveSpriteOneWay(s);
+            foreach (var t in Texts.ToArray()) if (clearAssets) TextManager.RemoveText(t); else TextManager.RemoveTextOneWay(t);
+            if (clearAssets) { Sprites.Clear(); Texts.Clear(); }
         }
 
         public void ConvertToManuallyUpdated() { foreach (var s in Sprites) SpriteManager.ConvertToManuallyUpdated(s); }

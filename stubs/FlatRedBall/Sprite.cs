@@ -226,5 +226,11 @@ namespace FlatRedBall
             if (found == null && MakeMissing != null) found = MakeMissing(name);
             return found;
         }
+
+        public void SortZInsertionDescending()
+        {
+            var sorted = this.OrderByDescending(s => s.Z).ToList();
+            for (int i = 0; i < sorted.Count; i++) this[i] = sorted[i];
+        }
     }
 }

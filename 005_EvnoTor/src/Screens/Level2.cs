@@ -17,7 +17,6 @@ using FlatRedBall.Math.Statistics;
 using Microsoft.Xna.Framework;
 using EvnoTor.Entities;
 using EvnoTor.Factories;
-using EvnoTor.Entities.Hero;
 using EvnoTor.Entities.Activators.Traps;
 using EvnoTor.Entities.Activators.StateChanger;
 using EvnoTor.Entities.Extra;

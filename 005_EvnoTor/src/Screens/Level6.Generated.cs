@@ -1492,7 +1492,7 @@ namespace EvnoTor.Screens
             SpikeTrapInstance2.recurring = 4;
             SpikeTrapInstance2.SpikeNatural = true;
             // Also set at the end of AddToManagersBottomUp; the two values must match.
-            StartTime = 1f;
+            StartTime = 1;
 
             // Put the saved flag back, so later code sees the same ShapeManager setting it had
             // before this method.
@@ -1955,7 +1955,7 @@ namespace EvnoTor.Screens
             }
             // Here the value is written as 7f and in PostInitialize as 7; both give the same
             // float.
-            SpikeTrapInstance.recurring = 7f;
+            SpikeTrapInstance.recurring = 7;
             Switch1.AddToManagers(mLayer);
             
             if (Switch1.Parent == null)
@@ -2649,9 +2649,9 @@ namespace EvnoTor.Screens
             {
                 SpikeTrapInstance2.RelativeY = 12.55327f;
             }
-            SpikeTrapInstance2.recurring = 4f;
+            SpikeTrapInstance2.recurring = 4;
             SpikeTrapInstance2.SpikeNatural = true;
-            StartTime = 1f;
+            StartTime = 1;
         }
         /// <summary>
         /// Nothing is added here beyond the base call; the entities are not switched to manual

@@ -15,7 +15,7 @@ using FlatRedBall.Screens;
 using FlatRedBall.Content.AI.Pathfinding;
 using Microsoft.Xna.Framework;
 using Vector3 = Microsoft.Xna.Framework.Vector3;
-using Color = Microsoft.Xna.Framework.Graphics.Color;
+using Color = Microsoft.Xna.Framework.Color;
 
 using EvnoTor.Entities.Particles;
 using EvnoTor.Factories;

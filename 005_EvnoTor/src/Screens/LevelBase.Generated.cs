@@ -72,6 +72,7 @@ namespace EvnoTor.Screens
         public LevelBase()
             : base("LevelBase")
         {
+            CurrentLevel = this;
         }
 
         public override void Initialize(bool addToManagers)

@@ -72,6 +72,9 @@ namespace EvnoTor.Screens
 
         public Checkpoint CurrentCheckpoint { get; set; }
 
+        /// <summary>The level being built or played; entities take it when they are made.</summary>
+        public static LevelBase CurrentLevel { get; private set; }
+
         public float BottomEdge { get { return time == WorldTime.Past ? pastBottomLeft.Y : presentBottomLeft.Y; } }
 
         public float TopEdge { get { return time == WorldTime.Past ? pastTopRight.Y : presentTopRight.Y; } }

@@ -63,6 +63,13 @@ namespace FlatRedBall.Graphics
         public Text() { }
         public Text(BitmapFont font) { Font = font; }
 
+        public Text Clone()
+        {
+            var clone = (Text)MemberwiseClone();
+            clone.ResetCloneLists();
+            return clone;
+        }
+
         /// <summary>Half the width of the longest line, in world units.</summary>
         public float ScaleX => (DisplayText ?? "").Split('\n').Max(l => l.Length) * Spacing / 2f;
         public float ScaleY => (DisplayText ?? "").Split('\n').Length * NewLineDistance / 2f;

@@ -76,6 +76,7 @@ namespace FlatRedBall.Instructions
         public static void Add(Instruction instruction) => mInstructions.Add(instruction);
 
         public static void IgnorePausingFor<T>(T objectToIgnore) { if (objectToIgnore != null) mIgnoredForPausing.Add(objectToIgnore); }
+        public static void IgnorePausingFor<T>(IEnumerable<T> list) { foreach (var item in list) IgnorePausingFor(item); }
 
         /// <summary>Stops every managed object (velocities frozen) except those ignored for pausing.</summary>
         public static void PauseEngine() => PauseEngine(true);

@@ -11,7 +11,6 @@ using FlatRedBall.Math.Collision;
 using FlatRedBall.Graphics.Particle;
 using FlatRedBall.Graphics.Animation;
 using FlatRedBall.Math.Geometry;
-using EvnoTor.Mechanics.Physics;
 using FarseerPhysics;
 using FarseerPhysics.Dynamics;
 using EvnoTor.Factories;
@@ -21,7 +20,6 @@ using EvnoTor.Mechanics.Generic;
 using EvnoTor.Entities.Activators.StateChanger;
 using EvnoTor.Screens;
 using EvnoTor.Entities.Activators.Traps;
-using World = EvnoTor.Mechanics.Physics.World;
 
 namespace EvnoTor.Entities.Character
 {
@@ -335,13 +333,13 @@ namespace EvnoTor.Entities.Character
             wheel.Friction = 0;
             setSlope = true;   //keyword flag-trigger to set the slope of the character
             //+0.1f to ensure intersection with the ground
-            World.RayCast(new RayCastCallback(JumpRaycast), wheel.Position,
+            Physics.World.RayCast(new RayCastCallback(JumpRaycast), wheel.Position,
                 new Vector2(wheel.Position.X, wheel.Position.Y - Width / 2 - 0.1f));
             // Side rays at ±Width/2 keep the hero grounded with one edge over a ledge. Each ray
             // reaches Width/2 + 0.1 below the wheel centre: 0.34 with Width 0.48.
-            World.RayCast(new RayCastCallback(JumpRaycast), wheel.Position + new Vector2(Width / 2, 0),
+            Physics.World.RayCast(new RayCastCallback(JumpRaycast), wheel.Position + new Vector2(Width / 2, 0),
                 new Vector2(wheel.Position.X + Width / 2, wheel.Position.Y - Width / 2 - 0.1f));
-            World.RayCast(new RayCastCallback(JumpRaycast), wheel.Position - new Vector2(Width / 2, 0),
+            Physics.World.RayCast(new RayCastCallback(JumpRaycast), wheel.Position - new Vector2(Width / 2, 0),
                 new Vector2(wheel.Position.X - Width / 2, wheel.Position.Y - Width / 2 - 0.1f));
             if (jumpAllowed)
                 XVelocity = control.LeftStick.X * Speed / currentSlope.Y;

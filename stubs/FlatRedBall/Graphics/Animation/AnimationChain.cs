@@ -34,6 +34,7 @@ namespace FlatRedBall.Graphics.Animation
         public AnimationChain() { }
         public AnimationChain(int capacity) : base(capacity) { }
         public float TotalLength => this.Sum(f => f.FrameLength);
+        public AnimationFrame LastFrame => Count == 0 ? null : this[Count - 1];
         public AnimationChain Clone()
         {
             var clone = new AnimationChain { Name = Name };

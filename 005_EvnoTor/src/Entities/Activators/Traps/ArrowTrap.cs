@@ -25,7 +25,6 @@ using FlatRedBall.Input;
 using FlatRedBall.Graphics.Animation;
 using FlatRedBall.Graphics.Particle;
 using FlatRedBall.Graphics.Model;
-using FlatRedBall.Graphics.Text;
 using FlatRedBall.Math.Geometry;
 using FlatRedBall.Math.Splines;
 using Cursor = FlatRedBall.Gui.Cursor;
