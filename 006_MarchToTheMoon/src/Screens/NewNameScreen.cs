@@ -24,8 +24,12 @@ namespace MarchToTheMoon.Screens
 
         protected override void CustomActivity()
         {
-            foreach (Keys key in Controls.GetPressedKeys())
+            for (Keys key = Keys.Back; key <= Keys.Z; key++)
             {
+                if (!FlatRedBall.Input.InputManager.Keyboard.KeyPushed(key))
+                {
+                    continue;
+                }
                 if (key == Keys.Back && HeroName.Length > 0)
                 {
                     HeroName = HeroName.Substring(0, HeroName.Length - 1);
