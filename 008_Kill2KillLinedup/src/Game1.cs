@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -84,8 +83,8 @@ namespace Kill2Kill_Linedup
 
             // *** GRAPHICS OPTIONS (for FlatRedBall) ***
             options.UseMultiSampling = false;                       // no antialias (jaggs)
-            options.MultiSampleType = MultiSampleType.None;         // no antialias(jaggs)
-            options.TextureFilter = TextureFilter.None;             // no texture filtering
+            // XNA 4 has no MultiSampleType; UseMultiSampling = false above turns antialiasing off
+            options.TextureFilter = TextureFilter.Point;            // no texture filtering
 
             // attempt to fullscreen no matter what ...
             if (Info.iSettingResolutionWidth == Info.iInitialResolutionWidth &&
@@ -122,7 +121,7 @@ namespace Kill2Kill_Linedup
             IsMouseVisible = false;
 
             // set window style
-            ((Form)FlatRedBallServices.Owner).FormBorderStyle = FormBorderStyle.None;
+            Window.IsBorderless = true;
 
             // assign what's needed
             Info.objGame1 = this;

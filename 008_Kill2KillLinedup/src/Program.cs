@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 
 namespace Kill2Kill_Linedup
 {
@@ -14,6 +13,8 @@ namespace Kill2Kill_Linedup
         {
             try
             {
+                // Content/Levels is opened relative to the working directory, as when started from the game's folder
+                Environment.CurrentDirectory = AppContext.BaseDirectory;
                 using (Game1 game = new Game1())
                 {
                     game.Run();
@@ -30,7 +31,7 @@ namespace Kill2Kill_Linedup
                             + "providing the following information (press PrintScreen and save as .png):\n\n"
                             + "Errormessage: " + exc.Message + "\n\nError stacktrace: " + exc.StackTrace + "\n\n"
                             + "Thank you";
-                MessageBox.Show(msg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Console.Error.WriteLine(msg);
             }
         }
     }

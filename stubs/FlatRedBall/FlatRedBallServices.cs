@@ -41,6 +41,7 @@ namespace FlatRedBall
         {
             TimeManager.Update(gameTime);
             Input.InputManager.Update();
+            Gui.GuiManager.Control();
             Instructions.InstructionManager.Update();
             SpriteManager.Update();
             Math.Geometry.ShapeManager.Update();

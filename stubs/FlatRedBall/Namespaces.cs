@@ -36,3 +36,4 @@ namespace FlatRedBall.Performance.Measurement { internal static class NamespaceM
 namespace FlatRedBall.Scripting { internal static class NamespaceMarker { } }
 namespace FlatRedBall.Sounds { internal static class NamespaceMarker { } }
 namespace FlatRedBall.Utilities { internal static class NamespaceMarker { } }
+namespace StateInterpolationPlugin { internal static class NamespaceMarker { } }

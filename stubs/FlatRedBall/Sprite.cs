@@ -15,7 +15,7 @@ namespace FlatRedBall
         Texture2D mTexture;
         float mTextureScale;
         float mPixelSize = -1;
-        AnimationChainList mAnimationChains;
+        AnimationChainList mAnimationChains = new AnimationChainList();
         AnimationChain mCurrentChain;
         int mCurrentFrameIndex;
 
@@ -37,6 +37,7 @@ namespace FlatRedBall
         public BlendOperation BlendOperation { get; set; }
         public bool Visible { get; set; } = true;
         public bool AbsoluteVisible => Visible && (!(Parent is IVisible parent) || IgnoresParentVisibility || parent.AbsoluteVisible);
+        IVisible IVisible.Parent => Parent as IVisible;
         public bool FlipHorizontal { get; set; }
         public bool FlipVertical { get; set; }
         public float LeftTextureCoordinate { get; set; }
@@ -202,6 +203,7 @@ namespace FlatRedBall
         }
 
         public void SetCollision(FlatRedBall.Math.Geometry.Polygon polygon) { polygon.AttachTo(this, false); }
+        public void SetCollision(FlatRedBall.Math.Geometry.Circle circle) { CollisionCircle = circle; circle.AttachTo(this, false); }
 
         public Sprite Clone()
         {
@@ -225,6 +227,13 @@ namespace FlatRedBall
             var found = base.FindByName(name);
             if (found == null && MakeMissing != null) found = MakeMissing(name);
             return found;
+        }
+
+        /// <summary>In a placeholder scene, the next sprite by position is made blank at that ask too.</summary>
+        public new Sprite this[int index]
+        {
+            get => index == Count && MakeMissing != null ? MakeMissing(null) : base[index];
+            set => base[index] = value;
         }
 
         public void SortZInsertionDescending()

@@ -7,7 +7,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Kill2Kill_Linedup.Screens;
 using Kill2Kill_Linedup.NonGameObjects;
 using Kill2Kill_Linedup.NonGameObjects.CollisionShapes;
-using Kill2Kill_Linedup.NonGameObjects.TimerController;
+using static Kill2Kill_Linedup.NonGameObjects.TimerController;
 
 
 namespace Kill2Kill_Linedup.GameObjects
@@ -50,6 +50,10 @@ namespace Kill2Kill_Linedup.GameObjects
         public WorldSprite(float fX, float fY, Texture2D texTexture, bool bMirror) : this(fX, fY)
         {
             this.ChangeSprite(texTexture, bMirror);
+        }
+        public WorldSprite(float fX, float fY, Texture2D texTexture) : this(fX, fY)
+        {
+            this.ChangeSprite(texTexture);
         }
         public WorldSprite(float fX, float fY, AnimationChain[] aniAnimation) : this(fX, fY)
         {

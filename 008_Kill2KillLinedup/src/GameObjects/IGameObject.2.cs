@@ -1,6 +1,6 @@
 namespace Kill2Kill_Linedup.GameObjects
 {
-    public interface IGameObject
+    public partial interface IGameObject
     {
         #region Methods
 

@@ -100,7 +100,7 @@ namespace Kill2Kill_Linedup.Screens
 
                 // This reads the raw keyboard state, so any key held at that moment counts, not
                 // just newly pushed ones. The first non-None entry wins.
-                Keys[] keys = Keyboard.GetState().GetPressedKeys();
+                Keys[] keys = InputManager.Keyboard.GetState().GetPressedKeys();
                 if (keys.Length > 0)
                 {
                     for (int i = 0; i < keys.Length; i++)

@@ -69,6 +69,64 @@ namespace Kill2Kill_Linedup.Screens
         }
 
         /// <summary>
+        /// Creates the window, the resolution and screen mode toggles and the Apply/Back buttons
+        /// </summary>
+        public override void Initialize()
+        {
+            base.Initialize();
+
+            objMainWindow = new Window(GuiManager.Cursor);
+            objMainWindow.X = Info.PixelXToGuiX(SpriteManager.Camera, 0, true);
+            objMainWindow.Y = Info.PixelYToGuiY(SpriteManager.Camera, 0, true);
+            objMainWindow.ScaleX = Info.PixelXToGuiX(SpriteManager.Camera, 400, false) * 0.5f;
+            objMainWindow.ScaleY = Info.PixelYToGuiY(SpriteManager.Camera, 340, false) * 0.5f;
+            objMainWindow.VisibleChange += OnWindowVisibleChange;
+            GuiManager.AddPerishableWindow(objMainWindow);
+
+            objText = new TextDisplay(GuiManager.Cursor);
+            objMainWindow.AddWindow(objText);
+            objText.Text = "SCREEN OPTIONS\n(hit escape to cancel)";
+            objText.Y = -Info.PixelYToGuiY(SpriteManager.Camera, 145, false);
+            objText.ScaleX = Info.PixelXToGuiX(SpriteManager.Camera, 300, false) * 0.5f;
+            objText.ScaleY = Info.PixelYToGuiY(SpriteManager.Camera, 40, false) * 0.5f;
+
+            // The current setting is the initial choice; choice 1 of the screen mode is fullscreen
+            string[] arrResolutionNames = new string[arrSupportedResolutions.Length];
+            int iCurrentResolution = 0;
+            for (int i = 0; i < arrSupportedResolutions.Length; i++)
+            {
+                arrResolutionNames[i] = arrSupportedResolutions[i].X + "x" + arrSupportedResolutions[i].Y;
+                if (arrSupportedResolutions[i].X == Info.iSettingResolutionWidth && arrSupportedResolutions[i].Y == Info.iSettingResolutionHeight)
+                    iCurrentResolution = i;
+            }
+            objTogglesResolution = new MenuToggleButtons(SpriteManager.Camera, objMainWindow, -8, -11, "resolution", arrResolutionNames, iCurrentResolution);
+            objTogglesScreenmode = new MenuToggleButtons(SpriteManager.Camera, objMainWindow, 8, -11, "screen mode", new string[] { "Windowed", "Fullscreen" }, Info.bSettingFullScreen ? 1 : 0);
+
+            objButtonApply = new Button(GuiManager.Cursor);
+            objMainWindow.AddWindow(objButtonApply);
+            objButtonApply.Text = "apply";
+            objButtonApply.Click += OnApplyClick;
+            objButtonApply.RollingOn += OnBigButtonRollOn;
+            objButtonApply.RollingOff += OnBigButtonRollOff;
+
+            objButtonBack = new Button(GuiManager.Cursor);
+            objMainWindow.AddWindow(objButtonBack);
+            objButtonBack.Text = "back";
+            objButtonBack.Click += OnBackClick;
+            objButtonBack.RollingOn += OnBigButtonRollOn;
+            objButtonBack.RollingOff += OnBigButtonRollOff;
+
+            Button[] arrBigButtons = { objButtonApply, objButtonBack };
+            for (int i = 0; i < arrBigButtons.Length; i++)
+            {
+                arrBigButtons[i].X = Info.PixelXToGuiX(SpriteManager.Camera, -70 + 140 * i, false);
+                arrBigButtons[i].Y = Info.PixelYToGuiY(SpriteManager.Camera, 140, false);
+                arrBigButtons[i].ScaleX = Info.PixelXToGuiX(SpriteManager.Camera, 100, false) * 0.5f;
+                arrBigButtons[i].ScaleY = Info.PixelYToGuiY(SpriteManager.Camera, 30, false) * 0.5f;
+            }
+        }
+
+        /// <summary>
         /// Sets the function to call when the user changes application settings
         /// </summary>
         /// <param name="delFunctionToCall">The function, which has a specific signature, to use for callback.</param>

@@ -36,7 +36,7 @@ namespace Kill2Kill_Linedup.Screens
             Ended
         }
 
-        public enum enuDamageMode { SuddenDeath = 0, Normal, Rambo };
+        public enum enuDamageMode { SuddenDeath = 0, Normal, Rambo, Veteran };
         public enum enuHealthMode { Healthpacks, Recover, None};
 
         NonGameObjects.ShowFramerate objShowFramerate;
@@ -132,6 +132,8 @@ namespace Kill2Kill_Linedup.Screens
         public override void Destroy()
         {
             UnloadLevel();
+            // Drops timers of this match (a pending frag limit, respawns) so none fires on the next screen
+            Info.objTimerController.Reset();
 
             lstGameObjects = null;
             lstWorldObjects = null;
@@ -525,11 +527,11 @@ namespace Kill2Kill_Linedup.Screens
                         objCWO.Y = objCWO.fYPrevious + System.Math.Abs((fOldX - objCWO.fXPrevious) * 0.7f);
 
                         objCWO.ForceBBoxUpdate();
-                        objCWO.objBoundingBox_.Color = Microsoft.Xna.Framework.Graphics.Color.Yellow;
+                        objCWO.objBoundingBox_.Color = Microsoft.Xna.Framework.Color.Yellow;
                         if (CollisionWithWall(objCWO) == null)
                         {
                             MoveToWall(objCWO, 0, -30);
-                            objCWO.objBoundingBox_.Color = Microsoft.Xna.Framework.Graphics.Color.Green;
+                            objCWO.objBoundingBox_.Color = Microsoft.Xna.Framework.Color.Green;
                             return true;
                         }
                         else

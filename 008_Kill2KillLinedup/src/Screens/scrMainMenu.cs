@@ -575,7 +575,7 @@ namespace Kill2Kill_Linedup.Screens
                 FlatRedBallServices.GraphicsOptions.IsFullScreen = false;
             }
 
-            ((System.Windows.Forms.Form)FlatRedBallServices.Owner).FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            FlatRedBallServices.Game.Window.IsBorderless = true;
         }
 
 

@@ -8,7 +8,6 @@ using FlatRedBall.Graphics.Bloom;
 
 using Kill2Kill_Linedup.NonGameObjects;
 using Kill2Kill_Linedup.GameObjects;
-using Kill2Kill_Linedup.GameObjects.ComplexGameObjects;
 
 namespace Kill2Kill_Linedup.Screens
 {
@@ -37,7 +36,7 @@ namespace Kill2Kill_Linedup.Screens
 
             //setting original camera because if you go from editor it won't work
             Info.objGame1.OriginalCamSave.SetCamera(SpriteManager.Camera);
-            SpriteManager.Camera.BackgroundColor = Microsoft.Xna.Framework.Graphics.Color.Black;
+            SpriteManager.Camera.BackgroundColor = Microsoft.Xna.Framework.Color.Black;
             SpriteManager.Camera.FieldOfView = Info.objGame1.OriginalCamFieldOfView;
 
             //making it an orthogonal for the background and the menu

@@ -12,7 +12,9 @@ namespace FlatRedBall.Graphics
         bool mSuspended;
         public int ResolutionWidth { get; private set; } = 800;
         public int ResolutionHeight { get; private set; } = 600;
-        public bool IsFullScreen { get; private set; }
+        public bool IsFullScreen { get => mIsFullScreen; set { mIsFullScreen = value; Apply(); } }
+        bool mIsFullScreen;
+        bool mResolutionSet;
         public Microsoft.Xna.Framework.Color BackgroundColor { get; set; } = Microsoft.Xna.Framework.Color.Black;
         public TextureFilter TextureFilter { get; set; } = TextureFilter.Linear;
         public bool UseMultiSampling { get; set; }
@@ -22,20 +24,30 @@ namespace FlatRedBall.Graphics
         internal void Attach(GraphicsDeviceManager graphics)
         {
             mGraphics = graphics;
+            if (mResolutionSet)
+            {
+                // A resolution set before the engine started is applied now
+                graphics.PreferredBackBufferWidth = ResolutionWidth;
+                graphics.PreferredBackBufferHeight = ResolutionHeight;
+                graphics.IsFullScreen = mIsFullScreen;
+                graphics.ApplyChanges();
+            }
             ResolutionWidth = graphics.PreferredBackBufferWidth;
             ResolutionHeight = graphics.PreferredBackBufferHeight;
-            IsFullScreen = graphics.IsFullScreen;
+            mIsFullScreen = graphics.IsFullScreen;
         }
 
         public void SetResolution(int width, int height)
         {
-            ResolutionWidth = width; ResolutionHeight = height; IsFullScreen = false;
+            mResolutionSet = true;
+            ResolutionWidth = width; ResolutionHeight = height; mIsFullScreen = false;
             Apply();
         }
 
         public void SetFullScreen(int width, int height)
         {
-            ResolutionWidth = width; ResolutionHeight = height; IsFullScreen = true;
+            mResolutionSet = true;
+            ResolutionWidth = width; ResolutionHeight = height; mIsFullScreen = true;
             Apply();
         }
 

@@ -55,6 +55,7 @@ namespace FlatRedBall.Graphics
         public ColorOperation ColorOperation { get; set; } = ColorOperation.Texture;
         public bool Visible { get; set; } = true;
         public bool AbsoluteVisible => Visible && (!(Parent is IVisible parent) || IgnoresParentVisibility || parent.AbsoluteVisible);
+        IVisible IVisible.Parent => Parent as IVisible;
         public float MaxWidth { get; set; } = float.PositiveInfinity;
         public MaxWidthBehavior MaxWidthBehavior { get; set; }
         public bool AdjustPositionForPixelPerfectDrawing { get; set; }
@@ -112,6 +113,8 @@ namespace FlatRedBall.Graphics
         public static Text AddText(Text text, Layer layer) { AddText(text); AddToLayer(text, layer); return text; }
         public static Text AddText(string displayText) => AddText(new Text(DefaultFont) { DisplayText = displayText });
         public static Text AddText(string displayText, Layer layer) => AddText(new Text(DefaultFont) { DisplayText = displayText }, layer);
+        /// <summary>Adds the text to the camera's own layer, drawn by that camera alone.</summary>
+        public static Text AddText(Text text, Camera camera) => AddText(text, camera.Layer);
         public static Text AddText(string displayText, Camera camera)
         {
             var text = AddText(displayText);

@@ -6,6 +6,9 @@ namespace FlatRedBall.Gui
 {
     public partial class Cursor
     {
+        public bool Visible { get; set; } = true;
+        /// <summary>Set when a screen switch should not pass its click on; the stand-in has no click handling to skip.</summary>
+        public bool IgnoreNextClick { get; set; }
         public int ScreenX => InputManager.Mouse.X;
         public int ScreenY => InputManager.Mouse.Y;
         public bool PrimaryDown => InputManager.Mouse.ButtonDown(Mouse.MouseButtons.LeftButton);

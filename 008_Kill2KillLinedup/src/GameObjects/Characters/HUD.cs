@@ -3,7 +3,6 @@ using FlatRedBall;
 using FlatRedBall.Graphics;
 using FlatRedBall.Math; 
 
-using Kill2Kill_Linedup.Entities; 
 using Kill2Kill_Linedup.Screens;
 
 namespace Kill2Kill_Linedup.GameObjects.Characters

@@ -6,7 +6,6 @@ using FlatRedBall.Graphics.Model;
 using FlatRedBall.Graphics.Animation;
 using FlatRedBall.Graphics.Particle;
 using Kill2Kill_Linedup.Screens;
-using Kill2Kill_Linedup.GameObjects.ChracterControl;
 using Kill2Kill_Linedup.GameObjects.Characters.Weaponry;
 using Kill2Kill_Linedup.GameObjects.Projectiles;
 using Kill2Kill_Linedup.GameObjects.World;

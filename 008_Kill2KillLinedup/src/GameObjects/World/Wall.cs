@@ -7,6 +7,7 @@ using FlatRedBall.Utilities;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Point = FlatRedBall.Math.Geometry.Point;
 
 using Kill2Kill_Linedup.Screens;
 using Kill2Kill_Linedup.NonGameObjects.CollisionShapes;

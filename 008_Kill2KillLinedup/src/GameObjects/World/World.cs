@@ -8,7 +8,7 @@ using FlatRedBall.Graphics.Animation;
 using Kill2Kill_Linedup.GameObjects;
 using Kill2Kill_Linedup.Screens;
 using Kill2Kill_Linedup.NonGameObjects;
-using Kill2Kill_Linedup.NonGameObjects.TimerController;
+using static Kill2Kill_Linedup.NonGameObjects.TimerController;
 using Kill2Kill_Linedup.GameObjects.World;
 
 namespace Kill2Kill_Linedup.GameObjects.World

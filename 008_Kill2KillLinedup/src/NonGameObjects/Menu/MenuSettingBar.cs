@@ -124,7 +124,7 @@ namespace Kill2Kill_Linedup.NonGameObjects.Menu
             TextManager.AddText(this.objTextSetting);
 
             this.objBox = new AxisAlignedRectangle();
-            this.objBox.Color = new Microsoft.Xna.Framework.Graphics.Color(100f / 256f, 100f / 256f, 100f / 256f);
+            this.objBox.Color = new Microsoft.Xna.Framework.Color(100f / 256f, 100f / 256f, 100f / 256f);
             ShapeManager.AddAxisAlignedRectangle(this.objBox);
 
             this.objButtonLeft = GuiManager.AddButton();
@@ -305,7 +305,7 @@ namespace Kill2Kill_Linedup.NonGameObjects.Menu
         {
             get
             {
-                if (arrTextOptions.Length >= this.iCurrentChoice)
+                if (arrTextOptions.Length > this.iCurrentChoice)
                 {
                     return this.arrTextOptions[this.iCurrentChoice];
                 }
