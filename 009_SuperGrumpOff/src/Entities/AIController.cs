@@ -16,7 +16,7 @@ namespace SuperGrumpOff.Entities
 	/// Pooled entity. Its logic only runs when the runtime object is also a Player, because of the
 	/// casts in CustomActivity.
 	/// </summary>
-	public class AIController : PositionedObject, FlatRedBall.Graphics.IDestroyable, SuperGrumpOff.Performance.IPoolable
+	public class AIController : PositionedObject, FlatRedBall.Graphics.IDestroyable, BeaverGame.Performance.IPoolable
 	{
         private AI_1 _ai;
         public NodeNetwork NodeNetwork { get; set; }

@@ -27,7 +27,7 @@ namespace SuperGrumpOff.Entities
 	/// A platformer character driven by a gamepad, with keyboard fallbacks (Space to jump, B to
 	/// throw). It cycles Active to Dead to Invulnerable and back to Active.
 	/// </summary>
-	public class Player : PlatformerCharacterBase, FlatRedBall.Graphics.IDestroyable, Performance.IPoolable
+	public class Player : PlatformerCharacterBase, FlatRedBall.Graphics.IDestroyable, BeaverGame.Performance.IPoolable
 	{
         #region Fields
         

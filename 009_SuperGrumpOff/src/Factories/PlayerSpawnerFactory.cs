@@ -139,11 +139,11 @@ namespace SuperGrumpOff.Factories
         /// These explicit interface members let code that holds only an IEntityFactory create
         /// spawners through the static methods.
         /// </summary>
-        object SuperGrumpOff.Performance.IEntityFactory.CreateNew()
+        object ToJam10.Performance.IEntityFactory.CreateNew()
         {
             return CreateNew();
         }
-        object SuperGrumpOff.Performance.IEntityFactory.CreateNew(FlatRedBall.Graphics.Layer layer)
+        object ToJam10.Performance.IEntityFactory.CreateNew(FlatRedBall.Graphics.Layer layer)
         {
             return CreateNew(layer);
         }

@@ -349,7 +349,7 @@ namespace SuperGrumpOff.Screens
             }
         }
 
-        private void CreateSpawners(MapDrawableBatch spawnerLayer, SuperGrumpOff.Performance.IEntityFactory factory, int quadSize = 16)
+        private void CreateSpawners(MapDrawableBatch spawnerLayer, ToJam10.Performance.IEntityFactory factory, int quadSize = 16)
         {
             // Integer division: the default 16 gives an offset of 8, moving each spawner from the
             // tile's bottom-left corner to its centre.

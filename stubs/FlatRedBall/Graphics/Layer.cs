@@ -9,6 +9,7 @@ namespace FlatRedBall.Graphics
     {
         bool Visible { get; set; }
         bool AbsoluteVisible { get; }
+        IVisible Parent { get; }
     }
 
     public interface IDestroyable
