@@ -6,8 +6,9 @@ using Microsoft.Xna.Framework;
 
 namespace EvnoTor.Entities.Activators
 {
-    /// <summary>A bat that a switch sends flying along (XDirection, YDirection) at Speed; it
-    /// flies through everything and is gone after FlightTime.</summary>
+    /// <summary>A bat that a switch sends flying along (XDirection, YDirection), or at the hero when
+    /// no direction is given, at Speed; it flies through everything, kills the hero it touches and
+    /// is gone after FlightTime.</summary>
     public class Bat : Activator
     {
         public const float FlightTime = 5f;
@@ -48,6 +49,8 @@ namespace EvnoTor.Entities.Activators
             if (!Activated || Hidden)
                 return;
             Vector2 direction = new Vector2(XDirection, YDirection);
+            if (direction == Vector2.Zero)
+                direction = new Vector2(CurrentLevel.HeroInstance.X - X, CurrentLevel.HeroInstance.Y - Y);
             if (direction != Vector2.Zero)
                 direction.Normalize();
             collision.LinearVelocity = direction * Speed;
@@ -58,6 +61,8 @@ namespace EvnoTor.Entities.Activators
 
         protected override bool OnCollision(Fixture fixtureThis, Fixture fixtureOther, FarseerPhysics.Dynamics.Contacts.Contact contact)
         {
+            if (Activated && fixtureOther.UserData is EvnoTor.Entities.Character.Hero)
+                (fixtureOther.UserData as EvnoTor.Entities.Character.Hero).HitHero();
             return false;
         }
 
