@@ -166,6 +166,17 @@ public class GameTests
     }
 
     [Fact]
+    public void TouchingAnEnemyKillsTheHero()
+    {
+        using var driver = StartLevel<Level6>();
+        Level.ChangeTime(); // the skeleton walks in the Past only
+        var skeleton = Entity<EvnoTor.Entities.Character.Enemies.Skeleton>("SkeletonInstance");
+        Assert.False(skeleton.Disabled);
+        Place(driver, skeleton, 0, 10);
+        Assert.IsType<StateHeroDeath>(Level.CurrentState);
+    }
+
+    [Fact]
     public void CheckpointActivatesOnTouchAndBecomesTheRespawnPoint()
     {
         using var driver = StartLevel<Level3>();
@@ -306,6 +317,11 @@ public class GameTests
         driver.Press(Keys.Z);
         Assert.True(Level.OptionGUI.Active);
         Assert.False(Level.GameMenu.Active);
+        driver.Press(Keys.Z); // Fullscreen
+        Assert.True(VideoOptions.Fullscreen);
+        Assert.True(Game1.Graphics.IsFullScreen);
+        driver.Press(Keys.Z);
+        Assert.False(Game1.Graphics.IsFullScreen);
         driver.Press(Keys.Down); // Sound
         driver.Press(Keys.Z);
         Assert.False(AudioOptions.Sound);

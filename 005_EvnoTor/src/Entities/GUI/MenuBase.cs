@@ -30,6 +30,8 @@ namespace EvnoTor.Entities.GUI
         protected Type nextScreen;
         protected Fx transition;
         bool active = true;
+        // Set when the menu opens, so the push that opened it is not taken as a choice here too.
+        bool opening;
 
         public event EventHandler OnButtonPressed;
         public event EventHandler AfterActiveSet;
@@ -52,6 +54,7 @@ namespace EvnoTor.Entities.GUI
             set
             {
                 active = value;
+                opening = value;
                 foreach (Sprite button in Buttons)
                     button.Visible = value;
                 SelectorLeft.Visible = value;
@@ -118,8 +121,11 @@ namespace EvnoTor.Entities.GUI
                 }
             }
             // While fading out towards the next screen the menu takes no more input.
-            if (nextScreen != null || !Active || Buttons.Count == 0)
+            if (nextScreen != null || !Active || Buttons.Count == 0 || opening)
+            {
+                opening = false;
                 return;
+            }
 
             Xbox360GamePad pad = InputManager.Xbox360GamePads[0];
             int move = pad.LeftStick.AsDPadPushed(Xbox360GamePad.DPadDirection.Down) ? 1
