@@ -1,0 +1,219 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using MarchToTheMoon;
+using MarchToTheMoon.DataTypes;
+using MarchToTheMoon.Entities;
+using MarchToTheMoon.Screens;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+using EngineScreens = FlatRedBall.Screens.ScreenManager;
+
+public class GameTests
+{
+    static T Field<T>(object o, string name) =>
+        (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+    static FlatRedBall.Screens.Screen Current => EngineScreens.CurrentScreen;
+    static HeroSave Hero => GlobalData.saveData.HeroData[GlobalData.currHeroID];
+    static Marcher TheMarcher => Field<Marcher>(Current, "TheMarcher");
+    static IList Enemies => Field<IList>(Current, "Enemies");
+    static List<LevelData> Script => Field<List<LevelData>>(Current, "currentLevel");
+
+    /// <summary>Starts the game as Program does, with its save in a fresh folder, and waits for the title.</summary>
+    static GameDriver StartToTitle(List<string> screensSeen = null)
+    {
+        GlobalData.SaveFolder = Path.Combine(Path.GetTempPath(), "mttm-" + Guid.NewGuid().ToString("N"));
+        GlobalData.saveData = null;
+        GlobalData.currLevelID = 0;
+        GlobalData.currHeroID = 0;
+        var d = new GameDriver(new Game1());
+        Assert.True(d.Until(() =>
+        {
+            string name = Current?.GetType().Name;
+            if (screensSeen != null && name != null && !screensSeen.Contains(name)) screensSeen.Add(name);
+            return Current is TitleScreen;
+        }, 1200));
+        return d;
+    }
+
+    /// <summary>From the title: a new hero "BOB" in slot 1, the outfit, the level select, the first level.</summary>
+    static GameDriver StartLevel(List<string> screensSeen = null)
+    {
+        var d = StartToTitle(screensSeen);
+        d.Press(Keys.Enter);
+        Assert.IsType<NewNameScreen>(Current);
+        d.Press(Keys.B); d.Press(Keys.O); d.Press(Keys.B); d.Press(Keys.Back); d.Press(Keys.B);
+        d.Press(Keys.Enter);
+        Assert.IsType<OutfitSelectScreen>(Current);
+        d.Press(Keys.Up); d.Press(Keys.Right);
+        d.Press(Keys.Enter);
+        Assert.IsType<LevelSelect>(Current);
+        d.Press(Keys.Enter);
+        Assert.IsType<Gameplay>(Current);
+        return d;
+    }
+
+    /// <summary>Space opens the skill popup; down, accept learns the first skill set, down, accept its first ability (slot A); space closes it.</summary>
+    static void LearnArrowShot(GameDriver d)
+    {
+        d.Press(Keys.Space);
+        Assert.True(GlobalData.paused);
+        d.Press(Keys.Down); d.Press(Keys.Enter);
+        d.Press(Keys.Down); d.Press(Keys.Enter);
+        d.Press(Keys.Space);
+        d.Frames(2);
+        Assert.False(GlobalData.paused);
+    }
+
+    [Fact]
+    public void StartLeadsThroughSplashesToTitleAndNewHeroPlaysFirstLevel()
+    {
+        var seen = new List<string>();
+        using var d = StartLevel(seen);
+        Assert.Equal(new[] { "CGSplashScreen", "FRBSplashScreen", "LoadingScreen", "TitleScreen" }, seen);
+        Assert.Equal("BOB", Hero.name);
+        Assert.Equal(1, Hero.color);
+        Assert.Equal(0, GlobalData.currLevelID);
+        Assert.Equal("Act 1 - Level 1", Field<LevelGreeting>(Current, "LevelMessage").Message);
+        Assert.True(d.Until(() => Enemies.Count > 0, 300));
+        var enemy = (Enemy)Enemies[0];
+        Assert.Equal(GlobalContent.EnemyData[0].Name, enemy.Name);
+        float y = enemy.Y;
+        d.Frames(30);
+        Assert.True(enemy.Y < y);
+        // The marcher moves with the arrows.
+        float x = TheMarcher.X;
+        d.Hold(Keys.Right); d.Frames(20); d.Release(Keys.Right);
+        Assert.True(TheMarcher.X > x + 20);
+    }
+
+    [Fact]
+    public void SkillPopupLearnsRefundsAndTheAbilityFiresWithCostAndCooldown()
+    {
+        using var d = StartLevel();
+        Assert.Equal(3, Hero.abilityPoints);
+        LearnArrowShot(d);
+        Assert.Equal(0, Hero.skill1);
+        Assert.Equal(0, Hero.abilityA);
+        Assert.Equal(1, Hero.skillPoints1[0]);
+        Assert.Equal(0, Hero.abilityPoints);
+
+        // Refund in the popup: the last point of an ability gives back 3 and frees its slot; learning again takes them.
+        d.Press(Keys.Space);
+        d.Press(Keys.Down);
+        d.Press(Keys.OemMinus);
+        Assert.Equal(3, Hero.abilityPoints);
+        Assert.Equal(-1, Hero.abilityA);
+        d.Press(Keys.Enter);
+        Assert.Equal(0, Hero.abilityA);
+        d.Press(Keys.Space);
+        d.Frames(2);
+
+        var blasts = Field<IList>(Current, "MarcherBlastList");
+        int mp = TheMarcher.MP;
+        d.Hold(Keys.J); d.Frames(1);
+        Assert.Single(blasts);
+        Assert.Equal(mp - GlobalContent.Abilities[0].MPCost, TheMarcher.MP);
+        d.Frames(5);
+        Assert.Single(blasts); // still cooling down
+        d.Release(Keys.J);
+        Ability arrow = TheMarcher.myAbilities[0];
+        Assert.True(arrow.cooldownCurr < arrow.cooldownMax);
+        d.Seconds(arrow.cooldownMax / 1000.0 + .1);
+        Assert.False(arrow.CanUse(0)); // MP too low? no: cost 4, so a 0 MP hero can't
+        Assert.True(arrow.CanUse(TheMarcher.MP));
+    }
+
+    [Fact]
+    public void DeathShowsTheMessageAndCancelGoesToLevelSelect()
+    {
+        using var d = StartLevel();
+        TheMarcher.SetStatus(StatusManager.StatusName.Shield, 5, 0);
+        Assert.Equal(0, TheMarcher.TakeDamage(50, false, -1));
+        TheMarcher.Heal(1000);
+        d.Seconds(5.1);
+        TheMarcher.SetStatus(StatusManager.StatusName.Sores, 5, .5f);
+        Assert.Equal(75, TheMarcher.TakeDamage(50, false, -1)); // shield over, sores +50%
+        Assert.True(TheMarcher.TookDamage);
+        TheMarcher.TakeDamage(1000, false, -1);
+        Assert.True(TheMarcher.isDead);
+        d.Frames(2);
+        var strings = Field<IList>(Current, "Strings");
+        Assert.Contains(strings.Cast<FlatRedBall.Graphics.Text>(), t => t.DisplayText == "YOU HAVE DIED");
+        Assert.True(d.Until(() => strings.Cast<FlatRedBall.Graphics.Text>().Any(t => t.DisplayText.Contains("to retry level")), 400));
+        d.Press(Keys.Escape);
+        Assert.IsType<LevelSelect>(Current);
+    }
+
+    [Fact]
+    public void ClearingALevelGivesExperienceTokensAndEnterPlaysTheNext()
+    {
+        using var d = StartLevel();
+        int total = Script.Skip(2).Count(l => l.Output == null);
+        Assert.True(d.Until(() =>
+        {
+            foreach (Enemy e in Enemies) e.isDead = true;
+            return Field<int>(Current, "totalEnemies") == total && Enemies.Count == 0;
+        }, 2000));
+        Assert.True(Hero.experience > 0);
+        bool shown = d.Until(() => Field<FlatRedBall.Graphics.Text>(Current, "ButtonA").Visible, 1500);
+        Assert.True(shown, Field<int>(Current, "levelOffset") + "/" + Script.Count + " strings " + Field<IList>(Current, "Strings").Count
+            + " defeated " + Field<bool>(Current, "levelDefeated") + " dead " + TheMarcher.isDead + " unlock " + Field<Unlocker>(Current, "Unlocker").IsActive
+            + " comment " + Field<FlatRedBall.Graphics.Text>(Current, "KillsComment").Visible);
+        Assert.Equal(total + " / " + total, Field<FlatRedBall.Graphics.Text>(Current, "KillCount").DisplayText);
+        Assert.Equal(1 | 2 | 4, Hero.LevelProgress[0]);
+        int xp = Hero.experience;
+        d.Press(Keys.Enter);
+        Assert.IsType<Gameplay>(Current);
+        Assert.Equal(1, GlobalData.currLevelID);
+        // Experience and progress are in the save file.
+        GlobalData.saveData = null;
+        GlobalData.Load();
+        Assert.Equal(xp, Hero.experience);
+        Assert.Equal("BOB", Hero.name);
+        Assert.Single(Hero.LevelProgress);
+    }
+
+    [Fact]
+    public void LevelsFromTheDemoCapShowTheDemoTextAndDoNotAdvance()
+    {
+        using var d = StartLevel();
+        GlobalData.currLevelID = 12;
+        Current.MoveToScreen(typeof(Gameplay).FullName);
+        d.Frames(2);
+        Assert.Equal("Thanks for trying the demo!", Script[0].Output);
+        Assert.DoesNotContain(Script, l => l.Output == null);
+        Assert.True(d.Until(() => Field<FlatRedBall.Graphics.Text>(Current, "ButtonB").Visible, 2500));
+        Assert.False(Field<FlatRedBall.Graphics.Text>(Current, "ButtonA").Visible);
+        d.Press(Keys.Enter);
+        Assert.Equal(12, GlobalData.currLevelID);
+        Assert.IsType<Gameplay>(Current);
+        d.Press(Keys.Escape);
+        Assert.IsType<LevelSelect>(Current);
+    }
+
+    [Fact]
+    public void OptionsSaveFullScreenAndQuitShowsThePurchasePageThenExits()
+    {
+        using var d = StartToTitle();
+        for (int i = 0; i < 3; i++) d.Press(Keys.Down);
+        d.Press(Keys.Enter);
+        Assert.IsType<OptionsScreen>(Current);
+        d.Press(Keys.Down); d.Press(Keys.Enter);
+        Assert.True(GlobalData.saveData.FullScreen);
+        d.Press(Keys.Escape);
+        Assert.IsType<TitleScreen>(Current);
+        GlobalData.saveData = null;
+        GlobalData.Load();
+        Assert.True(GlobalData.saveData.FullScreen);
+        d.Press(Keys.Up);
+        d.Press(Keys.Enter);
+        Assert.IsType<PurchaseScreen>(Current);
+        d.Press(Keys.Escape);
+        Assert.True(d.ExitRequested);
+    }
+}
