@@ -207,7 +207,7 @@ namespace Base_Defender.Screens
                 Player.Reset();
 
                 DistroyAllAliens();
-                Drone.Destroy();
+                if (Data.GlobalData.PlayerHasDrone) Drone.Destroy();
 
                 StartWave();
 

@@ -44,8 +44,20 @@ namespace Base_Defender.Screens
             FlatRedBall.Screens.ScreenManager.Start(screenType);
         }
 
+        /// <summary>
+        /// A screen that finished while it was initialized moves on before its first activity.
+        /// </summary>
         public static void Activity()
         {
+            FlatRedBall.Screens.Screen screen = FlatRedBall.Screens.ScreenManager.CurrentScreen;
+
+            if (screen != null && screen.IsActivityFinished && screen.ActivityCallCount == 0)
+            {
+                screen.Destroy();
+                Start(screen.NextScreen);
+                return;
+            }
+
             FlatRedBall.Screens.ScreenManager.Activity();
         }
     }
