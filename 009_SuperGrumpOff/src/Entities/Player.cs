@@ -24,7 +24,7 @@ using SuperGrumpOff.DataTypes;
 namespace SuperGrumpOff.Entities
 {
 	/// <summary>
-	/// A platformer character driven by a gamepad, with keyboard fallbacks (Space to jump, B to
+	/// A platformer character driven by a gamepad, with keyboard fallbacks for slot 0 (Space to jump, B to
 	/// throw). It cycles Active to Dead to Invulnerable and back to Active.
 	/// </summary>
 	public class Player : PlatformerCharacterBase, FlatRedBall.Graphics.IDestroyable, BeaverGame.Performance.IPoolable
@@ -323,21 +323,21 @@ namespace SuperGrumpOff.Entities
                 // and takes one bomb from the inventory, so it must be read at most once per
                 // frame. A bomb is thrown only while at least one remains and input is enabled;
                 // with 0 bombs the push is ignored and the count stays at 0.
-                if ((GamePad.ButtonPushed(AttackButton) || GamePad.ButtonPushed(OtherAttackButton) || _forceBombThrow || InputManager.Keyboard.KeyPushed(Keys.B)) && BombInventory > 0 && InputEnabled)         {             SoundEffectsManager.Instance.RequestPlaySound(SoundEffectsManager.SoundType.Throw);             BombInventory -= 1;             return true;         }         return false;
+                if ((GamePad.ButtonPushed(AttackButton) || GamePad.ButtonPushed(OtherAttackButton) || _forceBombThrow || (PlayerIndex == 0 && InputManager.Keyboard.KeyPushed(Keys.B))) && BombInventory > 0 && InputEnabled)         {             SoundEffectsManager.Instance.RequestPlaySound(SoundEffectsManager.SoundType.Throw);             BombInventory -= 1;             return true;         }         return false;
             }
         }
         protected override bool JumpPushed
         {
             get
             {
-                return (GamePad.ButtonPushed(JumpButton) || GamePad.ButtonPushed(OtherJumpButton) || _forceJump || InputManager.Keyboard.KeyPushed(Keys.Space));
+                return (GamePad.ButtonPushed(JumpButton) || GamePad.ButtonPushed(OtherJumpButton) || _forceJump || (PlayerIndex == 0 && InputManager.Keyboard.KeyPushed(Keys.Space)));
             }
         }
         protected override bool JumpDown
         {
             get
             {
-                return (GamePad.ButtonDown(JumpButton) || GamePad.ButtonDown(OtherJumpButton) || _forceJump || InputManager.Keyboard.KeyDown(Keys.Space));
+                return (GamePad.ButtonDown(JumpButton) || GamePad.ButtonDown(OtherJumpButton) || _forceJump || (PlayerIndex == 0 && InputManager.Keyboard.KeyDown(Keys.Space)));
             }
         }
         string mLastMoveDirection = "Right";

@@ -682,6 +682,13 @@ namespace SuperGrumpOff.Screens
             // Fewest deaths wins; the list is sorted ascending so index 0 holds a winner.
             PlayerList.Sort((first, second) => first.Deaths.CompareTo(second.Deaths));
 
+            // A round that nobody joined ends with no winner.
+            if (PlayerList.Count == 0)
+            {
+                InterpolateToState(EndGame.EndGame, 1);
+                return;
+            }
+
             var playerId = PlayerList[0].PlayerIndex;
             var deaths = PlayerList[0].Deaths;
 
@@ -835,6 +842,8 @@ namespace SuperGrumpOff.Screens
                         {
                             player.BombInventory++;
                             bomb.Destroy();
+                            // The destroyed bomb left the list, so the next one now stands at i.
+                            i--;
                         }
                         else
                         {
