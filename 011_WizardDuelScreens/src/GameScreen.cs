@@ -63,6 +63,7 @@ namespace Wizard_Duel.Screens
 		private double timeForAttractorStop;
 		private double timeForEnemyAttractorStop;
 		private double timeForAttractorExpiration;
+		private double timeForEnemyAttractorExpiration;
 		private double timeForManaTextExpiration;
 		private double timeForSpellTextExpiration;
 		
@@ -696,9 +697,7 @@ namespace Wizard_Duel.Screens
 		//Redraw's health bar as players take damage
 		private void healthbar_redraw(Wizard player)
 		{
-			// This subtracts on top of the caller's own step. The right edge's x equals the bar
-			// value, so 1 health is 1 world unit of width.
-			player.healthbar -= 1f * TimeManager.SecondDifference;
+			// The right edge's x equals the bar value, so 1 health is 1 world unit of width.
 			player.topRightHealth = new Point(player.healthbar, 1f);
 			player.bottomRightHealth = new Point(player.healthbar, -1f);
 			player.healthpol.SetPoint(1, player.topRightHealth);
@@ -1027,7 +1026,6 @@ namespace Wizard_Duel.Screens
 						{
 							if(fireball.Collision.CollideAgainst(wizard2.Collision))
 							{
-								fireball.Destroy();
 								fireball.Destroy();
 								wizard2.health = wizard2.health - fireballDamage;
 							
@@ -1435,13 +1433,13 @@ namespace Wizard_Duel.Screens
 				}
 			}
 			
-			// One shared deadline, set by this machine's latest cast, governs every attractor in
-			// the list, including ones received from the peer. Once it is reached, all of them are
+			// This machine's own attractors (no owner) share the deadline of its latest cast; the
+			// peer's share the deadline of the latest one received. Once it is reached, those are
 			// destroyed.
 			for(int i = attractors.Count -1; i> -1; i--)
 			{
 				Attractor attractor = attractors[i];
-				if(TimeManager.CurrentTime >= timeForAttractorExpiration)
+				if(TimeManager.CurrentTime >= (attractor.owner == null ? timeForAttractorExpiration : timeForEnemyAttractorExpiration))
 				{
 					attractor.Destroy();
 				}
@@ -1827,6 +1825,7 @@ namespace Wizard_Duel.Screens
 							// currentAttractor, which is this side's own.
 							currentEnemyAttractor = enemy_attractor;
 							timeForEnemyAttractorStop = TimeManager.CurrentTime + enemy_attractor_stop;
+							timeForEnemyAttractorExpiration = TimeManager.CurrentTime + attractorDuration;
 							break;
 					}
 				}
@@ -1934,6 +1933,7 @@ namespace Wizard_Duel.Screens
 							enemy_attractor.Velocity = new Vector3(velocityX, velocityY, 0.0f);
 							currentEnemyAttractor = enemy_attractor;
 							timeForEnemyAttractorStop = TimeManager.CurrentTime + enemy_attractor_stop;
+							timeForEnemyAttractorExpiration = TimeManager.CurrentTime + attractorDuration;
 							break;
 					}
 				}

@@ -2,7 +2,7 @@
 using Keys = Microsoft.Xna.Framework.Input.Keys;
 using Vector3 = Microsoft.Xna.Framework.Vector3;
 using Texture2D = Microsoft.Xna.Framework.Graphics.Texture2D;
-using Color = Microsoft.Xna.Framework.Graphics.Color;
+using Color = Microsoft.Xna.Framework.Color;
 #elif FRB_MDX
 using Axiom.Math;
 using Keys = Microsoft.DirectX.DirectInput.Key;
