@@ -205,6 +205,13 @@ public class GameTests
         Assert.IsType<OptionsScreen>(Current);
         d.Press(Keys.Down); d.Press(Keys.Enter);
         Assert.True(GlobalData.saveData.FullScreen);
+        // The control set-up: a key picks the keyboard, up past the first row reaches the buttons, accept on Save goes back.
+        d.Press(Keys.Up); d.Press(Keys.Enter);
+        Assert.IsType<ControlSetup>(Current);
+        d.Press(Keys.K);
+        Assert.Equal(Controls.InputType.Keyboard, Controls.HelpDisplayType);
+        d.Press(Keys.Up); d.Press(Keys.Enter);
+        Assert.IsType<OptionsScreen>(Current);
         d.Press(Keys.Escape);
         Assert.IsType<TitleScreen>(Current);
         GlobalData.saveData = null;

@@ -1186,7 +1186,7 @@ namespace MarchToTheMoon.Entities
             // Reads Art.Texture, so SetArt must run before this. For example, a 64-pixel texture
             // at PixelSize 0.5 with scale 0.8 gives ScaleX 25.6.
             Collision.ScaleX = Art.PixelSize * Art.Texture.Width * scaleXIn;
-            Collision.ScaleY = Art.PixelSize * Art.Texture.Width * scaleYIn;
+            Collision.ScaleY = Art.PixelSize * Art.Texture.Height * scaleYIn;
             Collision.Visible = false;
         }
 

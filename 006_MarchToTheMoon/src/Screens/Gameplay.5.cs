@@ -1318,16 +1318,16 @@ namespace MarchToTheMoon.Screens
                     creation.Damage = 0f;
                     creation.TimeToLive = 1.5;
                     creation.YVelocity = GlobalData.movementSpeed;
-                    // The pool of enemy types depends on Number2 of the new blast, in tiers of
+                    // The pool of enemy types depends on the ability's number2, in tiers of
                     // below 15, below 30, and the rest.
                     List<int> bestOptions = new List<int>();
-                    if (creation.Number2 < 15)
+                    if (ability.number2 < 15)
                     {
                         bestOptions.Add(0);
                         bestOptions.Add(1);
                         bestOptions.Add(2);
                     }
-                    else if (creation.Number2 < 30)
+                    else if (ability.number2 < 30)
                     {
                         bestOptions.Add(37);
                         bestOptions.Add(38);
@@ -1914,14 +1914,14 @@ namespace MarchToTheMoon.Screens
                     defaultUse.TimeToLive = 1.5;
                     defaultUse.YVelocity = GlobalData.movementSpeed;
                     List<int> bestOptions2 = new List<int>();
-                    if (defaultUse.Number2 < 15)
+                    if (ability.number2 < 15)
                     {
                         bestOptions2.Add(9);
                         bestOptions2.Add(10);
                         bestOptions2.Add(11);
                         bestOptions2.Add(15);
                     }
-                    else if (defaultUse.Number2 < 30)
+                    else if (ability.number2 < 30)
                     {
                         bestOptions2.Add(46);
                         bestOptions2.Add(47);
@@ -1996,13 +1996,13 @@ namespace MarchToTheMoon.Screens
                     List<int> bestOptions3 = new List<int>();
                     // Invent uses the same cloud-and-tier steps as Creation and 136, with its own
                     // pools of enemy types.
-                    if (defaultUse2.Number2 < 15)
+                    if (ability.number2 < 15)
                     {
                         bestOptions3.Add(18);
                         bestOptions3.Add(19);
                         bestOptions3.Add(20);
                     }
-                    else if (defaultUse2.Number2 < 30)
+                    else if (ability.number2 < 30)
                     {
                         bestOptions3.Add(55);
                         bestOptions3.Add(56);
