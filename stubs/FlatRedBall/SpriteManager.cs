@@ -21,6 +21,7 @@ namespace FlatRedBall
         static readonly List<Emitter> mEmitters = new List<Emitter>();
 
         public static Camera Camera { get; private set; } = new Camera();
+        public static PositionedObjectList<ManagedSpriteGroups.SpriteFrame> SpriteFrames { get; } = new PositionedObjectList<ManagedSpriteGroups.SpriteFrame>();
         public static List<Camera> Cameras { get; } = new List<Camera> { Camera };
         public static SpriteList AutomaticallyUpdatedSprites => mSprites;
         public static PositionedObjectList<PositionedObject> ManagedPositionedObjects => mPositionedObjects;
@@ -123,6 +124,7 @@ namespace FlatRedBall
             mManualSprites.Remove(sprite);
             sprite.Layer?.Remove(sprite);
             sprite.RemoveSelfFromListsBelongingTo();
+            sprite.Detach();
         }
 
         public static void RemoveSpriteOneWay(Sprite sprite)

@@ -72,10 +72,12 @@ namespace FlatRedBall.Input
 
         public KeyboardState KeyboardState => mCurrent;
         public KeyboardState GetState() => mCurrent;
-        public bool KeyDown(Keys key) => !mIgnored.Contains(key) && mCurrent.IsKeyDown(key);
+        // While InputManager.CurrentFrameInputSuspended is set, the rest of the frame reads no keys.
+        bool Ignored(Keys key) => InputManager.CurrentFrameInputSuspended || mIgnored.Contains(key);
+        public bool KeyDown(Keys key) => !Ignored(key) && mCurrent.IsKeyDown(key);
         public bool KeyUp(Keys key) => !KeyDown(key);
-        public bool KeyPushed(Keys key) => !mIgnored.Contains(key) && mCurrent.IsKeyDown(key) && !mLast.IsKeyDown(key);
-        public bool KeyReleased(Keys key) => !mIgnored.Contains(key) && !mCurrent.IsKeyDown(key) && mLast.IsKeyDown(key);
+        public bool KeyPushed(Keys key) => !Ignored(key) && mCurrent.IsKeyDown(key) && !mLast.IsKeyDown(key);
+        public bool KeyReleased(Keys key) => !Ignored(key) && !mCurrent.IsKeyDown(key) && mLast.IsKeyDown(key);
         public bool KeyTyped(Keys key) => !mIgnored.Contains(key) && mTypedThisFrame.Contains(key);
         public bool AnyKeyPushed() => mCurrent.GetPressedKeys().Any(k => KeyPushed(k));
         public void IgnoreKeyForOneFrame(Keys key) => mIgnored.Add(key);
