@@ -124,8 +124,23 @@ public class GameTests
         Ability arrow = TheMarcher.myAbilities[0];
         Assert.True(arrow.cooldownCurr < arrow.cooldownMax);
         d.Seconds(arrow.cooldownMax / 1000.0 + .1);
-        Assert.False(arrow.CanUse(0)); // MP too low? no: cost 4, so a 0 MP hero can't
+        Assert.False(arrow.CanUse(0)); // ready, but 0 MP does not pay for it
         Assert.True(arrow.CanUse(TheMarcher.MP));
+
+        // Bind + ability 2 opens the popup in bind mode: accept on the learned ability puts it on B.
+        d.Hold(Keys.RightShift); d.Press(Keys.K); d.Release(Keys.RightShift);
+        Assert.True(GlobalData.BindAbilityMode);
+        d.Press(Keys.Down); d.Press(Keys.Enter);
+        Assert.Equal(0, Hero.abilityB);
+        Assert.Equal(-1, Hero.abilityA);
+        d.Frames(2);
+
+        // After a second in the popup, Q leaves the level for the level select.
+        d.Press(Keys.Space);
+        d.Seconds(1.1);
+        d.Press(Keys.Q);
+        d.Frames(2);
+        Assert.IsType<LevelSelect>(Current);
     }
 
     [Fact]
