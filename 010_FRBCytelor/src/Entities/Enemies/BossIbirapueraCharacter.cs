@@ -2,7 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using FlatRedBall.Graphics.Animation;
 using FRBCytelor.DataTypes;
-using FRBCytelor.DataTypes.Enumerator;
+using static FRBCytelor.DataTypes.Enumerator;
 using FlatRedBall.Math.Geometry;
 using System.Collections.Generic;
 using FRBCytelor.Interfaces;
@@ -125,13 +125,15 @@ namespace FRBCytelor.Entities.Enemies {
 		#region Attachments
 
 		/// <summary>
-		/// Removes only the body sprite and its collision polygon. The other sprites in UsedSprites
-		/// stay registered with the managers.
+		/// Removes the body sprite and the three collision polygons. The other sprites in
+		/// UsedSprites stay registered with the managers.
 		/// </summary>
 		public void Destroy(){
 
 			FlatRedBall.SpriteManager.RemoveSprite(this.characterSprite);
 			FlatRedBall.Math.Geometry.ShapeManager.Remove(this.collisionArea);
+			FlatRedBall.Math.Geometry.ShapeManager.Remove(this.hitZoneCollision);
+			FlatRedBall.Math.Geometry.ShapeManager.Remove(this.tentacleAttackCollision);
 		}
 		
 		public void Activity () {
@@ -167,6 +169,9 @@ namespace FRBCytelor.Entities.Enemies {
 					this.characterSprite.YVelocity -= 1;
 
 					this.hitZone.YVelocity += 10;
+					// Gone once it has fallen a screen below the view.
+					if(this.characterSprite.Y < -GameConstant.Height)
+						this.characterSprite.Animate = false;
 					
 				break;
 			}	
@@ -333,7 +338,7 @@ namespace FRBCytelor.Entities.Enemies {
 			// Maps remaining life to one of the 21 life bar frames, with 20 life points per frame.
 			// For example, life 300 gives 20 - 15 = frame 5. Convert.ToInt32 rounds halves to
 			// even, so life 30 gives 1.5, which rounds to 2.
-			this.lifeBarHUD.CurrentFrameIndex = 20 - Convert.ToInt32(this.life / 20);
+			this.lifeBarHUD.CurrentFrameIndex = Math.Min(20, 20 - Convert.ToInt32(this.life / 20));
 
 			// Starting blink as true means the first HandleBehavior toggle shows the normal
 			// colours before the first black frame.

@@ -6,7 +6,7 @@ using FlatRedBall.Graphics.Animation;
 using FlatRedBall;
 using FRBCytelor.DataTypes;
 using FlatRedBall.Graphics;
-using FRBCytelor.DataTypes.Enumerator;
+using static FRBCytelor.DataTypes.Enumerator;
 
 namespace FRBCytelor.Entities.Enemies
 {

@@ -178,7 +178,7 @@ namespace FRBCytelor.Screens.Menu
             }
             else if (direction == Enumerator.Direction.Down)
             {
-                if (index < menuItems.Count - 1)
+                if (index < menuItems.Count - 1 && menuItems[index + 1].Enabled)
                 {
                     menuItems[index].Selected = false;
                     index++;
@@ -226,11 +226,13 @@ namespace FRBCytelor.Screens.Menu
                     if (!selectFullscreen.Visible)
                     {
                         FlatRedBallServices.GraphicsOptions.IsFullScreen = true;
+                        GameConstant.FullScreen = true;
                         selectFullscreen.Visible = true;
                     }
                     else
                     {
                         FlatRedBallServices.GraphicsOptions.IsFullScreen = false;
+                        GameConstant.FullScreen = false;
                         selectFullscreen.Visible = false;
                     }
                 }

@@ -245,14 +245,13 @@ namespace FRBCytelor.Screens.Game.Level
 			try {
 				for (; enumerator2.MoveNext(); ) {
 					FlatRedBall.Math.Geometry.Polygon collision = enumerator2.Current;
-					// Touching a waypoint shows the next entry of allDialogs, split into pages on
-					// '|'. The number of waypoints must not exceed the number of dialog entries,
-					// or the index runs past the list.
+					// Touching a waypoint shows its own entry of allDialogs (paired by index),
+					// split into pages on '|'.
 					if (FRBCytelor.Sprites.PolygonHelper.IsOnScreen(collision)) {
 						if (player.CollisionArea.CollideAgainst(collision)) {
 							this.Dialogs = new System.Collections.Generic.List<string>();
-							this.Dialogs.AddRange(this.allDialogs[this.currentDialogIndex].Split('|'));
-							this.currentDialogIndex = (this.currentDialogIndex + 1);
+							this.Dialogs.AddRange(this.allDialogs[this.waypointDialog.IndexOf(collision)].Split('|'));
+							this.allDialogs.RemoveAt(this.waypointDialog.IndexOf(collision));
 							FlatRedBall.Instructions.InstructionManager.PauseEngine();
 							this.LoadPopup(typeof(FRBCytelor.Screens.Popup.DialogPopupScreen).FullName, true);
 							// The waypoint's sprite and shape are removed so it cannot fire again.

@@ -1,0 +1,4 @@
+// The namespace the boss file imports; it holds no type.
+namespace FRBCytelor.Locate
+{
+}
