@@ -193,7 +193,7 @@ namespace MarchToTheMoon.Screens
             {
                 // Opens the page in the system's default handler before exiting; the game does not
                 // wait for the browser.
-                System.Diagnostics.Process.Start("http://game-store.example/marchtothemoon/purchase.php");
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("http://game-store.example/marchtothemoon/purchase.php") { UseShellExecute = true });
                 FlatRedBallServices.Game.Exit();
             }
             else if (Controls.Input_Cancel(Controls.ButtonMethod.Pushed))
