@@ -60,13 +60,15 @@ public class GameTests
     [Fact]
     public void SplashThenSecondLogoThenMenuByTimeAlone()
     {
+        GameSession.ResetLevelIndex();
         using var driver = NewGame();
-        Assert.IsType<SplashScreen>(Screen);
-        driver.Frames(20);
+        var splash = Assert.IsType<SplashScreen>(Screen);
+        Assert.Equal(typeof(Screen11), GameSession.GetCurrentLevelType());
+        Assert.Equal(0, splash.SpriteObjectAlpha);
+        Assert.True(driver.Until(() => splash.SpriteObjectAlpha == 1, 100), "the logo fades in");
         Assert.IsType<SplashScreen>(Screen);
         Assert.True(driver.Until(() => Screen is TelviLiaScreen, 200));
         Assert.True(driver.Until(() => Screen is MenuScreen, 200));
-        Assert.Equal(0, GameSession.CurrentLevelIndex);
     }
 
     [Fact]

@@ -221,10 +221,10 @@ namespace DraggoFury.Screens
                 switch (mCurrentState)
                 {
                     case SplashScreen.VariableState.Opaque:
-                        mStateAlpha = 1f;
+                        mTelviLiaLogoSprite.Alpha = mStateAlpha = 1f;
                         break;
                     case SplashScreen.VariableState.Transparent:
-                        mStateAlpha = 0f;
+                        mTelviLiaLogoSprite.Alpha = mStateAlpha = 0f;
                         break;
                 }
             }
