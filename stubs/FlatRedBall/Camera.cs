@@ -15,6 +15,8 @@ namespace FlatRedBall
         public float FieldOfView { get; set; } = (float)System.Math.PI / 4;
         public bool DrawsWorld { get; set; } = true;
         public Layer Layer { get; } = new Layer();
+        /// <summary>Layers drawn by this camera alone.</summary>
+        public List<Layer> Layers { get; } = new List<Layer>();
         Rectangle mDestination;
 
         public Camera() : this(FlatRedBallServices.GlobalContentManager) { }
