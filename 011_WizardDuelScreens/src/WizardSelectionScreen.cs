@@ -22,6 +22,7 @@ namespace Wizard_Duel.Screens
         bool isHost = NetworkScreen.isHost;
         int choice;
         bool picked;
+        bool sent;
         int peerChoice = -1;
         double timeToResend;
 
@@ -71,8 +72,9 @@ namespace Wizard_Duel.Screens
                 }
             }
 
-            if (picked && peerChoice < 0 && TimeManager.CurrentTime >= timeToResend)
+            if (picked && (!sent || peerChoice < 0) && TimeManager.CurrentTime >= timeToResend)
             {
+                sent = true;
                 timeToResend = TimeManager.CurrentTime + 1;
                 NetOutgoingMessage outgoing = CreateMessage();
                 outgoing.Write((byte)MessageTypes2.WIZARD_SELECTED);

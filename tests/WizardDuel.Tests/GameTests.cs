@@ -91,9 +91,12 @@ public class GameTests : IDisposable
         Assert.Equal(NetConnectionStatus.Connected, (NetConnectionStatus)Next(NetIncomingMessageType.StatusChanged).ReadByte());
         Send((byte)MessageTypes2.CHANGE_SETTINGS, 8f, 95f, 2f, 1f, 15f, 3f, 20f, startingHealth, 10f, 1f);
         Assert.True(Wait(() => ScreenManager.CurrentScreen is WizardSelectionScreen));
-        driver.Press(Keys.Enter);
+        Next(NetIncomingMessageType.Data);
         Send((byte)MessageTypes2.WIZARD_SELECTED, (byte)0);
-        Assert.True(Wait(() => ScreenManager.CurrentScreen is GameScreen));
+        driver.Frames(10);
+        driver.Press(Keys.Enter);
+        Assert.Equal(MessageTypes2.WIZARD_SELECTED, (MessageTypes2)Next(NetIncomingMessageType.Data).ReadByte());
+        Assert.IsType<GameScreen>(ScreenManager.CurrentScreen);
 
         NetworkScreen.isHost = false; NetworkScreen.isClient = true; NetworkScreen.client = (NetClient)net;
         peer = new GameScreen();
