@@ -22,11 +22,9 @@ namespace TomShane.Neoforce.Controls
         MouseState mLastMouse;
         KeyboardState mLastKeyboard;
         Control mPressed;
+        Control mFocused;
 
-        public Game Game { get; }
-        public Control FocusedControl { get; set; }
-
-        public Manager(Game game) { Game = game; }
+        public Manager(Game game) { }
 
         public void Add(Control control)
         {
@@ -39,7 +37,7 @@ namespace TomShane.Neoforce.Controls
         {
             var point = new Point(mouse.X, mouse.Y);
             if (mouse.LeftButton == ButtonState.Pressed && mLastMouse.LeftButton == ButtonState.Released)
-                FocusedControl = mPressed = HitTest(point);
+                mFocused = mPressed = HitTest(point);
             else if (mouse.LeftButton == ButtonState.Released && mLastMouse.LeftButton == ButtonState.Pressed)
             {
                 var released = HitTest(point);
@@ -47,7 +45,7 @@ namespace TomShane.Neoforce.Controls
                 mPressed = null;
             }
 
-            if (FocusedControl is TextBox box && box.Shown)
+            if (mFocused is TextBox box && box.Shown)
             {
                 bool shift = keyboard.IsKeyDown(Keys.LeftShift) || keyboard.IsKeyDown(Keys.RightShift);
                 foreach (var key in keyboard.GetPressedKeys())
@@ -73,7 +71,7 @@ namespace TomShane.Neoforce.Controls
         readonly List<Control> mChildren = new List<Control>();
         Control mParent;
 
-        public Manager Manager { get; }
+        internal Manager Manager { get; }
         public virtual string Text { get; set; } = string.Empty;
         public int Left { get; set; }
         public int Top { get; set; }
