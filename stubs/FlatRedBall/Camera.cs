@@ -59,8 +59,10 @@ namespace FlatRedBall
 
         public float RelativeXEdgeAt(float z) => Orthogonal ? OrthogonalWidth / 2 : RelativeYEdgeAt(z) * AspectRatio;
 
-        public float XEdge => RelativeXEdgeAt(0);
-        public float YEdge => RelativeYEdgeAt(0);
+        /// <summary>The view's half-width and half-height 100 units in front of the camera (from the field of view,
+        /// also when orthogonal): the units of the old GUI, whose screen spans twice these.</summary>
+        public float XEdge => YEdge * AspectRatio;
+        public float YEdge => 100 * (float)System.Math.Tan(FieldOfView / 2);
 
         public float PixelsPerUnitAt(float z) => mDestination.Height / (2 * RelativeYEdgeAt(z));
         public float PixelsPerUnitAt(ref Vector3 position) => PixelsPerUnitAt(position.Z);

@@ -34,6 +34,7 @@ namespace FlatRedBall
             SpriteManager.Initialize();
             Screens.ScreenManager.Reset();
             Input.InputManager.Initialize();
+            Gui.GuiManager.Initialize();
             IsInitialized = true;
         }
 

@@ -99,8 +99,8 @@ namespace Kill2Kill_Linedup.Screens
                 if (arrSupportedResolutions[i].X == Info.iSettingResolutionWidth && arrSupportedResolutions[i].Y == Info.iSettingResolutionHeight)
                     iCurrentResolution = i;
             }
-            objTogglesResolution = new MenuToggleButtons(SpriteManager.Camera, objMainWindow, -8, -11, "resolution", arrResolutionNames, iCurrentResolution);
-            objTogglesScreenmode = new MenuToggleButtons(SpriteManager.Camera, objMainWindow, 8, -11, "screen mode", new string[] { "Windowed", "Fullscreen" }, Info.bSettingFullScreen ? 1 : 0);
+            objTogglesResolution = new MenuToggleButtons(SpriteManager.Camera, objMainWindow, -10, -11, "resolution", arrResolutionNames, iCurrentResolution);
+            objTogglesScreenmode = new MenuToggleButtons(SpriteManager.Camera, objMainWindow, 10, -11, "screen mode", new string[] { "Windowed", "Fullscreen" }, Info.bSettingFullScreen ? 1 : 0);
 
             objButtonApply = new Button(GuiManager.Cursor);
             objMainWindow.AddWindow(objButtonApply);

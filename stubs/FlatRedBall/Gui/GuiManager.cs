@@ -53,6 +53,15 @@ namespace FlatRedBall.Gui
         /// <summary>Text is not drawn by the stand-in, so there is no text size to refresh.</summary>
         public static void RefreshTextSize() { }
 
+        /// <summary>The engine's start begins with no windows.</summary>
+        internal static void Initialize()
+        {
+            mWindows.Clear();
+            mPerishableWindows.Clear();
+            mWindowOver = mWindowPushed = null;
+            IsUIEnabled = true;
+        }
+
         internal static void Control()
         {
             if (!IsUIEnabled || SpriteManager.Camera == null || FlatRedBallServices.ClientWidth == 0)
