@@ -110,17 +110,18 @@ public class GameTests
     {
         using var driver = StartRound();
         var player = FirstPlayer;
-        driver.Seconds(0.5);
-        Assert.True(player.IsOnGround);
-        float x = player.X, y = player.Y;
-        // Toward the middle of the level, away from the wall beside the spawn point.
-        var toMiddle = x < 240 ? Keys.Right : Keys.Left;
-        driver.Hold(toMiddle);
-        driver.Seconds(0.5);
-        driver.Release(toMiddle);
-        Assert.True(System.Math.Abs(player.X - x) > 30);
-        Assert.True(driver.Until(() => player.IsOnGround && player.YVelocity == 0, 120));
-        y = player.Y;
+        // Level 1's floor, left of the pit, with nothing overhead.
+        var open = new Vector3(168, -290, 0);
+        player.Position = open;
+        Assert.True(driver.Until(() => player.IsOnGround && player.Velocity == Vector3.Zero, 120));
+        float y = player.Y;
+        driver.Hold(Keys.Left);
+        driver.Seconds(0.25);
+        driver.Release(Keys.Left);
+        Assert.True(player.X < open.X - 20);
+        Assert.Equal(y, player.Y, 1);
+        player.Position = open;
+        Assert.True(driver.Until(() => player.IsOnGround && player.Velocity == Vector3.Zero, 120));
         driver.Hold(Keys.Space);
         driver.Frames(12);
         Assert.False(player.IsOnGround);
@@ -157,10 +158,9 @@ public class GameTests
         var player = FirstPlayer;
         Assert.Equal(Player.VariableState.Invulnerable, player.CurrentState);
         Assert.True(driver.Until(() => player.CurrentState == Player.VariableState.Active, 300));
-        var bomb = BombFactory.CreateNew();
-        bomb.Position = player.Position + new Vector3(0, 30, 0);
-        bomb.TakeDamage();
-        Assert.True(driver.Until(() => player.IsDead, 120));
+        BombExplosionFactory.CreateNew().Position = player.Position;
+        driver.Frames(2);
+        Assert.True(player.IsDead);
         Assert.Equal(1, player.Deaths);
         Assert.True(driver.Until(() => player.CurrentState == Player.VariableState.Invulnerable, 120));
         Assert.Contains(List<PlayerSpawner>("PlayerSpawnerList"), s => s.X == player.X);
@@ -171,10 +171,8 @@ public class GameTests
     {
         using var driver = StartRound();
         var player = FirstPlayer;
-        var bomb = BombFactory.CreateNew();
-        bomb.Position = player.Position;
-        bomb.TakeDamage();
-        driver.Seconds(1);
+        BombExplosionFactory.CreateNew().Position = player.Position;
+        driver.Frames(2);
         Assert.Equal(0, player.Deaths);
         // Level 1's pit: its bottom row is the DeathZones layer.
         player.Position = new Vector3(240, -250, 0);
@@ -197,9 +195,9 @@ public class GameTests
         Assert.DoesNotContain(second, bombs);
 
         var lying = BombFactory.CreateNew();
-        lying.Position = new Vector3(100, -100, 0);
+        lying.Position = new Vector3(150, -298, 0);
         var lit = BombFactory.CreateNew();
-        lit.Position = new Vector3(110, -100, 0);
+        lit.Position = new Vector3(170, -298, 0);
         lit.TakeDamage();
         Assert.True(driver.Until(() => lying.CurrentFuseState == Bomb.Fuse.Critical, 90));
         Assert.True(driver.Until(() => !bombs.Contains(lying), 90));

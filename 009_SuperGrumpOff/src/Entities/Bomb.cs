@@ -39,6 +39,8 @@ namespace SuperGrumpOff.Entities
             CircleInstance = new Circle();
             CircleInstance.Radius = 6;
             CircleInstance.AttachTo(this, false);
+            // Falls while free; a bomb attached to a display keeps its place.
+            YAcceleration = -Gravity;
         }
 
         public Fuse CurrentFuseState
