@@ -3,6 +3,7 @@ using FlatRedBall;
 using FlatRedBall.Instructions;
 using Kill2Kill_Linedup;
 using Kill2Kill_Linedup.GameObjects.Characters;
+using Kill2Kill_Linedup.GameObjects.Projectiles;
 using Kill2Kill_Linedup.NonGameObjects;
 using Kill2Kill_Linedup.Screens;
 using Microsoft.Xna.Framework.Input;
@@ -238,5 +239,27 @@ public class GameTests
         d.Press(Keys.Escape);
         d.Press(Keys.Q);
         Assert.Equal("scrGameMenu", CurrentName);
+    }
+
+    [Fact]
+    public void AHitDealsHalfToOneAndAHalfTimesTheDamageFromFeetToHeadAndOwnShotsDoNone()
+    {
+        using var d = StartMatch(damageToggle: 1);
+        Player target = P(2);
+        float Hit(float dy, int owner)
+        {
+            target.ForceBBoxUpdate();
+            var bullet = new Bullet(Match, target.X, target.objBoundingBox_.Y + dy, 0, 0, owner, 20);
+            bullet.ForceBBoxUpdate();
+            int before = target.Health_;
+            target.ReportHit(bullet);
+            bullet.Destroy();
+            return before - target.Health_;
+        }
+        Assert.Equal(30, Hit(5, 1));      // above the head counts as the top
+        Assert.Equal(10, Hit(-5, 1));     // below the feet as the bottom
+        Assert.Equal(20, Hit(0, 1));
+        Assert.Equal(0, Hit(0, 2));       // a player's own bullet
+        Assert.Equal(40, target.Health_);
     }
 }
