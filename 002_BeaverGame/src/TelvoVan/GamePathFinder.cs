@@ -59,11 +59,12 @@ namespace TelvoVan
             
             finder.Load(map);
 
-
-
-            // Positions are truncated to whole cells, so the world edge at right or bottom maps to
-            // index width or height, one past the last cell.
-            Stack<Vector2> path = finder.FindPath(new Vector2((int)convertGrid(start).X, (int)convertGrid(start).Y), new Vector2((int)convertGrid(destination).X, (int)convertGrid(destination).Y));
+            // Positions are truncated to whole cells; the world edge at right or bottom, one past the
+            // last cell, is kept on the grid. The goal itself is never blocked: a beaver heads for
+            // the spraying section it repairs and stops short of it.
+            Vector2 goal = new Vector2(Math.Min((int)convertGrid(destination).X, width - 1), Math.Min((int)convertGrid(destination).Y, height - 1));
+            map.Set(width * (int)goal.Y + (int)goal.X, false);
+            Stack<Vector2> path = finder.FindPath(new Vector2((int)convertGrid(start).X, (int)convertGrid(start).Y), goal);
             // Returns null when the finder reports no path.
             if (path == null)
                 return null;
