@@ -123,7 +123,6 @@ namespace FarseerPhysics.Dynamics
 
         public Vector2 Gravity { get; set; }
 
-        public List<Body> BodyList { get { return Bodies; } }
 
         public void RemoveBody(Body body)
         {

@@ -36,9 +36,6 @@ namespace FlatRedBall
         }
 
         public int TopDestination { get => mDestination.Top; set => mDestination = new Rectangle(mDestination.X, value, mDestination.Width, mDestination.Bottom - value); }
-        public int BottomDestination { get => mDestination.Bottom; set => mDestination.Height = value - mDestination.Y; }
-        public int LeftDestination { get => mDestination.Left; set => mDestination = new Rectangle(value, mDestination.Y, mDestination.Right - value, mDestination.Height); }
-        public int RightDestination { get => mDestination.Right; set => mDestination.Width = value - mDestination.X; }
 
         public float AspectRatio => mDestination.Height == 0 ? 1 : mDestination.Width / (float)mDestination.Height;
 
@@ -92,7 +89,5 @@ namespace FlatRedBall
             if (MinimumY > MaximumY) MinimumY = MaximumY = (minY + maxY) / 2;
         }
 
-        public bool IsSpriteInView(Sprite sprite) =>
-            System.Math.Abs(sprite.X - X) <= RelativeXEdgeAt(sprite.Z) + sprite.ScaleX && System.Math.Abs(sprite.Y - Y) <= RelativeYEdgeAt(sprite.Z) + sprite.ScaleY;
     }
 }

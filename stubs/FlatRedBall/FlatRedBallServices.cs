@@ -15,8 +15,6 @@ namespace FlatRedBall
         public static GraphicsDevice GraphicsDevice => GraphicsDeviceManager?.GraphicsDevice;
         public static GraphicsOptions GraphicsOptions { get; private set; }
         public static Random Random { get; set; } = new Random();
-        public static IntPtr WindowHandle => Game?.Window.Handle ?? IntPtr.Zero;
-        public static Game Owner => Game;
         public static int ClientWidth => GraphicsDevice?.PresentationParameters.BackBufferWidth ?? GraphicsDeviceManager.PreferredBackBufferWidth;
         public static int ClientHeight => GraphicsDevice?.PresentationParameters.BackBufferHeight ?? GraphicsDeviceManager.PreferredBackBufferHeight;
         public static bool IsInitialized { get; private set; }

@@ -35,16 +35,12 @@ namespace FlatRedBall
         public float Z { get => Position.Z; set => Position.Z = value; }
         public float XVelocity { get => Velocity.X; set => Velocity.X = value; }
         public float YVelocity { get => Velocity.Y; set => Velocity.Y = value; }
-        public float ZVelocity { get => Velocity.Z; set => Velocity.Z = value; }
         public float XAcceleration { get => Acceleration.X; set => Acceleration.X = value; }
         public float YAcceleration { get => Acceleration.Y; set => Acceleration.Y = value; }
-        public float ZAcceleration { get => Acceleration.Z; set => Acceleration.Z = value; }
         public float RelativeX { get => RelativePosition.X; set => RelativePosition.X = value; }
         public float RelativeY { get => RelativePosition.Y; set => RelativePosition.Y = value; }
         public float RelativeZ { get => RelativePosition.Z; set => RelativePosition.Z = value; }
-        public float RelativeXVelocity { get => RelativeVelocity.X; set => RelativeVelocity.X = value; }
         public float RelativeYVelocity { get => RelativeVelocity.Y; set => RelativeVelocity.Y = value; }
-        public float RelativeZVelocity { get => RelativeVelocity.Z; set => RelativeVelocity.Z = value; }
 
         public float RotationX { get; set; }
         public float RotationY { get; set; }
@@ -52,8 +48,6 @@ namespace FlatRedBall
         public float RotationXVelocity { get; set; }
         public float RotationYVelocity { get; set; }
         public float RotationZVelocity { get; set; }
-        public float RelativeRotationX { get; set; }
-        public float RelativeRotationY { get; set; }
         public float RelativeRotationZ { get; set; }
         public float RelativeRotationZVelocity { get; set; }
 

@@ -31,7 +31,6 @@ namespace FlatRedBall
         public static int LayerCount => mLayers.Count;
         public static Layer TopLayer => mLayers.Count == 0 ? null : mLayers[mLayers.Count - 1];
         public static int ParticleCount => 0;
-        public static List<Emitter> Emitters => mEmitters;
 
         /// <summary>Starts from an empty engine (a new Game in the same process starts clean).</summary>
         internal static void Initialize()

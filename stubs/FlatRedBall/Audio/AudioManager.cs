@@ -27,8 +27,6 @@ namespace FlatRedBall.Audio
         public static bool AreSoundEffectsEnabled { get; set; } = true;
         public static bool AreSongsEnabled { get; set; } = true;
         public static Song CurrentlyPlayingSong { get; private set; }
-        /// <summary>The names of the sounds played, in order, for whoever wants to know what was heard.</summary>
-        public static List<string> PlayedSoundNames { get; } = new List<string>();
 
         /// <summary>Takes the folder of the XACT sound bank as the folder of the named sounds.</summary>
         public static void Initialize(string settingsFile, string waveBankFile, string soundBankFile)
@@ -42,7 +40,6 @@ namespace FlatRedBall.Audio
         public static void PlaySound(string cueName)
         {
             if (!AreSoundEffectsEnabled) return;
-            PlayedSoundNames.Add(cueName);
             GetSound(cueName).Play();
         }
 

@@ -11,10 +11,8 @@ namespace FlatRedBall.Gui
         public bool IgnoreNextClick { get; set; }
         public int ScreenX => InputManager.Mouse.X;
         public int ScreenY => InputManager.Mouse.Y;
-        public bool PrimaryDown => InputManager.Mouse.ButtonDown(Mouse.MouseButtons.LeftButton);
         public bool PrimaryPush => InputManager.Mouse.ButtonPushed(Mouse.MouseButtons.LeftButton);
         public bool PrimaryClick => InputManager.Mouse.ButtonReleased(Mouse.MouseButtons.LeftButton);
-        public bool SecondaryPush => InputManager.Mouse.ButtonPushed(Mouse.MouseButtons.RightButton);
         public float WorldXAt(float z) => InputManager.Mouse.WorldXAt(z);
         public float WorldYAt(float z) => InputManager.Mouse.WorldYAt(z);
     }

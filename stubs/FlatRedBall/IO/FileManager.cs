@@ -33,7 +33,5 @@ namespace FlatRedBall.IO
             using var stream = File.OpenRead(MakeAbsolute(fileName));
             return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
         }
-
-        public static string FromFileText(string fileName) => File.ReadAllText(MakeAbsolute(fileName));
     }
 }

@@ -75,11 +75,9 @@ namespace FlatRedBall.Input
         // While InputManager.CurrentFrameInputSuspended is set, the rest of the frame reads no keys.
         bool Ignored(Keys key) => InputManager.CurrentFrameInputSuspended || mIgnored.Contains(key);
         public bool KeyDown(Keys key) => !Ignored(key) && mCurrent.IsKeyDown(key);
-        public bool KeyUp(Keys key) => !KeyDown(key);
         public bool KeyPushed(Keys key) => !Ignored(key) && mCurrent.IsKeyDown(key) && !mLast.IsKeyDown(key);
         public bool KeyReleased(Keys key) => !Ignored(key) && !mCurrent.IsKeyDown(key) && mLast.IsKeyDown(key);
         public bool KeyTyped(Keys key) => !mIgnored.Contains(key) && mTypedThisFrame.Contains(key);
-        public bool AnyKeyPushed() => mCurrent.GetPressedKeys().Any(k => KeyPushed(k));
         public void IgnoreKeyForOneFrame(Keys key) => mIgnored.Add(key);
     }
 
@@ -99,7 +97,6 @@ namespace FlatRedBall.Input
 
         public int X => mCurrent.X;
         public int Y => mCurrent.Y;
-        public int ScrollWheelChange => (mCurrent.ScrollWheelValue - mLast.ScrollWheelValue) / 120;
         public bool ButtonDown(MouseButtons button) => Of(mCurrent, button) == ButtonState.Pressed;
         public bool ButtonPushed(MouseButtons button) => ButtonDown(button) && Of(mLast, button) == ButtonState.Released;
         public bool ButtonReleased(MouseButtons button) => !ButtonDown(button) && Of(mLast, button) == ButtonState.Pressed;

@@ -27,7 +27,6 @@ namespace FlatRedBall.Screens
         public bool IsPaused { get; set; }
         public AsyncLoadingState AsyncLoadingState { get; private set; }
         public Screen Parent { get; private set; }
-        public bool ManageSpriteManagerLayer { get; set; } = true;
         public Layer Layer => mLayer;
 
         public Screen(string contentManagerName)

@@ -9,11 +9,9 @@ namespace FlatRedBall.Graphics.Particle
     {
         public bool TimedEmission { get; set; }
         public int NumberPerEmission { get; set; } = 1;
-        public float SecondFrequency { get; set; } = 1;
         public Layer LayerToEmitOn { get; set; }
-        public int EmittedCount { get; private set; }
 
-        public void Emit() => EmittedCount += NumberPerEmission;
+        public void Emit() { }
         public void TimedEmit() { if (TimedEmission) Emit(); }
         public Emitter Clone() { var clone = (Emitter)MemberwiseClone(); clone.ResetCloneLists(); return clone; }
     }
