@@ -25,7 +25,8 @@ namespace FlatRedBall.Input
         public static Xbox360GamePad[] Xbox360GamePads { get; } =
             Enumerable.Range(0, 4).Select(i => new Xbox360GamePad((PlayerIndex)i)).ToArray();
         public static bool CurrentFrameInputSuspended { get; set; }
-        public static bool ReceivingInput { get; set; } = true;
+        /// <summary>The GUI control that takes the keys; null while none does.</summary>
+        public static Gui.Window ReceivingInput { get; set; }
         public static int NumberOfConnectedGamePads => Xbox360GamePads.Count(p => p.IsConnected);
 
         internal static void Initialize()
