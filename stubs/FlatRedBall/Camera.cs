@@ -62,7 +62,6 @@ namespace FlatRedBall
         public float YEdge => 100 * (float)System.Math.Tan(FieldOfView / 2);
 
         public float PixelsPerUnitAt(float z) => mDestination.Height / (2 * RelativeYEdgeAt(z));
-        public float PixelsPerUnitAt(ref Vector3 position) => PixelsPerUnitAt(position.Z);
 
         public float WorldXAt(float screenX, float z) => X + (screenX - mDestination.X - mDestination.Width / 2f) / PixelsPerUnitAt(z);
         public float WorldYAt(float screenY, float z) => Y - (screenY - mDestination.Y - mDestination.Height / 2f) / PixelsPerUnitAt(z);

@@ -72,7 +72,6 @@ namespace FlatRedBall
             Parent = null;
         }
 
-        public virtual void Initialize() { }
         public virtual void Initialize(bool initializeListsBelongingTo) { }
 
         public void AttachTo(PositionedObject newParent, bool changeRelative)
@@ -90,8 +89,6 @@ namespace FlatRedBall
             Parent.Children.RemoveOneWay(this);
             Parent = null;
         }
-
-        public void AttachAllDetachedTo(PositionedObject newParent, bool changeRelative) => AttachTo(newParent, changeRelative);
 
         public void SetRelativeFromAbsolute()
         {

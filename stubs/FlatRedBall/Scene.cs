@@ -19,7 +19,6 @@ namespace FlatRedBall
         public string Name { get; set; }
         public SpriteList Sprites { get; } = new SpriteList();
         public TextList Texts { get; } = new TextList();
-        public PositionedObjectList<ManagedSpriteGroups.SpriteFrame> SpriteFrames { get; } = new PositionedObjectList<ManagedSpriteGroups.SpriteFrame>();
         bool mAddedToManagers;
         Layer mLayer;
         bool mVisible = true;

@@ -34,7 +34,6 @@ namespace FlatRedBall
         public float GreenRate { get; set; }
         public float BlueRate { get; set; }
         public ColorOperation ColorOperation { get; set; } = ColorOperation.Texture;
-        public BlendOperation BlendOperation { get; set; }
         public bool Visible { get; set; } = true;
         public bool AbsoluteVisible => Visible && (!(Parent is IVisible parent) || IgnoresParentVisibility || parent.AbsoluteVisible);
         IVisible IVisible.Parent => Parent as IVisible;
@@ -214,8 +213,6 @@ namespace FlatRedBall
 
         public override string ToString() => Name ?? "Sprite";
     }
-
-    public enum BlendOperation { Regular, Add, Modulate }
 
     public class SpriteList : PositionedObjectList<Sprite>
     {

@@ -27,7 +27,6 @@ namespace FlatRedBall
         public static PositionedObjectList<PositionedObject> ManagedPositionedObjects => mPositionedObjects;
         public static int ManuallyUpdatedSpriteCount => mManualSprites.Count;
         public static List<Sprite> OrderedSprites => mSprites.OrderBy(s => s.Z).ToList();
-        public static List<Layer> Layers => mLayers;
         public static int LayerCount => mLayers.Count;
         public static Layer TopLayer => mLayers.Count == 0 ? null : mLayers[mLayers.Count - 1];
         public static int ParticleCount => 0;
@@ -77,11 +76,8 @@ namespace FlatRedBall
         public static Sprite AddSprite(string textureFile) => AddSprite(textureFile, FlatRedBallServices.GlobalContentManager);
         public static Sprite AddSprite(string textureFile, string contentManagerName) =>
             AddSprite(FlatRedBallServices.Load<Texture2D>(textureFile, contentManagerName));
-        public static Sprite AddSprite(string textureFile, string contentManagerName, Layer layer)
-        { var s = AddSprite(textureFile, contentManagerName); AddToLayer(s, layer); return s; }
         public static Sprite AddSprite(AnimationChainList chains) => AddSprite(new Sprite { AnimationChains = chains });
         public static Sprite AddSprite(AnimationChain chain) { var s = AddSprite(new Sprite()); s.SetAnimationChain(chain); return s; }
-        public static Sprite AddSprite(Sprite sprite, Layer layer) { AddSprite(sprite); AddToLayer(sprite, layer); return sprite; }
 
         public static Sprite AddManualSprite(Texture2D texture) => AddManualSprite(new Sprite { Texture = texture });
         public static Sprite AddManualSprite(Sprite sprite) { if (!mManualSprites.Contains(sprite)) mManualSprites.Add(sprite); return sprite; }
@@ -94,9 +90,6 @@ namespace FlatRedBall
             sprite.Layer?.Remove(sprite);
             layer?.Add(sprite);
         }
-
-        public static void AddToLayer<T>(AttachableList<T> sprites, Layer layer) where T : Sprite
-        { foreach (var s in sprites) AddToLayer(s, layer); }
 
         public static void AddPositionedObject(PositionedObject po)
         {

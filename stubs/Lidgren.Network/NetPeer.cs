@@ -9,7 +9,7 @@ namespace Lidgren.Network
 {
     public enum NetIncomingMessageType { ErrorMessage, StatusChanged, Data, VerboseDebugMessage, DebugMessage, WarningMessage }
 
-    public enum NetConnectionStatus : byte { None, Connected, Disconnected }
+    public enum NetConnectionStatus : byte { Connected, Disconnected }
 
     public enum NetDeliveryMethod { Unreliable, ReliableUnordered }
 

@@ -14,7 +14,7 @@ namespace TomShane.Neoforce.Controls
     public delegate void EventHandler(object sender, EventArgs e);
 
     [Flags]
-    public enum Anchors { None = 0, Left = 1, Top = 2, Right = 4, Bottom = 8, All = Left | Top | Right | Bottom }
+    public enum Anchors { Left = 1, Top = 2, Right = 4, Bottom = 8, All = Left | Top | Right | Bottom }
 
     public class Manager
     {

@@ -2,8 +2,8 @@
 // A plain device stand-in: it reports no DirectInput pads, so every state it hands out is empty.
 namespace Nuclex.Input
 {
-    /// <summary>Player slots beyond XInput's four; 4..7 are the DirectInput pads.</summary>
-    public enum ExtendedPlayerIndex { One, Two, Three, Four, Five, Six, Seven, Eight }
+    /// <summary>Player slots 0..7 (4..7 the DirectInput pads), reached by number.</summary>
+    public enum ExtendedPlayerIndex { }
 
     public class InputManager
     {

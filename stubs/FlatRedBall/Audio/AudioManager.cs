@@ -14,11 +14,8 @@ namespace FlatRedBall.Audio
         public string Name { get; }
         public Sound(string name, SoundEffect effect) { Name = name; mInstance = effect.CreateInstance(); }
         public bool IsPlaying => mInstance.State == SoundState.Playing;
-        public bool IsStopped => mInstance.State == SoundState.Stopped;
         public void Play() { try { mInstance.Play(); } catch (Exception) { } }
         public void Stop() => mInstance.Stop();
-        public void Pause() => mInstance.Pause();
-        public void Resume() => mInstance.Resume();
     }
 
     public static partial class AudioManager
@@ -41,11 +38,6 @@ namespace FlatRedBall.Audio
         {
             if (!AreSoundEffectsEnabled) return;
             GetSound(cueName).Play();
-        }
-
-        public static void Play(SoundEffect soundEffect)
-        {
-            if (AreSoundEffectsEnabled && soundEffect != null) { try { soundEffect.Play(); } catch (Exception) { } }
         }
 
         public static void PlaySong(Song song, bool forceRestart, bool isSongGlobalContent)

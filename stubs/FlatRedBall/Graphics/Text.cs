@@ -31,11 +31,6 @@ namespace FlatRedBall.Graphics
                 if (field != null && int.TryParse(field.Substring(11), out int height)) LineHeightInPixels = height;
             }
         }
-
-        public BitmapFont(Texture2D texture, string fontFile, string contentManagerName) : this((string)null, fontFile, contentManagerName)
-        {
-            Texture = texture;
-        }
     }
 
     public partial class Text : PositionedObject, IVisible
@@ -74,8 +69,6 @@ namespace FlatRedBall.Graphics
         /// <summary>Half the width of the longest line, in world units.</summary>
         public float ScaleX => (DisplayText ?? "").Split('\n').Max(l => l.Length) * Spacing / 2f;
         public float ScaleY => (DisplayText ?? "").Split('\n').Length * NewLineDistance / 2f;
-        public float Width => ScaleX * 2;
-        public float Height => ScaleY * 2;
 
         public void SetPixelPerfectScale(Camera camera)
         {

@@ -13,7 +13,5 @@ namespace FlatRedBall.Gui
         public int ScreenY => InputManager.Mouse.Y;
         public bool PrimaryPush => InputManager.Mouse.ButtonPushed(Mouse.MouseButtons.LeftButton);
         public bool PrimaryClick => InputManager.Mouse.ButtonReleased(Mouse.MouseButtons.LeftButton);
-        public float WorldXAt(float z) => InputManager.Mouse.WorldXAt(z);
-        public float WorldYAt(float z) => InputManager.Mouse.WorldYAt(z);
     }
 }

@@ -70,7 +70,6 @@ namespace FlatRedBall.Instructions
         static readonly InstructionList mUnpauseInstructions = new InstructionList();
         static readonly HashSet<object> mIgnoredForPausing = new HashSet<object>();
 
-        public static InstructionList Instructions => mInstructions;
         public static bool IsEnginePaused { get; private set; }
 
         public static void Add(Instruction instruction) => mInstructions.Add(instruction);

@@ -1,5 +1,5 @@
 // Stand-in for the FlatRedBall engine (see README): a coordinate axis.
 namespace FlatRedBall.Math
 {
-    public enum Axis { X, Y, Z }
+    public enum Axis { X }
 }

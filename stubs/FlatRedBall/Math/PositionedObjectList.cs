@@ -16,7 +16,6 @@ namespace FlatRedBall.Math
         protected bool mTwoWay = true;
 
         public AttachableList() { }
-        public AttachableList(int capacity) : base(capacity) { }
 
         static List<IAttachableRemovable> ListsOf(T item) =>
             (item as PositionedObject)?.ListsBelongingTo ?? (item as IHasListsBelongingTo)?.ListsBelongingTo;
@@ -24,14 +23,6 @@ namespace FlatRedBall.Math
         public new void Add(T item)
         {
             base.Add(item);
-            if (mTwoWay) { var lists = ListsOf(item); if (lists != null && !lists.Contains(this)) lists.Add(this); }
-        }
-
-        public new void AddRange(IEnumerable<T> items) { foreach (var i in items) Add(i); }
-
-        public new void Insert(int index, T item)
-        {
-            base.Insert(index, item);
             if (mTwoWay) { var lists = ListsOf(item); if (lists != null && !lists.Contains(this)) lists.Add(this); }
         }
 
@@ -85,6 +76,5 @@ namespace FlatRedBall.Math
     public class PositionedObjectList<T> : AttachableList<T> where T : class
     {
         public PositionedObjectList() { }
-        public PositionedObjectList(int capacity) : base(capacity) { }
     }
 }

@@ -27,7 +27,6 @@ namespace FlatRedBall.Screens
         public bool IsPaused { get; set; }
         public AsyncLoadingState AsyncLoadingState { get; private set; }
         public Screen Parent { get; private set; }
-        public Layer Layer => mLayer;
 
         public Screen(string contentManagerName)
         {
@@ -74,18 +73,6 @@ namespace FlatRedBall.Screens
 
         public void MoveToScreen(Type screenType) => MoveToScreen(screenType.FullName);
 
-        public void PauseThisScreen()
-        {
-            IsPaused = true;
-            InstructionManager.PauseEngine();
-        }
-
-        public void UnpauseThisScreen()
-        {
-            IsPaused = false;
-            InstructionManager.UnpauseEngine();
-        }
-
         /// <summary>Content is loaded at once here; the state is Done when this returns.</summary>
         public void StartAsyncLoad(string screenType)
         {
@@ -93,10 +80,6 @@ namespace FlatRedBall.Screens
             NextScreen = screenType;
             AsyncLoadingState = AsyncLoadingState.Done;
         }
-
-        public void StartAsyncLoad(Type screenType) => StartAsyncLoad(screenType.FullName);
-
-        public Screen LoadPopup(string popupToLoad, Layer layerToLoadPopupOn) => LoadPopup(popupToLoad, true);
 
         public Screen LoadPopup(string popupToLoad, bool useNewLayer)
         {
@@ -126,8 +109,6 @@ namespace FlatRedBall.Screens
             screen.Initialize(true);
             ScreenLoaded?.Invoke(screen);
         }
-
-        public static void Start<T>() where T : Screen => Start(typeof(T));
 
         internal static Screen CreateScreen(string screenType)
         {

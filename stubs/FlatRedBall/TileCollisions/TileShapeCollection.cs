@@ -20,7 +20,7 @@ namespace FlatRedBall.TileCollisions
         public Axis SortAxis
         {
             get => mSortAxis;
-            set { mSortAxis = value; Rectangles.Sort((a, b) => value == Axis.X ? a.X.CompareTo(b.X) : a.Y.CompareTo(b.Y)); }
+            set { mSortAxis = value; Rectangles.Sort((a, b) => a.X.CompareTo(b.X)); }
         }
 
         public bool Visible

@@ -9,9 +9,7 @@ namespace FlatRedBall.AI.Pathfinding
     {
         public Vector3 Position;
 
-        public float X { get => Position.X; set => Position.X = value; }
         public float Y { get => Position.Y; set => Position.Y = value; }
-        public float Z { get => Position.Z; set => Position.Z = value; }
 
         internal Dictionary<PositionedNode, float> Links { get; } = new Dictionary<PositionedNode, float>();
 

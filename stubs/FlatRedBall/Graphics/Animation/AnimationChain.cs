@@ -16,10 +16,8 @@ namespace FlatRedBall.Graphics.Animation
         public bool FlipHorizontal;
         public bool FlipVertical;
         public float LeftCoordinate, TopCoordinate, RightCoordinate = 1, BottomCoordinate = 1;
-        public float RelativeX, RelativeY;
 
         public AnimationFrame() { }
-        public AnimationFrame(Texture2D texture, float frameLength) { Texture = texture; FrameLength = frameLength; }
         public AnimationFrame(string textureName, float frameLength, string contentManagerName)
         {
             Texture = FlatRedBallServices.Load<Texture2D>(textureName, contentManagerName);
@@ -32,7 +30,6 @@ namespace FlatRedBall.Graphics.Animation
     {
         public string Name { get; set; }
         public AnimationChain() { }
-        public AnimationChain(int capacity) : base(capacity) { }
         public float TotalLength => this.Sum(f => f.FrameLength);
         public AnimationFrame LastFrame => Count == 0 ? null : this[Count - 1];
         public AnimationChain Clone()
@@ -48,17 +45,8 @@ namespace FlatRedBall.Graphics.Animation
     {
         public string Name { get; set; }
         public AnimationChainList() { }
-        public AnimationChainList(int capacity) : base(capacity) { }
 
         public AnimationChain this[string name] => Find(c => c.Name == name);
-        public AnimationChain FindByName(string name) => this[name];
-
-        public AnimationChainList Clone()
-        {
-            var clone = new AnimationChainList { Name = Name };
-            foreach (var chain in this) clone.Add(chain.Clone());
-            return clone;
-        }
 
         /// <summary>Reads the chains of an .achx file: AnimationChain elements with Name and Frame children.</summary>
         public static AnimationChainList FromFile(string fileName, string contentManagerName)
