@@ -212,6 +212,24 @@ public class GameTests
     }
 
     [Fact]
+    public void LevelThirteenChosenFromLevelSelectLoadsAndShowsTheDemoText()
+    {
+        using var d = StartToTitle();
+        Hero.name = "BOB";
+        Hero.LevelProgress.AddRange(Enumerable.Repeat(1, 13)); // levels 0-12 cleared
+        d.Press(Keys.Enter);
+        Assert.IsType<LevelSelect>(Current);
+        d.Press(Keys.Up);
+        for (int i = 0; i < 5; i++) d.Press(Keys.Right);
+        d.Press(Keys.Enter);
+        d.Frames(2);
+        Assert.IsType<Gameplay>(Current);
+        Assert.Equal(13, GlobalData.currLevelID);
+        Assert.Equal("Thanks for trying the demo!", Script[0].Output);
+        Assert.DoesNotContain(Script, l => l.Output == null);
+    }
+
+    [Fact]
     public void OptionsSaveFullScreenAndQuitShowsThePurchasePageThenExits()
     {
         using var d = StartToTitle();
