@@ -230,6 +230,25 @@ public class GameTests
     }
 
     [Fact]
+    public void ARangerRowTheCodeDoesNotUseIsPassiveAndRaisesTheArrowDamage()
+    {
+        using var d = StartLevel();
+        Hero.level = 5;
+        Hero.abilityPoints = 6;
+        d.Press(Keys.Space);
+        d.Press(Keys.Down); d.Press(Keys.Enter); // the Ranger skill set
+        d.Press(Keys.Down); d.Press(Keys.Enter); // Arrow Shot, on A
+        d.Press(Keys.Down); d.Press(Keys.Down); d.Press(Keys.Enter); // Ranger 3: passive, on no slot
+        d.Press(Keys.Space);
+        d.Frames(2);
+        Assert.Equal(1, Hero.skillPoints1[2]);
+        Assert.Equal(-1, Hero.abilityB);
+        d.Hold(Keys.J); d.Frames(1); d.Release(Keys.J);
+        var arrow = (Blast)Field<IList>(Current, "MarcherBlastList")[0];
+        Assert.Equal(TheMarcher.myAbilities[0].number1 * (1 + .05f + .01f), arrow.Damage, 3);
+    }
+
+    [Fact]
     public void OptionsSaveFullScreenAndQuitShowsThePurchasePageThenExits()
     {
         using var d = StartToTitle();

@@ -150,9 +150,12 @@ namespace MarchToTheMoon.Entities
             return GetAbility(GlobalData.rand.Next(36, 44), score);
         }
 
+        /// <summary>Extra attack for every ability: the statuses, and the fire, holy and earth boosts (the physical
+        /// boost counts apart, for physical abilities only).</summary>
         public float GetAttackBoost()
         {
-            return statuses[SN.WarCry].Power + statuses[SN.Enraged].Power + statuses[SN.Conviction].Power - statuses[SN.Weakness].Power;
+            return statuses[SN.WarCry].Power + statuses[SN.Enraged].Power + statuses[SN.Conviction].Power - statuses[SN.Weakness].Power
+                + FireBoost + HolyBoost + EarthBoost;
         }
 
         public float GetPhysicalBoost()

@@ -84,11 +84,27 @@ namespace MarchToTheMoon.Entities
             Art.Blue = (saveInfo.color & 4) != 0 ? 1 : 0;
         }
 
-        /// <summary>HP and MP grow with the level; refill sets both to their maximum.</summary>
+        /// <summary>HP and MP grow with the level; refill sets both to their maximum. Each learned passive
+        /// ability raises the boost of its row's element (0 physical, 1 fire, 2 holy, 3 earth) by its
+        /// number1, and evasion by its number2, at the points spent.</summary>
         public void CalculateStats(bool refill)
         {
             HPMax = 100 + 10 * (saveInfo.level - 1);
             MPMax = 50 + 5 * (saveInfo.level - 1);
+            PhysicalBoost = FireBoost = HolyBoost = EarthBoost = Evasion = 0;
+            for (int id = 0; id < GlobalContent.Abilities.Count; id++)
+            {
+                int points = GetAbilityScore(id);
+                if (points > 0 && GlobalContent.Abilities[id].Passive)
+                {
+                    Ability passive = GetAbility(id, points);
+                    if (passive.element == 0) PhysicalBoost += passive.number1;
+                    else if (passive.element == 1) FireBoost += passive.number1;
+                    else if (passive.element == 2) HolyBoost += passive.number1;
+                    else EarthBoost += passive.number1;
+                    Evasion += passive.number2;
+                }
+            }
             if (refill)
             {
                 HP = HPMax;
@@ -113,9 +129,11 @@ namespace MarchToTheMoon.Entities
             Activate();
         }
 
-        /// <summary>Rebuilds the A/B/X/Y abilities from the save; an unchanged one keeps its cooldown unless forced.</summary>
+        /// <summary>Rebuilds the A/B/X/Y abilities from the save; an unchanged one keeps its cooldown unless forced.
+        /// The boosts are taken again too, so passives learned or refunded in the skill popup count at once.</summary>
         public void UpdateAbilities(bool forceUpdate)
         {
+            CalculateStats(false);
             int[] ids = { saveInfo.abilityA, saveInfo.abilityB, saveInfo.abilityX, saveInfo.abilityY };
             for (int i = 0; i < ids.Length; i++)
             {

@@ -6,11 +6,12 @@ namespace MarchToTheMoon.Screens
 {
     public partial class Gameplay
     {
-        /// <summary>Summons the minion of that ability beside the marcher, at the marcher's points in it.</summary>
+        /// <summary>Summons the minion of that ability beside the marcher, at the marcher's points in it, with
+        /// the marcher's boosts; the physical one as the factor that Minion.AttackDamage multiplies by.</summary>
         private void CreateMinion(int abilityID)
         {
             Minion minion = new Minion(ContentManagerName, false);
-            minion.Create(abilityID, TheMarcher.GetAbilityScore(abilityID), TheMarcher.FireBoost, TheMarcher.HolyBoost, TheMarcher.PhysicalBoost, TheMarcher.EarthBoost);
+            minion.Create(abilityID, TheMarcher.GetAbilityScore(abilityID), TheMarcher.FireBoost, TheMarcher.HolyBoost, 1 + TheMarcher.PhysicalBoost, TheMarcher.EarthBoost);
             minion.X = TheMarcher.X;
             minion.Y = TheMarcher.Y;
             minion.AddToManagers(Layer2D);
