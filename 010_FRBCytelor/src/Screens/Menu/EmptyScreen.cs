@@ -100,8 +100,8 @@ namespace FRBCytelor.Screens.Menu
 
         private void HandleMenuSelected(DataTypes.Enumerator.Direction direction)
         {
-            // Up stops at a disabled item above, Down at one below. Neither direction wraps past
-            // the ends.
+            // Up stops at a disabled item above. Down has no Enabled check. Neither direction
+            // wraps past the ends.
             if (direction == Enumerator.Direction.Up)
             {
                 if ((index > 0) && menuItems[index - 1].Enabled)
@@ -113,7 +113,7 @@ namespace FRBCytelor.Screens.Menu
             }
             else if (direction == Enumerator.Direction.Down)
             {
-                if ((index < (menuItems.Count - 1)) && menuItems[index + 1].Enabled)
+                if (index < (menuItems.Count - 1))
                 {
                     menuItems[index].Selected = false;
                     index++;

@@ -113,7 +113,7 @@ namespace FRBCytelor.Screens.Menu
         {
             if (direction == Enumerator.Direction.Up)
             {
-                // Moving up stops at a disabled item directly above, moving down at one below.
+                // Moving up stops at a disabled item directly above.
                 if (index > 0 && menuItems[index -1].Enabled)
                 {
                     menuItems[index].Selected = false;
@@ -123,7 +123,7 @@ namespace FRBCytelor.Screens.Menu
             }
             else if (direction == Enumerator.Direction.Down)
             {
-                if (index < menuItems.Count - 1 && menuItems[index + 1].Enabled)
+                if (index < menuItems.Count - 1)
                 {
                     menuItems[index].Selected = false;
                     index++;

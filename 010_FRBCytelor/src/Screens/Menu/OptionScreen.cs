@@ -178,7 +178,7 @@ namespace FRBCytelor.Screens.Menu
             }
             else if (direction == Enumerator.Direction.Down)
             {
-                if (index < menuItems.Count - 1 && menuItems[index + 1].Enabled)
+                if (index < menuItems.Count - 1)
                 {
                     menuItems[index].Selected = false;
                     index++;
