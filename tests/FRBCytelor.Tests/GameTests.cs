@@ -68,7 +68,7 @@ public class GameTests
     }
 
     [Fact]
-    public void MenuStepsOverEnabledItemsBackGoesToExitAndExitCloses()
+    public void MenuDownReachesTheDisabledRowUpStopsAtItBackGoesToExitAndExitCloses()
     {
         using var driver = StartMenu();
         var items = Field<List<MenuItem>>(Current, "menuItems");
@@ -77,8 +77,12 @@ public class GameTests
         Assert.Equal(1, Index());
         Assert.True(items[1].Selected);
         driver.Press(Keys.Down);
-        Assert.Equal(1, Index());
+        Assert.Equal(2, Index());
         Assert.False(items[2].Enabled);
+        driver.Press(Keys.Z);
+        Assert.IsType<EmptyScreen>(Current);
+        driver.Press(Keys.Z);
+        Assert.IsType<MainMenuScreen>(Current);
         driver.Press(Keys.Escape);
         Assert.Equal(3, Index());
         driver.Press(Keys.Up);
@@ -244,7 +248,7 @@ public class GameTests
     }
 
     [Fact]
-    public void LosingAllLifeOrFallingIntoAPitReloadsTheLevel()
+    public void LosingAllLifeOrWalkingOntoTheSinkingPlatformsEdgeReloadsTheLevel()
     {
         using var driver = StartLevel();
         var first = Current;
@@ -256,8 +260,11 @@ public class GameTests
         Assert.NotSame(first, Current);
         var second = Current;
         driver.Frames(30);
-        Put(840, 100);
-        Assert.True(driver.Until(() => Current is LoadingScreen, 120));
+        Put(1600, 80);
+        driver.Hold(Keys.Right);
+        Assert.True(driver.Until(() => Player.CharacterSprite.X >= 1690, 60));
+        driver.Release(Keys.Right);
+        Assert.True(driver.Until(() => Current is LoadingScreen, 200));
         Assert.True(driver.Until(() => Current is Ibirapuera02, 5));
         Assert.NotSame(second, Current);
     }
