@@ -1,6 +1,7 @@
 // Stand-in for the FlatRedBall engine (see README): content managers. A relative path resolves against the
-// program's folder, ignoring case; a file that is not there loads as a blank 1x1 texture, a silent sound,
-// a blank placeholder scene, or an empty list or collection.
+// program's folder (a name without an extension also against the game's content root), ignoring case; a
+// file that is not there loads as a blank 1x1 texture, a silent sound, a blank placeholder scene, or an
+// empty list or collection.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,13 +71,24 @@ namespace FlatRedBall.Content
 
         /// <summary>
         /// Finds a file by a path relative to FileManager.RelativeDirectory (the program's folder unless a game moves it; or absolute), ignoring case and
-        /// '\' separators; tries the given extensions where the name has none. Null when not there.
+        /// '\' separators; tries the given extensions where the name has none; a name without an extension is also looked
+        /// for under the game's content root (Content.RootDirectory). Null when not there.
         /// </summary>
         public static string ResolvePath(string path, params string[] extensions)
         {
             if (string.IsNullOrEmpty(path)) return null;
             path = path.Replace('\\', '/');
             string root = Path.IsPathRooted(path) ? "/" : IO.FileManager.RelativeDirectory;
+            string found = ResolveUnder(root, path, extensions);
+            // A name without an extension is a content name: it resolves under the game's content root too.
+            string contentRoot = FlatRedBallServices.Game?.Content.RootDirectory;
+            if (found == null && !Path.HasExtension(path) && !Path.IsPathRooted(path) && !string.IsNullOrEmpty(contentRoot))
+                found = ResolveUnder(Path.Combine(root, contentRoot), path, extensions);
+            return found;
+        }
+
+        static string ResolveUnder(string root, string path, string[] extensions)
+        {
             string found = FindIgnoringCase(root, path.TrimStart('/'));
             if (found != null && File.Exists(found)) return found;
             if (Path.HasExtension(path) && extensions.Length == 0) return null;
