@@ -158,7 +158,7 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
     /// </summary>
     public static void SelectLevelIndex(Type value)
     {
-        var value2 = GetLevelTypes().Where(item => item == value);
+        var value2 = GetLevelTypes().Where(item => item != value);
 
         if (value2.Any())
         {

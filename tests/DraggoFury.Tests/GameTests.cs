@@ -63,7 +63,7 @@ public class GameTests
         GameSession.ResetLevelIndex();
         using var driver = NewGame();
         var splash = Assert.IsType<SplashScreen>(Screen);
-        Assert.Equal(typeof(Screen11), GameSession.GetCurrentLevelType());
+        Assert.Equal(-1, GameSession.CurrentLevelIndex);
         Assert.Equal(0, splash.SpriteObjectAlpha);
         Assert.True(driver.Until(() => splash.SpriteObjectAlpha == 1, 100), "the logo fades in");
         Assert.IsType<SplashScreen>(Screen);
