@@ -3,6 +3,7 @@ using System.IO;
 using DraggoFury;
 using DraggoFury.Screens;
 using FlatRedBall;
+using FlatRedBall.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -49,12 +50,19 @@ public class GameTests
         driver.Press(Keys.Enter);
     }
 
-    static void ReachExit(GameDriver driver)
+    /// <summary>A screen the level shows over itself (its tally or its pause menu), null when none.</summary>
+    static T Over<T>(GameplayScreen level, string field) =>
+        (T)typeof(GameplayScreen).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(level);
+
+    /// <summary>Runs right (jumping once) to the level's exit; true once the tally shows there.</summary>
+    static bool RunToExit(GameDriver driver, GameplayScreen level)
     {
-        var level = GameSession.GetCurrentScreen();
-        level.GetPlayer().X = level.GetExitMode().X;
-        level.GetPlayer().Y = level.GetExitMode().Y;
-        driver.Frames(1);
+        driver.Hold(Keys.Right);
+        driver.Seconds(1);
+        driver.Press(Keys.Up);
+        bool shown = driver.Until(() => Over<LevelEnd>(level, "mLevelEnd") != null, 900);
+        driver.Release(Keys.Right);
+        return shown;
     }
 
     [Fact]
@@ -80,14 +88,71 @@ public class GameTests
         foreach (Type level in new[] { typeof(Screen11), typeof(Screen3), typeof(Screen2) })
         {
             Assert.True(driver.Until(() => Screen.GetType() == level, 100), "expected " + level.Name);
-            ReachExit(driver);
-            Assert.IsType<LoadLevelScreen>(Screen);
+            var screen = GameSession.GetCurrentScreen();
+            Assert.True(RunToExit(driver, screen), "the exit of " + level.Name);
+            Assert.True(driver.Until(() => Over<LevelEnd>(screen, "mLevelEnd").CanFinish, 10));
+            driver.Press(Keys.Enter);
         }
         Assert.True(driver.Until(() => Screen is DemoEndScreen, 10));
         Assert.Equal(3, GameSettings.Current.GetLevelReached());
         driver.Press(Keys.Escape);
         Assert.IsType<MenuScreen>(Screen);
         Assert.Equal(0, GameSession.CurrentLevelIndex);
+    }
+
+    [Fact]
+    public void TheTallyShowsOverTheLevelAtItsExitCountsItsPlayerThenEnterGoesOn()
+    {
+        using var driver = ToMenu();
+        Pick(driver, 0);
+        Assert.True(driver.Until(() => Screen is Screen11, 100));
+        var level = GameSession.GetCurrentScreen();
+        driver.Hold(Keys.Left);
+        Assert.True(driver.Until(() => level.GetPlayer().GetDeathCount() == 1, 600), "the ship falls off the left end");
+        driver.Release(Keys.Left);
+        Assert.True(RunToExit(driver, level));
+        var tally = Over<LevelEnd>(level, "mLevelEnd");
+        Assert.Same(level, Screen);
+        Text Counter(string name) => (Text)typeof(LevelEnd).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tally);
+        Assert.True(driver.Until(() => Counter("mHourglassText").DisplayText == level.GetHourglassCount().ToString() && level.GetHourglassCount() > 5, 600));
+        Assert.Equal("1", Counter("mDeathDisplay").DisplayText);
+        Assert.Equal("0", Counter("mTreasureDisplay").DisplayText);
+        Assert.True(tally.CanFinish);
+        driver.Press(Keys.Enter);
+        Assert.True(driver.Until(() => Screen is Screen3, 100));
+        Assert.Equal(1, GameSession.CurrentLevelIndex);
+    }
+
+    [Fact]
+    public void BackPausesTheLevelUnderThePauseMenuWhichResumesOrLeavesIt()
+    {
+        using var driver = ToMenu();
+        Pick(driver, 0);
+        Assert.True(driver.Until(() => Screen is Screen11, 100));
+        var level = GameSession.GetCurrentScreen();
+        var ship = level.GetPlayer();
+        driver.Seconds(0.5);
+        driver.Hold(Keys.Right);
+        driver.Press(Keys.Escape);
+        Assert.True(level.IsPaused);
+        Assert.NotNull(Over<PauseScreen>(level, "mPauseScreen"));
+        float x = ship.X;
+        driver.Seconds(0.5);
+        Assert.Equal(x, ship.X);
+        driver.Release(Keys.Right);
+        driver.Press(Keys.Enter);
+        Assert.False(level.IsPaused);
+        Assert.Null(Over<PauseScreen>(level, "mPauseScreen"));
+        driver.Hold(Keys.Right);
+        driver.Seconds(0.3);
+        driver.Release(Keys.Right);
+        Assert.True(ship.X > x + 50);
+
+        driver.Press(Keys.Escape);
+        driver.Press(Keys.Down);
+        Assert.Equal(1, Over<PauseScreen>(level, "mPauseScreen").CurrentIndex);
+        driver.Press(Keys.Enter);
+        Assert.IsType<MenuScreen>(Screen);
     }
 
     [Fact]

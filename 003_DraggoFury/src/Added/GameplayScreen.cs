@@ -1,14 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
 using FlatRedBall;
+using FlatRedBall.Input;
+using FlatRedBall.Instructions;
 using FlatRedBall.Math;
 using FlatRedBall.Math.Geometry;
 
 /// <summary>
 /// Base of the level screens. It holds the level's collision, the backdrop, the HUD, the player's
 /// ship driven through an AnimationController, the level's entities and its exit. Reaching the exit
-/// moves on to the next level through LoadLevelScreen; falling out of the level puts the ship back
-/// at its start.
+/// shows the LevelEnd tally over the level; once it can finish, Enter moves on to the next level
+/// through LoadLevelScreen. Falling out of the level puts the ship back at its start. The pad's Back
+/// pauses the level under PauseScreen, whose menu (Enter) resumes or leaves to the main menu.
 /// </summary>
 public class GameplayScreen : ScreenBase
 {
@@ -58,6 +61,8 @@ public class GameplayScreen : ScreenBase
     List<AxisAlignedRectangle> mBoundaries = new List<AxisAlignedRectangle>();
     readonly PositionedObjectList<MovingBlock> mFans = new PositionedObjectList<MovingBlock>();
     readonly PositionedObjectList<Rope> mRopes = new PositionedObjectList<Rope>();
+    DraggoFury.Screens.LevelEnd mLevelEnd;
+    DraggoFury.Screens.PauseScreen mPauseScreen;
     float mStartX;
     float mStartY;
     float mLowestY;
@@ -121,6 +126,19 @@ public class GameplayScreen : ScreenBase
         {
             return;
         }
+        if (mPauseScreen != null)
+        {
+            PausedActivity();
+            return;
+        }
+        if (InputManager.Xbox360GamePads[0].ButtonPushed(Xbox360GamePad.Button.Back))
+        {
+            IsPaused = true;
+            InstructionManager.PauseEngine();
+            mPauseScreen = (DraggoFury.Screens.PauseScreen)StateLog.CreateScreen(typeof(DraggoFury.Screens.PauseScreen).FullName, true);
+            mPauseScreen.Init(MenuTypes.MenuState.Paused);
+            return;
+        }
         mController.UpdateAll(mBoundaries, mFans, mRopes, levelCollision.Polygons.ToList());
         if (mShip.Y < mLowestY - FallDepth)
         {
@@ -128,20 +146,56 @@ public class GameplayScreen : ScreenBase
         }
         SpriteManager.Camera.X = mShip.X;
         SpriteManager.Camera.Y = mShip.Y;
-        if (mShip.vn(mExit.byk()))
+        if (mLevelEnd != null)
         {
-            GameSession.CurrentLevelIndex++;
-            if (GameSession.CurrentLevelIndex > DraggoFury.GameSettings.Current.GetLevelReached())
+            mLevelEnd.Activity(false);
+            if (mLevelEnd.CanFinish && InputManager.Keyboard.KeyPushed(Microsoft.Xna.Framework.Input.Keys.Enter))
             {
-                DraggoFury.GameSettings.Current.SetLevelReached(GameSession.CurrentLevelIndex);
-                DraggoFury.GameSettings.Save();
+                MoveToNextLevel();
             }
-            MoveToScreen(typeof(DraggoFury.Screens.LoadLevelScreen));
+        }
+        else if (mShip.vn(mExit.byk()))
+        {
+            mLevelEnd = (DraggoFury.Screens.LevelEnd)StateLog.CreateScreen(typeof(DraggoFury.Screens.LevelEnd).FullName, true);
+        }
+    }
+
+    void MoveToNextLevel()
+    {
+        GameSession.CurrentLevelIndex++;
+        if (GameSession.CurrentLevelIndex > DraggoFury.GameSettings.Current.GetLevelReached())
+        {
+            DraggoFury.GameSettings.Current.SetLevelReached(GameSession.CurrentLevelIndex);
+            DraggoFury.GameSettings.Save();
+        }
+        MoveToScreen(typeof(DraggoFury.Screens.LoadLevelScreen));
+    }
+
+    /// <summary>The pause menu's items: 0 resumes the level, 1 leaves it for the main menu.</summary>
+    void PausedActivity()
+    {
+        mPauseScreen.Activity(false);
+        if (!InputManager.Keyboard.KeyPushed(Microsoft.Xna.Framework.Input.Keys.Enter))
+        {
+            return;
+        }
+        int choice = mPauseScreen.CurrentIndex;
+        mPauseScreen.Destroy();
+        mPauseScreen = null;
+        IsPaused = false;
+        InstructionManager.UnpauseEngine();
+        if (choice == 1)
+        {
+            MoveToScreen(typeof(DraggoFury.Screens.MenuScreen));
         }
     }
 
     public override void Destroy()
     {
+        if (mLevelEnd != null)
+        {
+            mLevelEnd.Destroy();
+        }
         AnimationController.SetPlayerShip(null);
         mController.ClearAll();
         mShip.Destroy();
