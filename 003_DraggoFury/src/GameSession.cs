@@ -39,11 +39,6 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
     {
         return StateLog.GetCurrentScreen() as GameplayScreen;
     }
-    /// <summary>The level being played, also while its tally or pause menu shows over it.</summary>
-    public static GameplayScreen GetCurrent()
-    {
-        return GetCurrentScreen();
-    }
     GraphicsDeviceManager graphics;
     public static int CurrentLevelIndex;
     private List<FlatRedBall.Graphics.IDestroyable> destroyables = new List<FlatRedBall.Graphics.IDestroyable>();

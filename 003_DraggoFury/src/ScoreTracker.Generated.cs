@@ -88,9 +88,8 @@ public sealed class ScoreTracker : FlatRedBall.PositionedObject, FlatRedBall.Gra
             }
         }
         // This check runs every frame, even before the delay. A one-frame chain therefore finishes
-        // on the first call, as does a sprite with no chain (its scene is not shipped), while an
-        // empty chain compares against -1 and never finishes.
-        if (AnimatedSprite.CurrentChain == null || AnimatedSprite.CurrentFrameIndex == AnimatedSprite.CurrentChain.Count - 1)
+        // on the first call, while an empty chain compares against -1 and never finishes.
+        if (AnimatedSprite.CurrentFrameIndex == AnimatedSprite.CurrentChain.Count - 1)
         {
             AnimatedSprite.Animate = false;
             TrailingSprite.Animate = false;

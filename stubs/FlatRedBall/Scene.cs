@@ -1,6 +1,6 @@
 // Stand-in for the FlatRedBall engine (see README): scenes. Scene files (.scnx) are engine scenes and are
 // not shipped: a scene loads as a blank placeholder, in which each sprite or text the code asks for by name
-// is a blank one, made at that ask and kept under that name.
+// is a blank one (a sprite with a blank one-frame chain), made at that ask and kept under that name.
 using System;
 using System.Linq;
 using FlatRedBall.Graphics;
@@ -37,6 +37,9 @@ namespace FlatRedBall
             Sprites.MakeMissing = name =>
             {
                 var sprite = new Sprite { Name = name, Texture = Content.ContentLoader.BlankTexture, Visible = mVisible };
+                // Its art is not shipped: a blank one-frame chain stands for its animation, not playing until asked.
+                sprite.SetAnimationChain(new Graphics.Animation.AnimationChain { new Graphics.Animation.AnimationFrame { Texture = sprite.Texture } });
+                sprite.Animate = false;
                 Sprites.Add(sprite);
                 if (mAddedToManagers) SpriteManager.AddToLayer(sprite, mLayer);
                 return sprite;

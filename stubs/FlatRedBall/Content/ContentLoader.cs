@@ -81,9 +81,8 @@ namespace FlatRedBall.Content
             string root = Path.IsPathRooted(path) ? "/" : IO.FileManager.RelativeDirectory;
             string found = ResolveUnder(root, path, extensions);
             // A name without an extension is a content name: it resolves under the game's content root too.
-            string contentRoot = FlatRedBallServices.Game?.Content.RootDirectory;
-            if (found == null && !Path.HasExtension(path) && !Path.IsPathRooted(path) && !string.IsNullOrEmpty(contentRoot))
-                found = ResolveUnder(Path.Combine(root, contentRoot), path, extensions);
+            if (found == null && !Path.HasExtension(path) && !Path.IsPathRooted(path) && FlatRedBallServices.Game != null)
+                found = ResolveUnder(Path.Combine(root, FlatRedBallServices.Game.Content.RootDirectory), path, extensions);
             return found;
         }
 

@@ -89,12 +89,12 @@ namespace DraggoFury.Screens
         private void CustomInitialize()
         {
             int zOffset = 20;
-            if (GameSession.GetCurrent() != null && GameSession.GetCurrent().GetPlayer() != null)
+            if (GameSession.GetCurrentScreen() != null && GameSession.GetCurrentScreen().GetPlayer() != null)
             {
-                float deltaX = GameSession.GetCurrent().GetPlayer().X - mFill.X;
-                float deltaY = GameSession.GetCurrent().GetPlayer().Y - mFill.Y;
-                mFill.X = GameSession.GetCurrent().GetPlayer().X;
-                mFill.Y = GameSession.GetCurrent().GetPlayer().Y;
+                float deltaX = GameSession.GetCurrentScreen().GetPlayer().X - mFill.X;
+                float deltaY = GameSession.GetCurrentScreen().GetPlayer().Y - mFill.Y;
+                mFill.X = GameSession.GetCurrentScreen().GetPlayer().X;
+                mFill.Y = GameSession.GetCurrentScreen().GetPlayer().Y;
                 mFill.AdjustDepth(zOffset);
                 foreach (FlatRedBall.Sprite sprite in levelEndSceneLevelEndScene.Sprites)
                 {
@@ -132,9 +132,9 @@ namespace DraggoFury.Screens
             if (!mCountingFinished)
             {
                 mEffects.Update();
-                if (!CountUp(mDeathDisplay, GameSession.GetCurrent().GetPlayer().GetDeathCount())
-                    && !CountUp(mTreasureDisplay, GameSession.GetCurrent().GetPlayer().GetTreasureCount())
-                    && !CountUp(mHourglassText, GameSession.GetCurrent().GetHourglassCount()))
+                if (!CountUp(mDeathDisplay, GameSession.GetCurrentScreen().GetPlayer().GetDeathCount())
+                    && !CountUp(mTreasureDisplay, GameSession.GetCurrentScreen().GetPlayer().GetTreasureCount())
+                    && !CountUp(mHourglassText, GameSession.GetCurrentScreen().GetHourglassCount()))
                 {
                     mCountingFinished = true;
                     mEffects.ClearParticles();

@@ -197,9 +197,9 @@ public class LoadLevelScreen : ScreenBase
 			}
 
 			levelFrameIndex = GameSession.CurrentLevelIndex;
-			// A level index past the end of the banner chain, or a banner without a chain, falls back
-			// to frame 0. With 5 frames, level 5 shows frame 0 while level 4 shows frame 4.
-			if (CurrentLevelProle.CurrentChain == null || CurrentLevelProle.CurrentChain.Count <= levelFrameIndex)
+			// A level index past the end of the banner chain falls back to frame 0. With 5 frames,
+			// level 5 shows frame 0 while level 4 shows frame 4.
+			if (CurrentLevelProle.CurrentChain.Count <= levelFrameIndex)
 			{
 				levelFrameIndex = 0;
 			}
