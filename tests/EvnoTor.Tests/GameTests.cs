@@ -94,6 +94,22 @@ public class GameTests
     }
 
     [Fact]
+    public void MainMenuOptionsOpensTheOptionsAndBackReturns()
+    {
+        using var driver = new GameDriver(new Game1());
+        var screen = (MainMenu)ScreenManager.CurrentScreen;
+        driver.Press(Keys.Down);
+        driver.Press(Keys.Z);
+        Assert.True(screen.OptionGUI.Active);
+        Assert.False(screen.MainMenuGUI.Active);
+        driver.Press(Keys.Up); // Back
+        driver.Press(Keys.Z);
+        Assert.False(screen.OptionGUI.Active);
+        Assert.True(screen.MainMenuGUI.Active);
+        Assert.Same(screen, ScreenManager.CurrentScreen);
+    }
+
+    [Fact]
     public void HeroWalksWithTheStickAndJumpsOnlyFromTheGround()
     {
         using var driver = StartLevel1();
