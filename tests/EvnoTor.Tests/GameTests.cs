@@ -132,6 +132,29 @@ public class GameTests
         Assert.InRange(Hero.Y, y - 0.05f, y + 0.05f);
     }
 
+    /// <summary>Runs right until the hero is past x, then jumps holding A.</summary>
+    static void JumpAt(GameDriver driver, float x)
+    {
+        Assert.True(driver.Until(() => Hero.X >= x, 300));
+        driver.Hold(Keys.Z);
+        driver.Frames(40);
+        driver.Release(Keys.Z);
+        Assert.True(driver.Until(() => Hero.IsOnFloor, 60));
+    }
+
+    [Fact]
+    public void Level1IsWalkedFromItsStartToItsGateByKeys()
+    {
+        using var driver = StartLevel1();
+        driver.Hold(Keys.Right);
+        JumpAt(driver, -0.1f); // over the switch and the bat, onto the message's step
+        Assert.True(driver.Until(() => Level.CurrentState is StateMessage, 60));
+        driver.Press(Keys.Z);
+        JumpAt(driver, 7.6f); // onto the gate's step
+        Assert.True(driver.Until(() => Level.CurrentState is StateLevelFinished, 120));
+        Assert.True(driver.Until(() => Level is Level2, 120));
+    }
+
     [Fact]
     public void FireballOnlyInThePastWithCooldown()
     {
