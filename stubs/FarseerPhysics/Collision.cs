@@ -113,7 +113,7 @@ namespace FarseerPhysics.Collision
                 Vector2 s = p1 - f.Body.Position;
                 float b = Vector2.Dot(s, s) - f.Radius * f.Radius, c = Vector2.Dot(s, d), rr = Vector2.Dot(d, d);
                 float sigma = c * c - rr * b;
-                if (sigma < 0 || rr < 1e-12f) return false;
+                if (sigma <= 0 || rr < 1e-12f) return false; // a ray grazing the circle misses it
                 float t = -(c + (float)Math.Sqrt(sigma));
                 if (t < 0 || t > rr) return false;
                 fraction = t / rr;

@@ -191,11 +191,12 @@ namespace FarseerPhysics.Dynamics
             Roll(c.FixtureB, a, n);
         }
 
-        // A gripping circle rolls along the surface it touches at its angular speed times radius.
+        // A gripping circle rolls along the surface it stands on at its angular speed times radius;
+        // a wall or ceiling bears no weight, so the wheel gets no grip there.
         static void Roll(Fixture wheel, Body surface, Vector2 normalToWheel)
         {
             Body w = wheel.Body;
-            if (wheel.Radius <= 0 || w.InverseMass == 0 || w.Friction <= 0 || surface.Friction <= 0) return;
+            if (wheel.Radius <= 0 || w.InverseMass == 0 || w.Friction <= 0 || surface.Friction <= 0 || normalToWheel.Y < 0.1f) return;
             Vector2 t = new Vector2(normalToWheel.Y, -normalToWheel.X);
             float target = Vector2.Dot(surface.LinearVelocity, t) - w.AngularVelocity * wheel.Radius;
             Vector2 v = w.LinearVelocity;
