@@ -94,6 +94,22 @@ public class GameTests
     }
 
     [Fact]
+    public void MainMenuOptionsOpensTheOptionsAndBackReturns()
+    {
+        using var driver = new GameDriver(new Game1());
+        var screen = (MainMenu)ScreenManager.CurrentScreen;
+        driver.Press(Keys.Down);
+        driver.Press(Keys.Z);
+        Assert.True(screen.OptionGUI.Active);
+        Assert.False(screen.MainMenuGUI.Active);
+        driver.Press(Keys.Up); // Back
+        driver.Press(Keys.Z);
+        Assert.False(screen.OptionGUI.Active);
+        Assert.True(screen.MainMenuGUI.Active);
+        Assert.Same(screen, ScreenManager.CurrentScreen);
+    }
+
+    [Fact]
     public void HeroWalksWithTheStickAndJumpsOnlyFromTheGround()
     {
         using var driver = StartLevel1();
@@ -114,6 +130,29 @@ public class GameTests
         driver.Frames(60);
         Assert.True(Hero.IsOnFloor);
         Assert.InRange(Hero.Y, y - 0.05f, y + 0.05f);
+    }
+
+    /// <summary>Runs right until the hero is past x, then jumps holding A.</summary>
+    static void JumpAt(GameDriver driver, float x)
+    {
+        Assert.True(driver.Until(() => Hero.X >= x, 300));
+        driver.Hold(Keys.Z);
+        driver.Frames(40);
+        driver.Release(Keys.Z);
+        Assert.True(driver.Until(() => Hero.IsOnFloor, 60));
+    }
+
+    [Fact]
+    public void Level1IsWalkedFromItsStartToItsGateByKeys()
+    {
+        using var driver = StartLevel1();
+        driver.Hold(Keys.Right);
+        JumpAt(driver, -0.1f); // over the switch and the bat, onto the message's step
+        Assert.True(driver.Until(() => Level.CurrentState is StateMessage, 60));
+        driver.Press(Keys.Z);
+        JumpAt(driver, 7.6f); // onto the gate's step
+        Assert.True(driver.Until(() => Level.CurrentState is StateLevelFinished, 120));
+        Assert.True(driver.Until(() => Level is Level2, 120));
     }
 
     [Fact]
