@@ -43,6 +43,16 @@ public class GameTests
         return driver;
     }
 
+    /// <summary>Starts a new game from the menu and waits for its first level.</summary>
+    static GameDriver ToScreen11(out GameplayScreen level)
+    {
+        var driver = ToMenu();
+        Pick(driver, 0);
+        Assert.True(driver.Until(() => Screen is Screen11, 100));
+        level = GameSession.GetCurrentScreen();
+        return driver;
+    }
+
     /// <summary>Moves the menu's selection down to the given entry and picks it.</summary>
     static void Pick(GameDriver driver, int index)
     {
@@ -103,10 +113,7 @@ public class GameTests
     [Fact]
     public void TheTallyShowsOverTheLevelAtItsExitCountsItsPlayerThenEnterGoesOn()
     {
-        using var driver = ToMenu();
-        Pick(driver, 0);
-        Assert.True(driver.Until(() => Screen is Screen11, 100));
-        var level = GameSession.GetCurrentScreen();
+        using var driver = ToScreen11(out var level);
         driver.Hold(Keys.Left);
         Assert.True(driver.Until(() => level.GetPlayer().GetDeathCount() == 1, 600), "the ship falls off the left end");
         driver.Release(Keys.Left);
@@ -126,10 +133,7 @@ public class GameTests
     [Fact]
     public void BackPausesTheLevelUnderThePauseMenuWhichResumesOrLeavesIt()
     {
-        using var driver = ToMenu();
-        Pick(driver, 0);
-        Assert.True(driver.Until(() => Screen is Screen11, 100));
-        var level = GameSession.GetCurrentScreen();
+        using var driver = ToScreen11(out var level);
         var ship = level.GetPlayer();
         driver.Seconds(0.5);
         driver.Hold(Keys.Right);
@@ -158,10 +162,7 @@ public class GameTests
     [Fact]
     public void TheShipRunsJumpsAndBreathesFireAndTheTutorialHintsFollow()
     {
-        using var driver = ToMenu();
-        Pick(driver, 0);
-        Assert.True(driver.Until(() => Screen is Screen11, 100));
-        var level = GameSession.GetCurrentScreen();
+        using var driver = ToScreen11(out var level);
         var ship = level.GetPlayer();
         driver.Seconds(0.5);
         Assert.Equal(StringTable.Get(341923412), level.GetHud().GetMessageText().DisplayText);
@@ -190,10 +191,7 @@ public class GameTests
     [Fact]
     public void TheBossMessageShowsOnceNearItsPlace()
     {
-        using var driver = ToMenu();
-        Pick(driver, 0);
-        Assert.True(driver.Until(() => Screen is Screen11, 100));
-        var level = GameSession.GetCurrentScreen();
+        using var driver = ToScreen11(out var level);
         driver.Seconds(0.5);
         level.GetPlayer().X = 1000;
         driver.Frames(2);
