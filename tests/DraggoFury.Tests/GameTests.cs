@@ -137,20 +137,28 @@ public class GameTests
         var ship = level.GetPlayer();
         driver.Seconds(0.5);
         driver.Hold(Keys.Right);
+        double pausedAt = TimeManager.CurrentTime;
         driver.Press(Keys.Escape);
         Assert.True(level.IsPaused);
         Assert.NotNull(Over<PauseScreen>(level, "mPauseScreen"));
         float x = ship.X;
-        driver.Seconds(0.5);
+        driver.Seconds(3);
         Assert.Equal(x, ship.X);
         driver.Release(Keys.Right);
         driver.Press(Keys.Enter);
+        double paused = TimeManager.SecondsSince(pausedAt);
         Assert.False(level.IsPaused);
         Assert.Null(Over<PauseScreen>(level, "mPauseScreen"));
         driver.Hold(Keys.Right);
         driver.Seconds(0.3);
         driver.Release(Keys.Right);
         Assert.True(ship.X > x + 50);
+
+        // The tally's seconds leave out the time spent paused.
+        Assert.True(RunToExit(driver, level));
+        var hourglass = (Text)typeof(LevelEnd).GetField("mHourglassText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Over<LevelEnd>(level, "mLevelEnd"));
+        Assert.True(driver.Until(() => hourglass.DisplayText == level.GetHourglassCount().ToString(), 600));
+        Assert.Equal(level.GetSecondsSinceEntering() - paused, level.GetHourglassCount(), 1.0);
 
         driver.Press(Keys.Escape);
         driver.Press(Keys.Down);

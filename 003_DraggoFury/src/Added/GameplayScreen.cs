@@ -67,6 +67,8 @@ public class GameplayScreen : ScreenBase
     float mStartY;
     float mLowestY;
     bool mIsFinishing;
+    double mTimePaused;
+    double mSecondsPaused;
 
     protected LevelShapes Level
     {
@@ -134,6 +136,7 @@ public class GameplayScreen : ScreenBase
         if (InputManager.Xbox360GamePads[0].ButtonPushed(Xbox360GamePad.Button.Back))
         {
             IsPaused = true;
+            mTimePaused = TimeManager.CurrentTime;
             InstructionManager.PauseEngine();
             mPauseScreen = (DraggoFury.Screens.PauseScreen)StateLog.CreateScreen(typeof(DraggoFury.Screens.PauseScreen).FullName, true);
             mPauseScreen.Init(MenuTypes.MenuState.Paused);
@@ -183,6 +186,7 @@ public class GameplayScreen : ScreenBase
         mPauseScreen.Destroy();
         mPauseScreen = null;
         IsPaused = false;
+        mSecondsPaused += TimeManager.SecondsSince(mTimePaused);
         InstructionManager.UnpauseEngine();
         if (choice == 1)
         {
@@ -259,10 +263,10 @@ public class GameplayScreen : ScreenBase
         return mShip;
     }
 
-    /// <summary>The whole seconds spent in the level.</summary>
+    /// <summary>The whole seconds spent in the level, leaving out the time it was paused.</summary>
     public int GetHourglassCount()
     {
-        return (int)GetSecondsSinceEntering();
+        return (int)(GetSecondsSinceEntering() - mSecondsPaused);
     }
 
     public void ShowPauseHint()
