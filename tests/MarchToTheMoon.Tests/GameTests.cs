@@ -69,6 +69,19 @@ public class GameTests
         Assert.False(GlobalData.paused);
     }
 
+    /// <summary>Gives the hero level 17 and one point in each of the given abilities, bound to A, B, X in order, at full MP.</summary>
+    static void Learn(int skill1, int skill2, params int[] ids)
+    {
+        Hero.level = 17;
+        Hero.skill1 = skill1; Hero.skill2 = skill2;
+        Hero.skillPoints1 = Enumerable.Range(skill1 * 9, 9).Select(id => ids.Contains(id) ? 1 : 0).ToList();
+        Hero.skillPoints2 = Enumerable.Range(skill2 * 9, 9).Select(id => ids.Contains(id) ? 1 : 0).ToList();
+        int[] slots = ids.Concat(new[] { -1, -1, -1 }).ToArray();
+        Hero.abilityA = slots[0]; Hero.abilityB = slots[1]; Hero.abilityX = slots[2];
+        TheMarcher.RefreshStats();
+        TheMarcher.UpdateAbilities(true);
+    }
+
     [Fact]
     public void StartLeadsThroughSplashesToTitleAndNewHeroPlaysFirstLevel()
     {
@@ -246,6 +259,19 @@ public class GameTests
         d.Hold(Keys.J); d.Frames(1); d.Release(Keys.J);
         var arrow = (Blast)Field<IList>(Current, "MarcherBlastList")[0];
         Assert.Equal(TheMarcher.myAbilities[0].number1 * (1 + .05f + .01f), arrow.Damage, 3);
+    }
+
+    [Fact]
+    public void CallBeastsCallBeasts2AndSpiritSweepSummonAtOnePoint()
+    {
+        using var d = StartLevel();
+        Learn(0, 11, 6, 8, 106);
+        var blasts = Field<IList>(Current, "MarcherBlastList").Cast<Blast>();
+        foreach (var (key, id) in new[] { (Keys.J, 6), (Keys.K, 8), (Keys.L, 106) })
+        {
+            d.Press(key);
+            Assert.Single(blasts, b => b.AbilityID == id);
+        }
     }
 
     [Fact]
