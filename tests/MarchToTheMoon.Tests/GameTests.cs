@@ -275,6 +275,22 @@ public class GameTests
     }
 
     [Fact]
+    public void ABombBotsExplosionHurtsTheMarcherOnceNotEachFrame()
+    {
+        using var d = StartLevel();
+        var bot = new Enemy(Current.ContentManagerName, false);
+        bot.Create(GlobalContent.EnemyData.FindIndex(e => e.Name == "Bomb Bot"));
+        bot.X = TheMarcher.X; bot.Y = TheMarcher.Y;
+        bot.AddToManagers(Field<FlatRedBall.Graphics.Layer>(Current, "Layer2D"));
+        Field<IList>(Current, "Enemies").Add(bot);
+        d.Frames(2);
+        int explosion = (int)bot.GetSuddenAbility(17).AttackDamage1();
+        Assert.Equal(TheMarcher.HPMax - bot.Attack() - explosion, TheMarcher.HP);
+        d.Frames(30);
+        Assert.Equal(TheMarcher.HPMax - bot.Attack() - explosion, TheMarcher.HP);
+    }
+
+    [Fact]
     public void OptionsSaveFullScreenAndQuitShowsThePurchasePageThenExits()
     {
         using var d = StartToTitle();

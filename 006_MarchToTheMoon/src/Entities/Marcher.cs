@@ -165,6 +165,7 @@ namespace MarchToTheMoon.Entities
         public override int TakeDamage(int damageIn, bool statusDamage, int damagerID)
         {
             int damage = base.TakeDamage(damageIn, statusDamage, damagerID);
+            if (!statusDamage) AddDodged(damagerID);
             if (damage > 0)
             {
                 TookDamage = true;
