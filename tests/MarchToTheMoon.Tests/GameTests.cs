@@ -291,6 +291,26 @@ public class GameTests
     }
 
     [Fact]
+    public void PotionOfChanceAlwaysUsesAPotionThatActs()
+    {
+        using var d = StartLevel();
+        Learn(4, -1, 44);
+        var blasts = Field<IList>(Current, "MarcherBlastList").Cast<Blast>();
+        var statuses = Field<StatusManager>(TheMarcher, "statuses");
+        for (int i = 0; i < 30; i++)
+        {
+            statuses.HaltAll();
+            TheMarcher.HP = TheMarcher.HPMax / 2;
+            TheMarcher.MP = TheMarcher.MPMax;
+            TheMarcher.myAbilities[0].cooldownCurr = TheMarcher.myAbilities[0].cooldownMax;
+            var before = blasts.ToList();
+            d.Press(Keys.J);
+            Assert.True(blasts.Except(before).Any() || TheMarcher.HP > TheMarcher.HPMax / 2
+                || statuses[StatusManager.StatusName.Rockskin].Active || statuses[StatusManager.StatusName.Caffine].Active);
+        }
+    }
+
+    [Fact]
     public void OptionsSaveFullScreenAndQuitShowsThePurchasePageThenExits()
     {
         using var d = StartToTitle();

@@ -144,10 +144,10 @@ namespace MarchToTheMoon.Entities
             return GetAbility(abilityID, skill).number1;
         }
 
-        /// <summary>A random one of the other alchemy potions (ids 36-43) at the given score.</summary>
+        /// <summary>A random one of the other alchemy potions that act (ids 36-43 less the passive 37 and 41) at the given score.</summary>
         public Ability GetPotionOfChanceAbility(int score)
         {
-            return GetAbility(GlobalData.rand.Next(36, 44), score);
+            return GetAbility(new[] { 36, 38, 39, 40, 42, 43 }[GlobalData.rand.Next(6)], score);
         }
 
         /// <summary>Extra attack for every ability: the statuses, and the fire, holy and earth boosts (the physical
