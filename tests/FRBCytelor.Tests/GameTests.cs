@@ -323,4 +323,31 @@ public class GameTests
         }, 3000));
         Assert.True(driver.Until(() => Current is MainMenuScreen, 600));
     }
+
+    [Fact]
+    public void At1280x720TheBossLevelsGroundReachesTheRightEdgeWhereThePlayerStops()
+    {
+        using var driver = StartMenu();
+        try
+        {
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Z);
+            driver.Press(Keys.Z);
+            driver.Press(Keys.Escape);
+            driver.Press(Keys.Z);
+            driver.Press(Keys.Z);
+            Assert.True(driver.Until(() => Current is Ibirapuera02, 10));
+            Level.MoveToScreenWithLoading(typeof(Ibirapuera05).FullName);
+            Assert.True(driver.Until(() => Current is Ibirapuera05, 5));
+            Put(1200, 80);
+            driver.Hold(Keys.Right);
+            driver.Frames(60);
+            Assert.Equal(1280, Player.CharacterSprite.X);
+            Assert.Equal(80, Player.CharacterSprite.Y, 1);
+        }
+        finally
+        {
+            GameConstant.Width = 800; GameConstant.Height = 600; GameConstant.HalfWidth = 400; GameConstant.HalfHeight = 300;
+        }
+    }
 }
