@@ -324,8 +324,9 @@ public class GameTests : IDisposable
         Send((byte)MessageTypes.HEALTH_UPDATE, 7f);
         Assert.True(Wait(() => W(Host, 2).health == 7));
         float start = W(Host, 2).healthbar;
+        double since = FlatRedBall.TimeManager.CurrentTime;
         driver.Seconds(1);
-        Assert.Equal(start - 1, W(Host, 2).healthbar, 1);
+        Assert.Equal(start - (float)(FlatRedBall.TimeManager.CurrentTime - since), W(Host, 2).healthbar, 1);
         driver.Seconds(3);
         Assert.Equal(7f, W(Host, 2).healthbar, 1);
         Assert.Equal("7", W(Host, 2).healthText.DisplayText);
