@@ -205,6 +205,21 @@ public class GameTests
     }
 
     [Fact]
+    public void FallIntoAPitLandsOnItsSpikesAndReturnsTheHeroAtTheCheckpoint()
+    {
+        using var driver = StartLevel1();
+        float startX = Hero.X, startY = Hero.Y;
+        driver.Hold(Keys.Left); // off the start ledge into the pit on its left
+        Assert.True(driver.Until(() => Level.CurrentState is StateHeroDeath, 120));
+        driver.Release(Keys.Left);
+        Assert.True(Hero.Y < startY - 0.5f);
+        Assert.True(driver.Until(() => Level.CurrentState is StateGamePlay, 120));
+        driver.Frames(30);
+        Assert.InRange(Hero.X, startX - 0.05f, startX + 0.05f);
+        Assert.InRange(Hero.Y, startY - 0.05f, startY + 0.05f);
+    }
+
+    [Fact]
     public void TouchingAnEnemyKillsTheHero()
     {
         using var driver = StartLevel<Level6>();
