@@ -158,7 +158,7 @@ public class GameTests
     [Fact]
     public void FireballOnlyInThePastWithCooldown()
     {
-        using var driver = StartLevel1();
+        using var driver = StartLevel<Level2>(); // Level1 has no Past ground: its hero would fall onto the spikes
         Assert.Equal(WorldTime.Present, Level.Time);
         driver.Press(Keys.A);
         Assert.Equal(0, Projectiles);
