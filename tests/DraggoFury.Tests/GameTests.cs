@@ -142,8 +142,10 @@ public class GameTests
         Assert.True(level.IsPaused);
         Assert.NotNull(Over<PauseScreen>(level, "mPauseScreen"));
         float x = ship.X;
+        string timer = level.GetHud().GetTimerText().DisplayText;
         driver.Seconds(3);
         Assert.Equal(x, ship.X);
+        Assert.Equal(timer, level.GetHud().GetTimerText().DisplayText);
         driver.Release(Keys.Right);
         driver.Press(Keys.Enter);
         double paused = TimeManager.SecondsSince(pausedAt);
@@ -154,11 +156,13 @@ public class GameTests
         driver.Release(Keys.Right);
         Assert.True(ship.X > x + 50);
 
-        // The tally's seconds leave out the time spent paused.
+        // The tally's seconds and the level's timer leave out the time spent paused and stop at the exit.
         Assert.True(RunToExit(driver, level));
+        Assert.Equal(level.GetSecondsSinceEntering() - paused, level.GetHourglassCount(), 1.0);
         var hourglass = (Text)typeof(LevelEnd).GetField("mHourglassText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Over<LevelEnd>(level, "mLevelEnd"));
         Assert.True(driver.Until(() => hourglass.DisplayText == level.GetHourglassCount().ToString(), 600));
-        Assert.Equal(level.GetSecondsSinceEntering() - paused, level.GetHourglassCount(), 1.0);
+        driver.Seconds(1);
+        Assert.Equal(hourglass.DisplayText, level.GetHud().GetTimerText().DisplayText);
 
         driver.Press(Keys.Escape);
         driver.Press(Keys.Down);

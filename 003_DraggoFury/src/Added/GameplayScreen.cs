@@ -69,6 +69,7 @@ public class GameplayScreen : ScreenBase
     bool mIsFinishing;
     double mTimePaused;
     double mSecondsPaused;
+    int mHourglassCount;
 
     protected LevelShapes Level
     {
@@ -159,6 +160,7 @@ public class GameplayScreen : ScreenBase
         }
         else if (mShip.vn(mExit.byk()))
         {
+            mHourglassCount = GetHourglassCount();
             mLevelEnd = (DraggoFury.Screens.LevelEnd)StateLog.CreateScreen(typeof(DraggoFury.Screens.LevelEnd).FullName, true);
         }
     }
@@ -263,10 +265,17 @@ public class GameplayScreen : ScreenBase
         return mShip;
     }
 
-    /// <summary>The whole seconds spent in the level, leaving out the time it was paused.</summary>
+    /// <summary>
+    /// The whole seconds spent in the level up to its exit, leaving out the time it was paused (also
+    /// while it is).
+    /// </summary>
     public int GetHourglassCount()
     {
-        return (int)(GetSecondsSinceEntering() - mSecondsPaused);
+        if (mLevelEnd != null)
+        {
+            return mHourglassCount;
+        }
+        return (int)(GetSecondsSinceEntering() - mSecondsPaused - (IsPaused ? TimeManager.SecondsSince(mTimePaused) : 0));
     }
 
     public void ShowPauseHint()

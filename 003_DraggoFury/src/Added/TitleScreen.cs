@@ -15,7 +15,6 @@ public class Hud
     readonly Text mTimerText = new Text();
     readonly Sprite mFadeSprite = new Sprite();
     double mMessageTime;
-    readonly double mStartTime = TimeManager.CurrentTime;
 
     public Hud(Layer layer)
     {
@@ -63,12 +62,12 @@ public class Hud
     }
 
     /// <summary>
-    /// Per-frame update in a level: the timer shows the seconds played and the score the player's
-    /// ammunition.
+    /// Per-frame update in a level: the timer shows the level's seconds as its tally counts them
+    /// (GameplayScreen.GetHourglassCount) and the score the player's ammunition.
     /// </summary>
     public void __n01c3b741a8701fc7bc78541d()
     {
-        mTimerText.DisplayText = ((int)TimeManager.SecondsSince(mStartTime)).ToString();
+        mTimerText.DisplayText = GameSession.GetCurrentScreen().GetHourglassCount().ToString();
         if (AnimationController.GetPlayerShip() != null)
         {
             mScoreText.DisplayText = AnimationController.GetPlayerShip().GetAmmo().ToString();
