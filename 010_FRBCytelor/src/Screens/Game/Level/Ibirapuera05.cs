@@ -36,6 +36,9 @@ namespace FRBCytelor.Screens.Game.Level
             SceneObject sceneObject = new SceneObject(mSprites);
             sceneObject.AddBackground("Level/" + ContentManagerName + "/BackgroundLocationFile.csv", out backgrounds);
             sceneObject.AddSprite("Level/" + ContentManagerName + "/GroundLocationFile.csv", out grounds);
+            // The ground rows are written for the 600-high screen; the boss's hit zone hangs from the
+            // screen's height, so the ground rises with it (120 at 1280x720) and a normal jump reaches it.
+            foreach (Polygon ground in grounds) ground.Parent.Y += GameConstant.Height - 600;
             EnemyFactory enemyFactory = new EnemyFactory(sceneObject.Sprites);
             enemyFactory.AddEnemy("Level/" + ContentManagerName + "/EnemyLocationFile.csv", out enemies);
             gameHUD = new GameHUD(enemyFactory.Sprites);
