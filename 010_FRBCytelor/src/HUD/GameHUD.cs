@@ -27,7 +27,8 @@ namespace FRBCytelor.HUD
         public GameHUD(SpriteList mSprites)
         {
             sprites = mSprites;
-            float top = GameConstant.Height - 40;
+            // 40 under the view's top: the camera stays at y 300 when Options changes the size.
+            float top = SpriteManager.Camera.Y + GameConstant.HalfHeight - 40;
             frame = Add("Content/Image/HUD/Status_Frame", top);
             lifeBar = Add("Content/Image/HUD/Life_Bar", top + 10);
             energyBar = Add("Content/Image/HUD/Energy_Bar", top - 10);
