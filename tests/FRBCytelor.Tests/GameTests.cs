@@ -325,7 +325,7 @@ public class GameTests
     }
 
     [Fact]
-    public void At1280x720TheBossLevelsGroundReachesTheRightEdgeWhereThePlayerStops()
+    public void At1280x720TheBossLevelsGroundHoldsThePlayerToTheEdgeAJumpAttackReachesTheZoneAndTheHudIsInView()
     {
         using var driver = StartMenu();
         try
@@ -339,11 +339,25 @@ public class GameTests
             Assert.True(driver.Until(() => Current is Ibirapuera02, 10));
             Level.MoveToScreenWithLoading(typeof(Ibirapuera05).FullName);
             Assert.True(driver.Until(() => Current is Ibirapuera05, 5));
-            Put(1200, 80);
+            var camera = FlatRedBall.SpriteManager.Camera;
+            var hud = Field<FRBCytelor.HUD.GameHUD>(Current, "gameHUD");
+            Assert.Equal(camera.Y + camera.OrthogonalHeight / 2 - 40, Field<FlatRedBall.Sprite>(hud, "frame").Y);
+            Put(1200, 200);
             driver.Hold(Keys.Right);
             driver.Frames(60);
+            driver.Release(Keys.Right);
             Assert.Equal(1280, Player.CharacterSprite.X);
-            Assert.Equal(80, Player.CharacterSprite.Y, 1);
+            Assert.Equal(200, Player.CharacterSprite.Y, 1);
+            var boss = (FRBCytelor.Entities.Enemies.BossIbirapueraCharacter)Enemies[0];
+            Put(560, 200);
+            driver.Frames(2);
+            driver.Press(Keys.X);
+            driver.Frames(10);
+            Assert.Equal(400, boss.Life);
+            driver.Press(Keys.Z);
+            driver.Frames(12);
+            driver.Press(Keys.X);
+            Assert.Equal(390, boss.Life);
         }
         finally
         {
