@@ -3,9 +3,10 @@ namespace MarchToTheMoon
     /// <summary>Holds one Status of each kind for a fighter.</summary>
     public class StatusManager
     {
+        /// <summary>None first, so a ground item that gives no status (a damage item) carries none, not Dash.</summary>
         public enum StatusName
         {
-            Dash, Trapped, Blind, Confused, Numbness, Weakness, Sores, Crippling, Poisoned, Diseased,
+            None, Dash, Trapped, Blind, Confused, Numbness, Weakness, Sores, Crippling, Poisoned, Diseased,
             FireWalking, Decoy, ShadowDance, WarCry, Enraged, Rockskin, Caffine, ProtectionRune, Celerity,
             BoneArmor, DefenseBot, Conviction, Reveal, MirrorShield, Shield, Stopped, PoisonWalking, SuperDash
         }

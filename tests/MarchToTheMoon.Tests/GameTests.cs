@@ -311,6 +311,22 @@ public class GameTests
     }
 
     [Fact]
+    public void TheMarchersOwnMolotovFireGivesItNoDash()
+    {
+        using var d = StartLevel();
+        Learn(4, -1, 40);
+        var items = Field<IList>(Current, "GroundItemList").Cast<GroundItem>();
+        d.Press(Keys.J);
+        Assert.True(d.Until(() => items.Any(), 120));
+        GroundItem fire = items.Single();
+        d.Hold(Keys.Up);
+        Assert.True(d.Until(() => fire.Collision.CollideAgainst(TheMarcher.Collision), 60));
+        d.Frames(2);
+        d.Release(Keys.Up);
+        Assert.False(TheMarcher.IsDashing());
+    }
+
+    [Fact]
     public void OptionsSaveFullScreenAndQuitShowsThePurchasePageThenExits()
     {
         using var d = StartToTitle();
