@@ -311,6 +311,19 @@ public class GameTests
     }
 
     [Fact]
+    public void AWarCryRaisesAHitByItsFractionNotManyTimesOver()
+    {
+        using var d = StartLevel();
+        Learn(3, -1, 27, 28);
+        d.Press(Keys.K); // War Cry
+        d.Press(Keys.J); // Hurl Axe
+        float axe = TheMarcher.myAbilities[0].number1, cry = TheMarcher.myAbilities[1].number1;
+        float damage = Field<IList>(Current, "MarcherBlastList").Cast<Blast>().Single().Damage;
+        Assert.Equal(axe * (1 + cry), damage, 3);
+        Assert.InRange(damage, axe * 1.01f, axe * 2);
+    }
+
+    [Fact]
     public void TheMarchersOwnMolotovFireGivesItNoDash()
     {
         using var d = StartLevel();
