@@ -311,6 +311,35 @@ public class GameTests
     }
 
     [Fact]
+    public void AWarCryRaisesAHitByItsFractionNotManyTimesOver()
+    {
+        using var d = StartLevel();
+        Learn(3, -1, 27, 28);
+        d.Press(Keys.K); // War Cry
+        d.Press(Keys.J); // Hurl Axe
+        float axe = TheMarcher.myAbilities[0].number1, cry = TheMarcher.myAbilities[1].number1;
+        float damage = Field<IList>(Current, "MarcherBlastList").Cast<Blast>().Single().Damage;
+        Assert.Equal(axe * (1 + cry), damage, 3);
+        Assert.InRange(damage, axe * 1.01f, axe * 2);
+    }
+
+    [Fact]
+    public void TheMarchersOwnMolotovFireGivesItNoDash()
+    {
+        using var d = StartLevel();
+        Learn(4, -1, 40);
+        var items = Field<IList>(Current, "GroundItemList").Cast<GroundItem>();
+        d.Press(Keys.J);
+        Assert.True(d.Until(() => items.Any(), 120));
+        GroundItem fire = items.Single();
+        d.Hold(Keys.Up);
+        Assert.True(d.Until(() => fire.Collision.CollideAgainst(TheMarcher.Collision), 60));
+        d.Frames(2);
+        d.Release(Keys.Up);
+        Assert.False(TheMarcher.IsDashing());
+    }
+
+    [Fact]
     public void OptionsSaveFullScreenAndQuitShowsThePurchasePageThenExits()
     {
         using var d = StartToTitle();
