@@ -1,7 +1,8 @@
 // Stand-in for the Farseer physics library: a small working 2D physics world with only the members
 // 005_EvnoTor calls. Static, kinematic and dynamic bodies with one convex polygon or circle fixture
-// each, gravity, contacts found and resolved every step, OnCollision callbacks (false cancels the
-// contact), ray casts and weld joints. Written from the game's callers.
+// each, gravity, contacts found and resolved every step, OnCollision callbacks when two fixtures
+// begin to touch (false cancels the contact until they part), ray casts and weld joints. Written from
+// the game's callers.
 using System;
 using System.Collections.Generic;
 using FarseerPhysics.Common;
@@ -118,6 +119,7 @@ namespace FarseerPhysics.Dynamics
     {
         internal readonly List<Body> Bodies = new List<Body>();
         readonly HashSet<(Fixture, Fixture)> touching = new HashSet<(Fixture, Fixture)>();
+        readonly HashSet<(Fixture, Fixture)> cancelled = new HashSet<(Fixture, Fixture)>();
 
         public World(Vector2 gravity) { Gravity = gravity; }
 
@@ -133,6 +135,7 @@ namespace FarseerPhysics.Dynamics
         internal void ForgetContacts(Body body)
         {
             touching.RemoveWhere(p => p.Item1.Body == body || p.Item2.Body == body);
+            cancelled.RemoveWhere(p => p.Item1.Body == body || p.Item2.Body == body);
         }
 
         public void Step(float dt)
@@ -164,13 +167,17 @@ namespace FarseerPhysics.Dynamics
                     {
                         bool keepA = a.RaiseCollision(a.Fixture, b.Fixture, contact);
                         bool keepB = b.RaiseCollision(b.Fixture, a.Fixture, contact);
-                        if (!(keepA && keepB) || !a.Enabled || !b.Enabled || !Bodies.Contains(a) || !Bodies.Contains(b))
+                        if (!a.Enabled || !b.Enabled || !Bodies.Contains(a) || !Bodies.Contains(b))
                             continue;
                         touching.Add(key);
+                        if (!(keepA && keepB))
+                            cancelled.Add(key);
                     }
-                    Resolve(contact);
+                    if (!cancelled.Contains(key))
+                        Resolve(contact);
                 }
             touching.IntersectWith(seen);
+            cancelled.IntersectWith(seen);
         }
 
         static void Resolve(Contact c)

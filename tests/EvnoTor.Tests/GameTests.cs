@@ -231,6 +231,21 @@ public class GameTests
     }
 
     [Fact]
+    public void FireballTakesOneHitPointFromASkeleton()
+    {
+        using var driver = StartLevel<Level6>();
+        Level.ChangeTime(); // the skeletons walk in the Past only
+        var skeleton = Entity<EvnoTor.Entities.Character.Enemies.Skeleton>("SkeletonInstance3");
+        Hero.X = -13.6f; // the left end of its ledge, facing it
+        Hero.Y = skeleton.Y;
+        driver.Frames(5);
+        driver.Press(Keys.A);
+        Assert.True(driver.Until(() => Get<int>(skeleton, "currentHP") < 3, 60));
+        driver.Frames(10);
+        Assert.Equal(2, Get<int>(skeleton, "currentHP"));
+    }
+
+    [Fact]
     public void CheckpointActivatesOnTouchAndBecomesTheRespawnPoint()
     {
         using var driver = StartLevel<Level3>();
