@@ -37,7 +37,22 @@ public sealed class GameDriver : IDisposable
 
     public void Frames(int count = 1)
     {
-        for (int i = 0; i < count && !ExitRequested; i++) Game.RunOneFrame();
+        for (int i = 0; i < count && !ExitRequested; i++)
+        {
+            OneStepDue();
+            Game.RunOneFrame();
+        }
+    }
+
+    /// <summary>MonoGame's fixed-step Tick runs as many updates as real time has passed; on a loaded machine
+    /// a slow frame got two or more, so a key held for 60 frames moved the game further. Here exactly one
+    /// 1/60 s step is due on each frame, whatever the clock says.</summary>
+    void OneStepDue()
+    {
+        var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+        if (typeof(Game).GetField("_gameTimer", flags)?.GetValue(Game) is not System.Diagnostics.Stopwatch timer) return;
+        typeof(Game).GetField("_previousTicks", flags)?.SetValue(Game, timer.Elapsed.Ticks);
+        typeof(Game).GetField("_accumulatedElapsedTime", flags)?.SetValue(Game, Game.TargetElapsedTime);
     }
 
     public void Seconds(double seconds) => Frames((int)Math.Ceiling(seconds * 60));

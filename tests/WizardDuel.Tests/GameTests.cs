@@ -93,10 +93,9 @@ public class GameTests : IDisposable
         Assert.True(Wait(() => ScreenManager.CurrentScreen is WizardSelectionScreen));
         Next(NetIncomingMessageType.Data);
         Send((byte)MessageTypes2.WIZARD_SELECTED, (byte)0);
-        driver.Frames(10);
         driver.Press(Keys.Enter);
         Assert.Equal(MessageTypes2.WIZARD_SELECTED, (MessageTypes2)Next(NetIncomingMessageType.Data).ReadByte());
-        Assert.IsType<GameScreen>(ScreenManager.CurrentScreen);
+        Assert.True(Wait(() => ScreenManager.CurrentScreen is GameScreen));
 
         NetworkScreen.isHost = false; NetworkScreen.isClient = true; NetworkScreen.client = (NetClient)net;
         peer = new GameScreen();
