@@ -348,6 +348,8 @@ public class GameTests
             driver.Release(Keys.Right);
             Assert.Equal(1280, Player.CharacterSprite.X);
             Assert.Equal(200, Player.CharacterSprite.Y, 1);
+            var lifeBar = Field<FlatRedBall.Sprite>(hud, "lifeBar");
+            Assert.Equal(Field<FlatRedBall.Sprite>(hud, "frame").X - 50, lifeBar.X - lifeBar.ScaleX);
             var boss = (FRBCytelor.Entities.Enemies.BossIbirapueraCharacter)Enemies[0];
             Put(560, 200);
             driver.Frames(2);

@@ -69,6 +69,7 @@ namespace FRBCytelor.Screens.Game.Level
                 gameHUD.Life = player.Life;
                 gameHUD.Energy = player.Energy;
                 gameHUD.Activity();
+                gameHUD.MoveHUD(GameConstant.HudOffset);
                 if (player.CurrentState != Enumerator.CharacterState.Dying)
                 {
                     HandleGameInput();
