@@ -361,6 +361,11 @@ public class GameTests
         driver.Press(Keys.Enter);
         Assert.False(Level.GameMenu.Active);
         driver.Press(Keys.Enter);
+        driver.Press(Keys.Z); // Resume: the push that picks it is the menu's, the hero does not jump
+        Assert.False(Level.GameMenu.Active);
+        driver.Frames(10);
+        Assert.True(Hero.IsOnFloor);
+        driver.Press(Keys.Enter);
         while (Level.GameMenu.Selected.Name != "Exit") driver.Press(Keys.Down);
         driver.Press(Keys.Z);
         Assert.True(driver.Until(() => ScreenManager.CurrentScreen is MainMenu, 120));

@@ -31,6 +31,9 @@ namespace EvnoTor.Mechanics.States
     /// </summary>
     public class StateGamePlay : GameState
     {
+        // Set when Resume closes the pause menu, so the push that picked it does not reach the hero too.
+        bool resuming;
+
         public StateGamePlay(LevelBase level) : base(level)
         {
             level.GameMenu.OnButtonPressed -= GameMenu_OnButtonPressed;
@@ -45,7 +48,10 @@ namespace EvnoTor.Mechanics.States
         {
             if (level.CurrentState != this) return;
             if (sender == level.GameMenu.Resume)
+            {
                 level.GameMenu.Active = false;
+                resuming = true;
+            }
             else if (sender == level.GameMenu.Options)
             {
                 level.GameMenu.Active = false;
@@ -68,8 +74,11 @@ namespace EvnoTor.Mechanics.States
                 level.GameMenu.Active = !level.GameMenu.Active;
                 return;
             }
-            if (Paused)
+            if (Paused || resuming)
+            {
+                resuming = false;
                 return;
+            }
             level.HeroInstance.ControlHero(ref pad);
             Physics.Step(TimeManager.SecondDifference);
         }
