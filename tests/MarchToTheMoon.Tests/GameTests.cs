@@ -167,7 +167,7 @@ public class GameTests
         TheMarcher.SetStatus(StatusManager.StatusName.Sores, 5, .5f);
         Assert.Equal(75, TheMarcher.TakeDamage(50, false, -1)); // shield over, sores +50%
         Assert.True(TheMarcher.TookDamage);
-        TheMarcher.TakeDamage(1000, false, -1);
+        TheMarcher.TakeDamage(1000, false, -2); // -1 hit within the second takes nothing
         Assert.True(TheMarcher.isDead);
         d.Frames(2);
         var strings = Field<IList>(Current, "Strings");
@@ -288,6 +288,21 @@ public class GameTests
         Assert.Equal(TheMarcher.HPMax - bot.Attack() - explosion, TheMarcher.HP);
         d.Frames(30);
         Assert.Equal(TheMarcher.HPMax - bot.Attack() - explosion, TheMarcher.HP);
+    }
+
+    [Fact]
+    public void ATouchingRatHurtsTheMarcherOnceASecondNotEachFrame()
+    {
+        using var d = StartLevel();
+        var rat = new Enemy(Current.ContentManagerName, false);
+        rat.Create(GlobalContent.EnemyData.FindIndex(e => e.Name == "Rat"));
+        rat.X = TheMarcher.X; rat.Y = TheMarcher.Y;
+        rat.SetStatus(StatusManager.StatusName.Trapped, 5, 0);
+        rat.AddToManagers(Field<FlatRedBall.Graphics.Layer>(Current, "Layer2D"));
+        Enemies.Add(rat);
+        d.Seconds(1.5);
+        Assert.True(rat.Collision.CollideAgainst(TheMarcher.Collision));
+        Assert.Equal(TheMarcher.HPMax - 2 * rat.Attack(), TheMarcher.HP);
     }
 
     [Fact]

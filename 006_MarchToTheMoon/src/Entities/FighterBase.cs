@@ -165,7 +165,7 @@ namespace MarchToTheMoon.Entities
 
         public float PhysicalMultiplier()
         {
-            return System.Math.Max(0, 1 + PhysicalBoost - statuses[SN.Weakness].Power);
+            return 1 + PhysicalBoost;
         }
 
         /// <summary>Speed up (celerity, caffeine) less slow down (crippling, numbness), as a fraction.</summary>

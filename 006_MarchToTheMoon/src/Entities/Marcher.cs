@@ -52,6 +52,7 @@ namespace MarchToTheMoon.Entities
         public override void Activity()
         {
             base.Activity();
+            ClearCollisionStatuses();
             if (isDead || IsStopped())
             {
                 Stop();
@@ -162,8 +163,11 @@ namespace MarchToTheMoon.Entities
             return 0;
         }
 
+        /// <summary>A hit from a damager recorded within the last second takes nothing, as on the enemy side,
+        /// so a touching enemy or a lasting blast hurts once a second.</summary>
         public override int TakeDamage(int damageIn, bool statusDamage, int damagerID)
         {
+            if (!statusDamage && dodgedBlasts.ContainsKey(damagerID)) return 0;
             int damage = base.TakeDamage(damageIn, statusDamage, damagerID);
             if (!statusDamage) AddDodged(damagerID);
             if (damage > 0)
