@@ -274,15 +274,21 @@ public class GameTests
         }
     }
 
+    static Enemy EnemyOnTheMarcher(string name)
+    {
+        var enemy = new Enemy(Current.ContentManagerName, false);
+        enemy.Create(GlobalContent.EnemyData.FindIndex(e => e.Name == name));
+        enemy.X = TheMarcher.X; enemy.Y = TheMarcher.Y;
+        enemy.AddToManagers(Field<FlatRedBall.Graphics.Layer>(Current, "Layer2D"));
+        Enemies.Add(enemy);
+        return enemy;
+    }
+
     [Fact]
     public void ABombBotsExplosionHurtsTheMarcherOnceNotEachFrame()
     {
         using var d = StartLevel();
-        var bot = new Enemy(Current.ContentManagerName, false);
-        bot.Create(GlobalContent.EnemyData.FindIndex(e => e.Name == "Bomb Bot"));
-        bot.X = TheMarcher.X; bot.Y = TheMarcher.Y;
-        bot.AddToManagers(Field<FlatRedBall.Graphics.Layer>(Current, "Layer2D"));
-        Field<IList>(Current, "Enemies").Add(bot);
+        var bot = EnemyOnTheMarcher("Bomb Bot");
         d.Frames(2);
         int explosion = (int)bot.GetSuddenAbility(17).AttackDamage1();
         Assert.Equal(TheMarcher.HPMax - bot.Attack() - explosion, TheMarcher.HP);
@@ -294,12 +300,8 @@ public class GameTests
     public void ATouchingRatHurtsTheMarcherOnceASecondNotEachFrame()
     {
         using var d = StartLevel();
-        var rat = new Enemy(Current.ContentManagerName, false);
-        rat.Create(GlobalContent.EnemyData.FindIndex(e => e.Name == "Rat"));
-        rat.X = TheMarcher.X; rat.Y = TheMarcher.Y;
+        var rat = EnemyOnTheMarcher("Rat");
         rat.SetStatus(StatusManager.StatusName.Trapped, 5, 0);
-        rat.AddToManagers(Field<FlatRedBall.Graphics.Layer>(Current, "Layer2D"));
-        Enemies.Add(rat);
         d.Seconds(1.5);
         Assert.True(rat.Collision.CollideAgainst(TheMarcher.Collision));
         Assert.Equal(TheMarcher.HPMax - 2 * rat.Attack(), TheMarcher.HP);
