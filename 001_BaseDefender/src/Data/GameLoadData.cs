@@ -92,9 +92,9 @@ namespace Base_Defender.Data
         public int Falkens = Global.FalkenData.NumberOf;
         public float FalkenFireRate = Global.FalkenData.FireRate;
         /// <summary>
-        /// Filled from FalkenData.FireRate, so FalkenMoveRate always equals FalkenFireRate.
+        /// Filled from FalkenData.MoveRate.
         /// </summary>
-        public float FalkenMoveRate = Global.FalkenData.FireRate;
+        public float FalkenMoveRate = Global.FalkenData.MoveRate;
         public float FalkenHuntRate = Global.FalkenData.HuntRate;
         public int FalkenMoveSpeed = Global.FalkenData.MoveSpeed;
         public int FalkenMissileMoveSpeed = Global.FalkenData.MissileMoveSpeed;
