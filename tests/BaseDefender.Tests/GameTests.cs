@@ -287,14 +287,18 @@ public class GameTests
     [Fact]
     public void AnAttackerParkedOverABaseHitsIt()
     {
-        using var driver = Start();
+        using var driver = Start(s => { s.BaseHasShield = new[] { true, false, false, false }; s.BaseShield = new[] { 5, 0, 0, 0 }; });
         PastStartWait(driver);
         var bases = Field<PlayerBase>(Game, "Base");
         Park(Attackers.Collisions[0], bases.Collision[2].X, bases.Collision[2].Y);
+        Park(Attackers.Collisions[1], bases.Collision[0].X, bases.Collision[0].Y);
         driver.Frames();
         Assert.True(Attackers.IsAttackingBase[0]);
         driver.Seconds(10.2);
         Assert.Equal(90, GlobalData.BaseHitPoints[2]);
+        Assert.Equal(0, GlobalData.BaseShield[0]);
+        driver.Seconds(10);
+        Assert.Equal(90, GlobalData.BaseHitPoints[0]);
     }
 
     [Fact]

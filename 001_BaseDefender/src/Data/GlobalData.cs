@@ -411,7 +411,7 @@ namespace Base_Defender.Data
         public static void BaseHit(int Base, int Damage)
         {
             if (iBaseShield[Base] == 0 && iBaseHitpoints[Base] > 0) iBaseHitpoints[Base] -= Damage;
-            if (iBaseShield[Base] > 0) iBaseShield[Base] -= Damage;
+            if (iBaseShield[Base] > 0) iBaseShield[Base] = Math.Max(0, iBaseShield[Base] - Damage);
         }
 
         /// <summary>
@@ -448,12 +448,12 @@ namespace Base_Defender.Data
         }
 
         /// <summary>
-        /// Applies only when hitpoints are exactly 0. It costs 500 credits and restores the base to
+        /// Applies only when hitpoints are 0 or less. It costs 500 credits and restores the base to
         /// 100.
         /// </summary>
         public static void BaseReplaced(int Base)
         {
-            if (iBaseHitpoints[Base] == 0 && iPlayerCredits >= 500)
+            if (iBaseHitpoints[Base] <= 0 && iPlayerCredits >= 500)
             {
                 iPlayerCredits -= 500;
                 iBaseHitpoints[Base] = 100;

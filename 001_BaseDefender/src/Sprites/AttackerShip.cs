@@ -235,7 +235,7 @@ namespace Base_Defender.Sprites
             GlobalData.BaseHit(Base, 10);
             fAttackTimer[Attacker] = (float)TimeManager.CurrentTime + fAttackDelay;
 
-            if (GlobalData.BaseHitPoints[Base] == 0)
+            if (GlobalData.BaseHitPoints[Base] <= 0)
             {
                 bIsDoneAttackingBase[Attacker] = true;
             }

@@ -149,7 +149,7 @@ namespace Base_Defender.Sprites
                 {
                     mBaseSprites[j].Texture = tBaseDamaged0;
                 }
-                if (GlobalData.BaseHitPoints[j] == 0)
+                if (GlobalData.BaseHitPoints[j] <= 0)
                 {
                     mBaseSprites[j].Texture = tBaseDistroyed;
                 }
