@@ -655,7 +655,7 @@ namespace Base_Defender.Enitities
                         XAcceleration = p1Pad.RightTrigger.Position * 10;
                     }
                     
-                    fBulletVolocity = (XVelocity * 0.5f) + fBulletVolocity;
+                    fBulletVolocity = 2000 + (int)XVelocity;
 
                     bShipThrust = true;
                 }
@@ -676,7 +676,7 @@ namespace Base_Defender.Enitities
                         XAcceleration = p1Pad.RightTrigger.Position * -10;
                     }
 
-                    fBulletVolocity = (XVelocity * 0.5f) - fBulletVolocity;
+                    fBulletVolocity = (-2000) + (int)XVelocity;
 
                     bShipThrust = true;
                 }
@@ -689,7 +689,7 @@ namespace Base_Defender.Enitities
                 RotationY = MathHelper.Pi;
                 spriteEdgeShip.FlipHorizontal = true;
                 spriteRadar.FlipHorizontal = true;
-                fBulletVolocity = (int)XVelocity  - fBulletVolocity;
+                fBulletVolocity = (-2000) + (int)XVelocity;
                 fShotXAdjust = textureShip.Width;
             }
 
@@ -698,7 +698,7 @@ namespace Base_Defender.Enitities
                 RotationY = 0;
                 spriteEdgeShip.FlipHorizontal = false;
                 spriteRadar.FlipHorizontal = false;
-                fBulletVolocity = (int)XVelocity + fBulletVolocity;
+                fBulletVolocity = 2000 + (int)XVelocity;
                 fShotXAdjust = -textureShip.Width;
             }
 
