@@ -100,7 +100,8 @@ namespace Base_Defender.Screens.UIScreens
             sTitle = SpriteManager.AddSprite(@"Content/Textures/TitleScreen", "Title");
             sTitle.PixelSize = .5f;
             ShowNewScore();
-            // Sprite and score text are set up before the base Initialize runs.
+            ShowLevelOptions();
+            // Sprite, score and level option text are set up before the base Initialize runs.
             base.Initialize();
         }
 
