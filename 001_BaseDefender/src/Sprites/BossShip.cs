@@ -333,11 +333,11 @@ namespace Base_Defender.Sprites
 
                 if (TimeManager.CurrentTime > fWonderTimer)
                 {
-                    fWonderTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fTempWonderRate) + (fTempWonderRate / 2);
-
-                    // Wonder checks fWonderTimer itself, but UpdateAI has just moved it into the
-                    // future, so as shown its body does not run from here.
+                    // Wonder checks fWonderTimer itself, so it runs before UpdateAI moves the
+                    // timer into the future.
                     Wonder();
+
+                    fWonderTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fTempWonderRate) + (fTempWonderRate / 2);
                 }
 
             }
@@ -535,8 +535,8 @@ namespace Base_Defender.Sprites
         /// <summary>
         /// Horizontal distance for a world that wraps every 2 * iWorldWidth. After the
         /// sign-dependent subtraction the value is always ≤ 0; if the gap exceeds one world width,
-        /// a further world width is taken off before the absolute value. Example with width 1000, 0
-        /// and 1500: -1500 then -2500 gives 2500.
+        /// two world widths are added before the absolute value, giving the shorter way round.
+        /// Example with width 1000, 0 and 1500: -1500 then 500 gives 500.
         /// </summary>
         int DistanceInWorld(float OriginX, float TargetX)
         {
@@ -553,7 +553,7 @@ namespace Base_Defender.Sprites
 
             if (TargetX - OriginX > iWorldWidth || OriginX - TargetX > iWorldWidth)
             {
-                rtrnDistance -= iWorldWidth;
+                rtrnDistance += iWorldWidth * 2;
             }
 
             if (rtrnDistance < 0)
