@@ -47,14 +47,15 @@ namespace Base_Defender.Sprites
         }
 
         /// <summary>
-        /// Removes the ship's shape and sprites from the engine managers by index. The entries stay
-        /// in the lists.
+        /// Removes the ship's shape and sprites from the engine managers by index, and its entry
+        /// from the move-timer list.
         /// </summary>
         public void Distroyed(int Ship)
         {
             FlatRedBall.Math.Geometry.ShapeManager.Remove(mCollisions[Ship]);          
             FlatRedBall.SpriteManager.RemoveSprite(mSprites[Ship]);
             FlatRedBall.SpriteManager.RemoveSprite(mRadarSprites[Ship]);
+            fMoveTimer.RemoveAt(Ship);
         }
 
         public void Spawn(string contentManagerName)
