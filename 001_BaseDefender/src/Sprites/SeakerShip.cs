@@ -97,9 +97,12 @@ namespace Base_Defender.Sprites
     /// </summary>
         public void OneDistroyed(int Ship)
         {
-            // Removes the ship from the managers only; its entries stay in the lists, so indices
-            // for other ships do not shift.
+            // Removing the ship from the managers also takes it out of the ship, sprite and radar
+            // lists, so its timer entries are removed too to keep the indices aligned.
             FlatRedBall.Math.Geometry.ShapeManager.Remove(mCollisions[Ship]);
+            fMoveTimer.RemoveAt(Ship);
+            fHuntTimer.RemoveAt(Ship);
+            fFireTimer.RemoveAt(Ship);
             FlatRedBall.SpriteManager.RemoveSprite(mSprites[Ship]);
             FlatRedBall.SpriteManager.RemoveSprite(mRadarSprites[Ship]);
         }
@@ -135,7 +138,7 @@ namespace Base_Defender.Sprites
         private void CheckAllShips()
         {
             // The index i refers to the same ship in every parallel list, so these lists must only
-            // ever grow together, as in CreateCollision.
+            // ever change together, as in CreateCollision and OneDistroyed.
             for (int i = mCollisions.Count - 1; i > -1; i--)
             {
                 CheckSpriteSpeed(i);
