@@ -545,7 +545,7 @@ namespace BeaverGame.Entities
                         if (MyTask == Task.Attack)
                         {
                             if (mMyPath == null)
-                                MyTask = Task.Repair;
+                                MyTask = TargetSector != null ? Task.Repair : Task.Move;
                         }
                     }
                     else
