@@ -106,6 +106,10 @@ public class GameTests
         driver.Seconds(7);
         driver.Release();
         Assert.InRange(Level.Wally.X, 1100, 1150 - 37.5f + 2);
+        // Holding the right button takes off once; it does not land again 30 frames later.
+        driver.Input.Mouse = new MouseState(0, 0, 0, ButtonState.Released, ButtonState.Released, ButtonState.Pressed, ButtonState.Released, ButtonState.Released);
+        driver.Frames(75);
+        Assert.True(Level.Wally.Flying);
     }
 
     [Fact]

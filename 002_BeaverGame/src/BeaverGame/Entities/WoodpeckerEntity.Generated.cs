@@ -327,7 +327,7 @@ namespace BeaverGame.Entities
                     //----------Handle Taking off
                     if ((InputManager.Keyboard.KeyPushed(Keys.LeftShift) ||
                         InputManager.Keyboard.KeyPushed(Keys.RightShift) ||
-                        InputManager.Mouse.ButtonDown(Mouse.MouseButtons.RightButton)) &&
+                        InputManager.Mouse.ButtonPushed(Mouse.MouseButtons.RightButton)) &&
                         !this.IsWet &&
                         this.X >= GlobalData.Options.BorderBound.Left &&
                         this.X <= GlobalData.Options.BorderBound.Right &&
@@ -411,6 +411,7 @@ namespace BeaverGame.Entities
                 this.Y = GlobalData.Options.ScreenHeight - 120;
                 this.Flying = true;
                 this.TakeoffTime = 0;
+                ShapeManager.AddCircle(CollisionSolid);
                 this.CollisionSolid.AttachTo(this, false);
                 this.IsWet = false;
             }
