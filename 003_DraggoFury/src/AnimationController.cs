@@ -323,6 +323,7 @@ public sealed class AnimationController
         turrets.Clear();
         pirates.Clear();
         launchers.Clear();
+        platforms.Clear();
     }
     /// <summary>
     /// These static helpers serve as ForEach delegates and read the static ship, so they must not
