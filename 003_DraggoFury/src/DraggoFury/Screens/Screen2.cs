@@ -103,7 +103,7 @@ namespace DraggoFury.Screens
             // it has already been removed once.
             if(GetLevelCollision() != null)
             {
-                GetLevelCollision().RemoveFromManagers(GetContentManagerName() != @"global");
+                GetLevelCollision().RemoveFromManagers(UnloadsContentManagerWhenDestroyed() && GetContentManagerName() != @"global");
             }
             base.Destroy();
             CustomDestroy();
