@@ -102,11 +102,11 @@ namespace DraggoFury.Screens
             // EntityContainer.
             if(EntityContainerAlias != null)
             {
-                EntityContainerAlias.RemoveFromManagers(GetContentManagerName() != @"global");
+                EntityContainerAlias.RemoveFromManagers(UnloadsContentManagerWhenDestroyed() && GetContentManagerName() != @"global");
             }
             if(GetLevelCollision() != null)
             {
-                GetLevelCollision().RemoveFromManagers(GetContentManagerName() != @"global");
+                GetLevelCollision().RemoveFromManagers(UnloadsContentManagerWhenDestroyed() && GetContentManagerName() != @"global");
             }
             base.Destroy();
             CustomDestroy();
