@@ -110,7 +110,7 @@ public class CarouselSelector
         if (Anchor != null)   GetLeftAnchor().Detach();
 
         // Offset by half the cursor texture's width in pixels, with no scaling.
-        GetLeftAnchor().X = thisSprite.X + thisSprite.Texture.Width/2;
+        GetLeftAnchor().X = thisSprite.X - thisSprite.Texture.Width/2;
         GetLeftAnchor().Y = thisSprite.Y;
 
         if (Anchor != null) GetLeftAnchor().AttachTo(Anchor, true);
@@ -122,7 +122,7 @@ public class CarouselSelector
 
         if (Anchor != null)  GetRightAnchor().Detach();
 
-        GetRightAnchor().X = thisSprite.X - thisSprite.Texture.Width/2;
+        GetRightAnchor().X = thisSprite.X + thisSprite.Texture.Width/2;
         GetRightAnchor().Y = thisSprite.Y;
 
         if (Anchor != null) GetRightAnchor().AttachTo(Anchor, true);
