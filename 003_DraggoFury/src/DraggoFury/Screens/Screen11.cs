@@ -127,7 +127,7 @@ public class Screen11 : GameplayScreen
 			}
 			if (GetLevelCollision() != null)
 			{
-				GetLevelCollision().RemoveFromManagers(GetContentManagerName() != StringTable.Get(341905506));
+				GetLevelCollision().RemoveFromManagers(UnloadsContentManagerWhenDestroyed() && GetContentManagerName() != StringTable.Get(341905506));
 			}
 			for (int i = GameTileList.Count - 1; i > -1; i--)
 			{
