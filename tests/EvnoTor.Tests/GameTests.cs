@@ -14,6 +14,7 @@ using EvnoTor.Screens;
 using FlatRedBall;
 using FlatRedBall.Screens;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -307,6 +308,14 @@ public class GameTests
         Assert.True(platform.Y < y - 0.5f);
         driver.Seconds(3);
         Assert.Equal(y, platform.Y, 3);
+        Assert.True(driver.Until(() => Level.CurrentState is StateGamePlay, 120)); // the hero fell with it and is back at the start, in the Past
+        Level.ChangeTime();
+        Place(driver, platform, 1f, 30); // shaking again, its sound looping, when the level is left
+        Assert.True(platform.Activated);
+        var sound = Get<SoundEffectInstance>(platform, "sound");
+        Level.AdvanceLevel();
+        Assert.True(driver.Until(() => Level is Level4, 120));
+        Assert.True(sound.IsDisposed);
     }
 
     [Fact]

@@ -175,6 +175,8 @@ namespace EvnoTor.Entities.Activators
 		void CustomDestroy()
 		{
             CurrentLevel.OnTimeChanged -= LoosePlatform_TimeChanged;
+            sound.Stop();
+            sound.Dispose();
 		}
 
         static void CustomLoadStaticContent(string contentManagerName)
