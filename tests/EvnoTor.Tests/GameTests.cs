@@ -319,6 +319,18 @@ public class GameTests
     }
 
     [Fact]
+    public void SwitchTurnsOffTheStatueAndItsLaserSound()
+    {
+        using var driver = StartLevel<Level7>();
+        var statue = Entity<EvnoTor.Entities.Activators.Traps.Statue>("StatueGate1");
+        var laser = Get<SoundEffectInstance>(statue, "laserSound");
+        Assert.True(driver.Until(() => Get<Projectile>(statue, "currentShot") is { Impact: false }, 120)); // its laser sound loops
+        Place(driver, Entity<EvnoTor.Entities.Activators.Puzzle.Switch>("SwitchInstance3"), 0.2f);
+        Assert.False(statue.Activated);
+        Assert.NotEqual(SoundState.Playing, laser.State);
+    }
+
+    [Fact]
     public void SkullGivesTheHatAndShowsItsMessage()
     {
         using var driver = StartLevel<Level2>();

@@ -256,6 +256,7 @@ namespace EvnoTor.Entities.Activators.Traps
                     // the statue should be inactive
                     CurrentState = VariableState.Inactive;
                 }
+                laserSound.Stop();
                
                 
             }
@@ -291,6 +292,8 @@ namespace EvnoTor.Entities.Activators.Traps
         private void CustomDestroy()
         {
             CurrentLevel.OnTimeChanged -= new LevelBase.TimeChangedHandler(Statue_TimeChanged);
+            laserSound.Stop();
+            laserSound.Dispose();
         }
 
         private static void CustomLoadStaticContent(string contentManagerName)
@@ -498,7 +501,7 @@ namespace EvnoTor.Entities.Activators.Traps
                     // check keeps it to one registration per manager.
                     if (!mRegisteredUnloads.Contains(ContentManagerName) && ContentManagerName != FlatRedBallServices.GlobalContentManager)
                     {
-                        FlatRedBallServices.GetContentManagerByName(ContentManagerName).AddUnloadMethod("StatueStaticUnload", UnloadStaticContent);
+                        FlatRedBallServices.GetContentManagerByName(ContentManagerName).AddUnloadMethod("StatueStaticUnload", () => UnloadStaticContentFor(contentManagerName));
                         mRegisteredUnloads.Add(ContentManagerName);
                     }
                 }
@@ -527,7 +530,7 @@ namespace EvnoTor.Entities.Activators.Traps
                 {
                     if (!mRegisteredUnloads.Contains(ContentManagerName) && ContentManagerName != FlatRedBallServices.GlobalContentManager)
                     {
-                        FlatRedBallServices.GetContentManagerByName(ContentManagerName).AddUnloadMethod("StatueStaticUnload", UnloadStaticContent);
+                        FlatRedBallServices.GetContentManagerByName(ContentManagerName).AddUnloadMethod("StatueStaticUnload", () => UnloadStaticContentFor(contentManagerName));
                         mRegisteredUnloads.Add(ContentManagerName);
                     }
                 }
@@ -559,6 +562,18 @@ namespace EvnoTor.Entities.Activators.Traps
                 {
                     laser1_short = null;
                 }
+            }
+        }
+
+        private static void UnloadStaticContentFor(string contentManagerName)
+        {
+            LoadedContentManagers.Remove(contentManagerName);
+            mRegisteredUnloads.Remove(contentManagerName);
+            if (LoadedContentManagers.Count == 0)
+            {
+                StatuePastFile = null;
+                StatuePresentFile = null;
+                laser1_short = null;
             }
         }
 
