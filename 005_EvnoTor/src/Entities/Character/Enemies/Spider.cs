@@ -769,11 +769,11 @@ namespace EvnoTor.Entities.Character.Enemies
         public static void UnloadStaticContent()
         {
         
-            if (LoadedContentManagers.Count != 0)
+            if (mRegisteredUnloads.Count != 0)
             {
-                // Entry 0 is removed from both lists together, which relies on them being filled
-                // in the same order.
-                LoadedContentManagers.RemoveAt(0);
+                // The oldest registered manager is removed from both lists by name, since the
+                // global manager appears only in LoadedContentManagers.
+                LoadedContentManagers.Remove(mRegisteredUnloads[0]);
 				mRegisteredUnloads.RemoveAt(0);
             }
 
