@@ -572,6 +572,15 @@ namespace EvnoTor.Entities.GUI
                 LayerProvidedByContainer.Remove(Background);
             }
             FlatRedBall.SpriteManager.AddToLayer(Background, layerToMoveTo);
+            if (LayerProvidedByContainer != null)
+            {
+                LayerProvidedByContainer.Remove(StartGame);
+                LayerProvidedByContainer.Remove(mOptions);
+                LayerProvidedByContainer.Remove(Quit);
+            }
+            FlatRedBall.SpriteManager.AddToLayer(StartGame, layerToMoveTo);
+            FlatRedBall.SpriteManager.AddToLayer(mOptions, layerToMoveTo);
+            FlatRedBall.SpriteManager.AddToLayer(Quit, layerToMoveTo);
             LayerProvidedByContainer = layerToMoveTo;
 		}
 		#endregion
