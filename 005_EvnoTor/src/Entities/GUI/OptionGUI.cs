@@ -89,12 +89,12 @@ namespace EvnoTor.Entities.GUI {
         {
             if (this.Buttons[this.selection] == Fullscreen)
             {
-                // Example: with Position.Y of 10 and ScaleX of 4 the offset is (10 - 4) * -1 = -6.
-                this.rightOffset = (this.FullscreenValue.Position.Y - this.Buttons[this.selection].ScaleX) * -1;
+                // Example: with Position.X of 10 and ScaleX of 4 the offset is (10 - 4) * -1 = -6.
+                this.rightOffset = (this.FullscreenValue.Position.X - this.Buttons[this.selection].ScaleX) * -1;
             }
             else if (this.Buttons[this.selection] == Sound)
             {
-                this.rightOffset = (this.SoundValue.Position.Y - this.Buttons[this.selection].ScaleX) * -1;
+                this.rightOffset = (this.SoundValue.Position.X - this.Buttons[this.selection].ScaleX) * -1;
             }
             else
             {
