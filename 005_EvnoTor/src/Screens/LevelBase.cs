@@ -201,7 +201,7 @@ namespace EvnoTor.Screens
                 {
                     if (sprite.Z != 0)
                     {
-                        break;
+                        continue;
                     }
 
                     minX = Math.Min(minX, sprite.X - sprite.ScaleX);
@@ -223,7 +223,7 @@ namespace EvnoTor.Screens
                 {
                     if (sprite.Z != 0)
                     {
-                        break;
+                        continue;
                     }
 
                     minX = Math.Min(minX, sprite.X - sprite.ScaleX);
