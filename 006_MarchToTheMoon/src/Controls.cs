@@ -157,7 +157,7 @@ namespace MarchToTheMoon
             mDefaultButtonBindings[(int)BindingAction.Bind] = new ButtonBinding(ButtonBinding.InputType.Button, 7, 1);
 
             mDefaultButtonBindings[(int)BindingAction.Exit] = new ButtonBinding(ButtonBinding.InputType.Button, 0, 1);
-            mDefaultButtonBindings[(int)BindingAction.Replay] = new ButtonBinding(ButtonBinding.InputType.Button, 0, 1);
+            mDefaultButtonBindings[(int)BindingAction.Replay] = new ButtonBinding(ButtonBinding.InputType.Button, 3, 1);
             mDefaultButtonBindings[(int)BindingAction.Restart] = new ButtonBinding(ButtonBinding.InputType.Button, 3, 1);
             mDefaultButtonBindings[(int)BindingAction.Realloc] = new ButtonBinding(ButtonBinding.InputType.Button, 4, 1);
 
