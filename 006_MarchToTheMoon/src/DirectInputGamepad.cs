@@ -39,7 +39,7 @@ namespace MarchToTheMoon
 		public void Initialize(int index)
 		{
 			mIndex = index;
-			Game1.DIManager.GetGamePad((Nuclex.Input.ExtendedPlayerIndex)mIndex).GetExtendedState();
+			mDirectInputCurr = Game1.DIManager.GetGamePad((Nuclex.Input.ExtendedPlayerIndex)mIndex).GetExtendedState();
 
 			mLastAxisPush.Clear();
 			mLastAxisRepeatRate.Clear();
@@ -77,7 +77,7 @@ namespace MarchToTheMoon
 				}
 			}
 
-			for (int i = 0; i < 4; i++)
+			for (int i = 1; i <= 4; i++)
 			{
 				mLastPovPush.Add(i, -1);
 				mLastPovRepeatRate.Add(i, -1);
@@ -130,7 +130,7 @@ namespace MarchToTheMoon
 				}
 			}
 
-			for (int i = 0; i < mDirectInputCurr.PovCount; i++)
+			for (int i = 1; i <= mDirectInputCurr.PovCount; i++)
 			{
 				if (PushedAnyVal(new ButtonBinding(ButtonBinding.InputType.PoVHat, i, 0)))
 				{
