@@ -605,6 +605,7 @@ namespace MarchToTheMoon.Screens
                                         GlobalData.saveData.KeyBindings[i] = OriginalKeyBindings[i];
                                     for (int i = 0; i < GlobalData.saveData.ButtonBindings.Length; i++)
                                         GlobalData.saveData.ButtonBindings[i] = OriginalButtonBindings[i];
+                                    GlobalData.Save();
 
                                     Controls.ClearDirectInputGamepads();
                                     MoveToScreen(typeof(OptionsScreen).FullName);
