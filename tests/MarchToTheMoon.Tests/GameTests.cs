@@ -207,6 +207,24 @@ public class GameTests
     }
 
     [Fact]
+    public void RestartingTheFirstLevelClearedWithoutKillsKeepsItsScript()
+    {
+        using var d = StartLevel();
+        int lines = Script.Count;
+        Assert.True(d.Until(() =>
+        {
+            foreach (Enemy e in Enemies) e.Y = -1000; // each enemy is missed
+            return Field<bool>(Current, "levelDefeated");
+        }, 6000));
+        Assert.Equal(0, Hero.experience);
+        d.Press(Keys.Space);
+        d.Seconds(1.1);
+        d.Press(Keys.R);
+        Assert.IsType<Gameplay>(Current);
+        Assert.Equal(lines, Script.Count);
+    }
+
+    [Fact]
     public void LevelsFromTheDemoCapShowTheDemoTextAndDoNotAdvance()
     {
         using var d = StartLevel();

@@ -830,8 +830,8 @@ namespace MarchToTheMoon.Screens
                                     #region Explosive rune
                                     // An explosive rune triggers once on the first enemy it
                                     // touches. It spawns a type-17 explosion with its own power
-                                    // and duration, then destroys itself. Later enemies in this
-                                    // same loop still test against the destroyed rune.
+                                    // and duration, then destroys itself and ends the enemy loop
+                                    // for this rune.
                                     case GroundItem.GroundType.ExplosiveRune:
                                         GlobalData.audio.AddSFX("explosion");
                                         GroundItem tempGroundItem = new GroundItem(this.ContentManagerName, false);
@@ -839,6 +839,7 @@ namespace MarchToTheMoon.Screens
                                         tempGroundItem.AddToManagers(Layer2D);
                                         GroundItemList.Add(tempGroundItem);
                                         GroundItemList[i].Destroy();
+                                        j = -1;
                                         break;
                                     #endregion
                                 }
@@ -1123,7 +1124,7 @@ namespace MarchToTheMoon.Screens
                 {
                     // Strips the nine tutorial lines before leaving, matching the defeat branch
                     // above.
-                    if (endingLoaded == true && TheMarcher.saveInfo.experience == 0)
+                    if (endingLoaded == true && TheMarcher.saveInfo.experience == 0 && levelDefeated == false)
                     {
                         currentLevel.RemoveRange(currentLevel.Count - 9, 9);
                     }
@@ -1133,7 +1134,7 @@ namespace MarchToTheMoon.Screens
                 }
                 if (GlobalData.RestartLevel)
                 {
-                    if (endingLoaded == true && TheMarcher.saveInfo.experience == 0)
+                    if (endingLoaded == true && TheMarcher.saveInfo.experience == 0 && levelDefeated == false)
                     {
                         currentLevel.RemoveRange(currentLevel.Count - 9, 9);
                     }
