@@ -173,6 +173,9 @@ public class GameTests
         var strings = Field<IList>(Current, "Strings");
         Assert.Contains(strings.Cast<FlatRedBall.Graphics.Text>(), t => t.DisplayText == "YOU HAVE DIED");
         Assert.True(d.Until(() => strings.Cast<FlatRedBall.Graphics.Text>().Any(t => t.DisplayText.Contains("to retry level")), 400));
+        // The skill popup opened and closed after the fade shows the message no second time.
+        d.Press(Keys.Space); d.Press(Keys.Space);
+        Assert.Single(strings.Cast<FlatRedBall.Graphics.Text>(), t => t.DisplayText == "YOU HAVE DIED");
         d.Press(Keys.Escape);
         Assert.IsType<LevelSelect>(Current);
     }

@@ -10,7 +10,7 @@ namespace MarchToTheMoon.Screens
 		{
 			// The Fading check keeps the death sequence from restarting every frame while the fade
 			// runs, and levelDefeated stops a death after the level is won.
-			if (TheMarcher.isDead && !TheMarcher.Fading() && !levelDefeated)
+			if (TheMarcher.isDead && !TheMarcher.Fading() && !levelDefeated && !deathMessageShown)
 			{
 				GlobalData.audio.AddSFX("died_" + GlobalData.rand.Next(1, 3));
 				deathMessageShown = true;
