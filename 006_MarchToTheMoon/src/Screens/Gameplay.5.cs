@@ -1238,7 +1238,7 @@ namespace MarchToTheMoon.Screens
                         // Plasma Bolt spreads its bolts evenly over angles 0.4..1.6. For example,
                         // number2 = 3 gives 0.4, 1.0 and 1.6. These bolts always go into the enemy
                         // list.
-                        float angle = (float)i / (ability.number2 - 1);
+                        float angle = ability.number2 != 1 ? (float)i / (ability.number2 - 1) : .5f;
                         angle = (angle * 1.2f) + .4f;
                         plasmaBolt.SetVelocity(angle, 250f);
                         plasmaBolt.AddToManagers(Layer2D);
