@@ -264,6 +264,20 @@ public class GameTests
     }
 
     [Fact]
+    public void SwitchingFromTheScrolledSkillSetListToALearnedSetShowsItsAbilities()
+    {
+        using var d = StartLevel();
+        Learn(0, -1);
+        d.Press(Keys.Space);
+        d.Press(Keys.Right); // the second column: the list of skill sets
+        for (int i = 0; i < 12; i++) d.Press(Keys.Down); // its last row, scrolled to the end
+        d.Press(Keys.Left); // the first column: the Ranger's nine abilities
+        var rows = Field<IList>(Current.Popups[0], "CharSelectList").Cast<CharacterSelecter>();
+        Assert.StartsWith(GlobalContent.Abilities[0].Name + " ", rows.First().CharacterNameDisplayText);
+        d.Press(Keys.Space);
+    }
+
+    [Fact]
     public void ARangerRowTheCodeDoesNotUseIsPassiveAndRaisesTheArrowDamage()
     {
         using var d = StartLevel();

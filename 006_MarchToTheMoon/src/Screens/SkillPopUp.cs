@@ -307,9 +307,10 @@ namespace MarchToTheMoon.Screens
             }
             else
             {
-                // part1Offset, charSelectY and Y are kept when switching, so they apply to the
-                // other column's list.
+                // charSelectY and Y are kept when switching, so they apply to the other column's
+                // list; the scroll offset starts again at the top.
                 part1 = !part1;//switch between parts
+                part1Offset = 0;
                 RefreshData();
                 GlobalData.audio.AddSFX("click");
             }
@@ -659,7 +660,11 @@ namespace MarchToTheMoon.Screens
                 }
                 else//learning new skills
                 {
-                    if (part1)//replacing skill 1
+                    if (part1 && GlobalData.saveData.HeroData[GlobalData.currHeroID].skill2 == charSelectY + part1Offset)//not allow same skill on part 1
+                    {
+                        GlobalData.audio.AddSFX("error");
+                    }
+                    else if (part1)//replacing skill 1
                     {
                         // Choosing a skill set throws away every point in the old one: the list is
                         // replaced with 9 zeros. The spent points are not refunded, and bindings
