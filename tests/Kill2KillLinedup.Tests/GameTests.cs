@@ -239,6 +239,12 @@ public class GameTests
         d.Press(Keys.Escape);
         d.Press(Keys.Q);
         Assert.Equal("scrGameMenu", CurrentName);
+
+        ClickMenu(d, -100, 35);                             // the chosen Normal, then Rambo, then Normal again
+        ClickMenu(d, -100, 70);
+        ClickMenu(d, -100, 35);
+        ClickMenu(d, 0, 180);
+        Assert.Equal(scrGame.enuDamageMode.Normal, Match.damageMode_);
     }
 
     [Fact]

@@ -105,6 +105,7 @@ namespace Kill2Kill_Linedup.NonGameObjects.Menu
 			// Set the initial choice
 			ReOrder(iX, iY, 1, 1);
 			arrButtons[iCurrentChoice].Toggle();
+			arrButtons[iCurrentChoice].Enabled = false;
 
 			#endregion
 			#endregion
