@@ -94,9 +94,10 @@ namespace SuperGrumpOff.AI
             // Priority order: fleeing beats everything, then chasing when over 20 bombs, then
             // collecting, then chasing when no unlit bomb is left. Each branch skips a change to
             // the state already running, so a state is not rebuilt every frame.
-            if (danger && _movementStateMachine.CurrentState.GetType() != typeof(RunFromBomb))
+            if (danger)
             {
-                _movementStateMachine.ChangeState(new RunFromBomb(_bombs));
+                if (_movementStateMachine.CurrentState.GetType() != typeof(RunFromBomb))
+                    _movementStateMachine.ChangeState(new RunFromBomb(_bombs));
             }
             else if (_movementStateMachine.CurrentState.GetType() != typeof(Chasing) && player.BombInventory > BombCount)
                 _movementStateMachine.ChangeState(new Chasing(_players, _nodeNetwork, _debugMode));
