@@ -492,14 +492,16 @@ namespace SuperGrumpOff.Entities
             TextObjectInstance.Text = message;
             CurrentState = VariableState.Shown;
         }
+        private int mShowCount;
         private void OnAfterCurrentStateSet(object sender, EventArgs e)
         {
             if (CurrentState == VariableState.Shown)
             {
+                int showNumber = ++mShowCount;
                 // SecondsToDisplay is read when the banner is shown, so later changes don't affect
                 // a hide that is already pending.
                 this
-                    .Call(() => CurrentState = VariableState.Hidden)
+                    .Call(() => { if (showNumber == mShowCount) CurrentState = VariableState.Hidden; })
                     .After(SecondsToDisplay);
             }
         }
