@@ -290,8 +290,8 @@ namespace FRBCytelor.Entities.Enemies
 
                 // The flash alternates every call: one call draws the sprite with Add at full
                 // white, the next with InverseTexture at zero tint. When the timer expires, blink
-                // is cleared first and then flipped back to true here on that same call, so the
-                // last frame drawn is the inverted one.
+                // is cleared first and then flipped back to true here on that same call, and the
+                // normal texture look is restored right after the flash on that call.
                 if (blink)
                 {
                     characterSprite.ColorOperation = ColorOperation.Add;
@@ -302,13 +302,17 @@ namespace FRBCytelor.Entities.Enemies
                 }
                 else
                 {
-                    // Nothing in this file restores ColorOperation or the tint when invincibility
-                    // ends, so the sprite keeps whichever look it had on the final call.
+                    // ColorOperation goes back to Texture below once invincibility ends.
                     characterSprite.ColorOperation = ColorOperation.InverseTexture;
                     characterSprite.Blue = 0.0f;
                     characterSprite.Green = 0.0f;
                     characterSprite.Red = 0.0f;
                     blink = true;
+                }
+
+                if (!this.invincible)
+                {
+                    characterSprite.ColorOperation = ColorOperation.Texture;
                 }
             }
 
