@@ -285,7 +285,7 @@ namespace FRBCytelor.Entities.Enemies
             {
                 if (invincible_time >= PlayerConstant.PlayerAttackAnimationDelay)
                 {
-                    blink = false;
+                    blink = true;
                     invincible = false;
                     invincible_time = 0;
                 }
