@@ -213,6 +213,7 @@ namespace FRBCytelor.Screens.Menu
                     GameConstant.HalfWidth = (GameConstant.Width / 2);
                     GameConstant.HalfHeight = (GameConstant.Height / 2);
                     FlatRedBallServices.GraphicsOptions.SetResolution(GameConstant.Width, GameConstant.Height);
+                    FlatRedBallServices.GraphicsOptions.IsFullScreen = GameConstant.FullScreen;
                     // Keeping the camera's orthogonal size equal to the resolution keeps one world
                     // unit per pixel.
                     SpriteManager.Camera.OrthogonalWidth = GameConstant.Width;
