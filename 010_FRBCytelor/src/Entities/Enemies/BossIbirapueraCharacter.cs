@@ -289,7 +289,7 @@ namespace FRBCytelor.Entities.Enemies {
 				// from the hit.
 				if(invincible_time >= PlayerConstant.PlayerAttackAnimationDelay){ 
 
-					this.blink = false;
+					this.blink = true;
 
 					this.invincible = false;
 					this.invincible_time = 0;
