@@ -131,6 +131,38 @@ public class GameTests
     }
 
     [Fact]
+    public void FullScreenStaysThroughASizeChangeAndTheReopenedOptionsShowIt()
+    {
+        using var driver = StartMenu();
+        try
+        {
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Z);
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Z);
+            driver.Press(Keys.Up);
+            driver.Press(Keys.Up);
+            driver.Press(Keys.Z);
+            Assert.True(FlatRedBall.FlatRedBallServices.GraphicsOptions.IsFullScreen);
+            driver.Press(Keys.Escape);
+            driver.Press(Keys.Z);
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Z);
+            Assert.True(Field<FlatRedBall.Sprite>(Current, "selectFullscreen").Visible);
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Z);
+            Assert.False(FlatRedBall.FlatRedBallServices.GraphicsOptions.IsFullScreen);
+        }
+        finally
+        {
+            GameConstant.Width = 800; GameConstant.Height = 600; GameConstant.HalfWidth = 400; GameConstant.HalfHeight = 300;
+            GameConstant.FullScreen = false;
+        }
+    }
+
+    [Fact]
     public void NewGameLoadsTheLevelWhoseGroundHoldsThePlayer()
     {
         using var driver = StartMenu();
