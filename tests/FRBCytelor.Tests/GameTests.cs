@@ -280,6 +280,32 @@ public class GameTests
     }
 
     [Fact]
+    public void HitEnemiesAndTheBossLookNormalAgainOnceTheirFlashEnds()
+    {
+        using var driver = StartLevel();
+        foreach (var enemy in Enemies.GetRange(0, 2))
+        {
+            Put(enemy.CharacterSprite.X - 50, 80);
+            driver.Press(Keys.X);
+            Assert.True(enemy.Invincible);
+            driver.Frames(20);
+            Assert.Equal(FlatRedBall.Graphics.ColorOperation.Texture, enemy.CharacterSprite.ColorOperation);
+        }
+        Level.MoveToScreenWithLoading(typeof(Ibirapuera05).FullName);
+        Assert.True(driver.Until(() => Current is Ibirapuera05, 5));
+        driver.Frames(30);
+        var boss = Enemies[0];
+        Assert.True(driver.Until(() =>
+        {
+            Player.AddLife(100);
+            if (Player.CurrentCollision == Enumerator.CollisionType.Scene) { Put(350, 80); driver.Press(Keys.Z); driver.Frames(8); driver.Press(Keys.X); }
+            return boss.Invincible;
+        }, 600));
+        driver.Frames(20);
+        Assert.Equal(FlatRedBall.Graphics.ColorOperation.Texture, boss.CharacterSprite.ColorOperation);
+    }
+
+    [Fact]
     public void LosingAllLifeOrWalkingOntoTheSinkingPlatformsEdgeReloadsTheLevel()
     {
         using var driver = StartLevel();
