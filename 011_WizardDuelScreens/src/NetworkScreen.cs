@@ -322,6 +322,15 @@ namespace Wizard_Duel.Screens
 
         public void join_Click(object source, EventArgs e)
         {
+            //Keep the form until every setting is a number
+            float value;
+            foreach (TextBox box in new TextBox[] { wizardSpeedTxt, attractorTxt, attractorDurationTxt, fireballDamageTxt, fireballSpeedTxt, lightningDamageTxt, lightningSpeedTxt, startingHealthTxt, startingManaTxt, manaRegenTxt })
+                if (!float.TryParse(box.Text, out value))
+                {
+                    window.Text = "Settings must be numbers";
+                    return;
+                }
+
             //Remove the button to prevent repeated clicks
             window.Remove(button2);
             window.Remove(ipTxt);

@@ -154,6 +154,10 @@ public class GameTests : IDisposable
         ClickLobby(0, -3);
         driver.Click(280, 189);
         driver.Press(Keys.Back);
+        driver.Click(465, 476);                         // Join with the speed box empty is refused
+        Assert.False(NetworkScreen.isClient);
+        Assert.Equal("Settings must be numbers", Field<Window>(ScreenManager.CurrentScreen, "window").Text);
+        driver.Click(280, 189);
         driver.Press(Keys.D1);
         driver.Press(Keys.D2);
         driver.Click(465, 476);
