@@ -14,6 +14,7 @@ using EvnoTor.Screens;
 using FlatRedBall;
 using FlatRedBall.Screens;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -307,6 +308,26 @@ public class GameTests
         Assert.True(platform.Y < y - 0.5f);
         driver.Seconds(3);
         Assert.Equal(y, platform.Y, 3);
+        Assert.True(driver.Until(() => Level.CurrentState is StateGamePlay, 120)); // the hero fell with it and is back at the start, in the Past
+        Level.ChangeTime();
+        Place(driver, platform, 1f, 30); // shaking again, its sound looping, when the level is left
+        Assert.True(platform.Activated);
+        var sound = Get<SoundEffectInstance>(platform, "sound");
+        Level.AdvanceLevel();
+        Assert.True(driver.Until(() => Level is Level4, 120));
+        Assert.True(sound.IsDisposed);
+    }
+
+    [Fact]
+    public void SwitchTurnsOffTheStatueAndItsLaserSound()
+    {
+        using var driver = StartLevel<Level7>();
+        var statue = Entity<EvnoTor.Entities.Activators.Traps.Statue>("StatueGate1");
+        var laser = Get<SoundEffectInstance>(statue, "laserSound");
+        Assert.True(driver.Until(() => Get<Projectile>(statue, "currentShot") is { Impact: false }, 120)); // its laser sound loops
+        Place(driver, Entity<EvnoTor.Entities.Activators.Puzzle.Switch>("SwitchInstance3"), 0.2f);
+        Assert.False(statue.Activated);
+        Assert.NotEqual(SoundState.Playing, laser.State);
     }
 
     [Fact]

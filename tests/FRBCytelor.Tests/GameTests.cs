@@ -131,6 +131,38 @@ public class GameTests
     }
 
     [Fact]
+    public void FullScreenStaysThroughASizeChangeAndTheReopenedOptionsShowIt()
+    {
+        using var driver = StartMenu();
+        try
+        {
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Z);
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Z);
+            driver.Press(Keys.Up);
+            driver.Press(Keys.Up);
+            driver.Press(Keys.Z);
+            Assert.True(FlatRedBall.FlatRedBallServices.GraphicsOptions.IsFullScreen);
+            driver.Press(Keys.Escape);
+            driver.Press(Keys.Z);
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Z);
+            Assert.True(Field<FlatRedBall.Sprite>(Current, "selectFullscreen").Visible);
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Down);
+            driver.Press(Keys.Z);
+            Assert.False(FlatRedBall.FlatRedBallServices.GraphicsOptions.IsFullScreen);
+        }
+        finally
+        {
+            GameConstant.Width = 800; GameConstant.Height = 600; GameConstant.HalfWidth = 400; GameConstant.HalfHeight = 300;
+            GameConstant.FullScreen = false;
+        }
+    }
+
+    [Fact]
     public void NewGameLoadsTheLevelWhoseGroundHoldsThePlayer()
     {
         using var driver = StartMenu();
@@ -245,6 +277,32 @@ public class GameTests
         Assert.Equal(Enumerator.Direction.Right, medium.Direction);
         Assert.Equal(Enumerator.CharacterState.Attacking, medium.CurrentState);
         Assert.Equal(80, Player.Life);
+    }
+
+    [Fact]
+    public void HitEnemiesAndTheBossLookNormalAgainOnceTheirFlashEnds()
+    {
+        using var driver = StartLevel();
+        foreach (var enemy in Enemies.GetRange(0, 2))
+        {
+            Put(enemy.CharacterSprite.X - 50, 80);
+            driver.Press(Keys.X);
+            Assert.True(enemy.Invincible);
+            driver.Frames(20);
+            Assert.Equal(FlatRedBall.Graphics.ColorOperation.Texture, enemy.CharacterSprite.ColorOperation);
+        }
+        Level.MoveToScreenWithLoading(typeof(Ibirapuera05).FullName);
+        Assert.True(driver.Until(() => Current is Ibirapuera05, 5));
+        driver.Frames(30);
+        var boss = Enemies[0];
+        Assert.True(driver.Until(() =>
+        {
+            Player.AddLife(100);
+            if (Player.CurrentCollision == Enumerator.CollisionType.Scene) { Put(350, 80); driver.Press(Keys.Z); driver.Frames(8); driver.Press(Keys.X); }
+            return boss.Invincible;
+        }, 600));
+        driver.Frames(20);
+        Assert.Equal(FlatRedBall.Graphics.ColorOperation.Texture, boss.CharacterSprite.ColorOperation);
     }
 
     [Fact]

@@ -173,6 +173,9 @@ public class GameTests
         var strings = Field<IList>(Current, "Strings");
         Assert.Contains(strings.Cast<FlatRedBall.Graphics.Text>(), t => t.DisplayText == "YOU HAVE DIED");
         Assert.True(d.Until(() => strings.Cast<FlatRedBall.Graphics.Text>().Any(t => t.DisplayText.Contains("to retry level")), 400));
+        // The skill popup opened and closed after the fade shows the message no second time.
+        d.Press(Keys.Space); d.Press(Keys.Space);
+        Assert.Single(strings.Cast<FlatRedBall.Graphics.Text>(), t => t.DisplayText == "YOU HAVE DIED");
         d.Press(Keys.Escape);
         Assert.IsType<LevelSelect>(Current);
     }
@@ -204,6 +207,24 @@ public class GameTests
         Assert.Equal(xp, Hero.experience);
         Assert.Equal("BOB", Hero.name);
         Assert.Single(Hero.LevelProgress);
+    }
+
+    [Fact]
+    public void RestartingTheFirstLevelClearedWithoutKillsKeepsItsScript()
+    {
+        using var d = StartLevel();
+        int lines = Script.Count;
+        Assert.True(d.Until(() =>
+        {
+            foreach (Enemy e in Enemies) e.Y = -1000; // each enemy is missed
+            return Field<bool>(Current, "levelDefeated");
+        }, 6000));
+        Assert.Equal(0, Hero.experience);
+        d.Press(Keys.Space);
+        d.Seconds(1.1);
+        d.Press(Keys.R);
+        Assert.IsType<Gameplay>(Current);
+        Assert.Equal(lines, Script.Count);
     }
 
     [Fact]
@@ -240,6 +261,20 @@ public class GameTests
         Assert.Equal(13, GlobalData.currLevelID);
         Assert.Equal("Thanks for trying the demo!", Script[0].Output);
         Assert.DoesNotContain(Script, l => l.Output == null);
+    }
+
+    [Fact]
+    public void SwitchingFromTheScrolledSkillSetListToALearnedSetShowsItsAbilities()
+    {
+        using var d = StartLevel();
+        Learn(0, -1);
+        d.Press(Keys.Space);
+        d.Press(Keys.Right); // the second column: the list of skill sets
+        for (int i = 0; i < 12; i++) d.Press(Keys.Down); // its last row, scrolled to the end
+        d.Press(Keys.Left); // the first column: the Ranger's nine abilities
+        var rows = Field<IList>(Current.Popups[0], "CharSelectList").Cast<CharacterSelecter>();
+        Assert.StartsWith(GlobalContent.Abilities[0].Name + " ", rows.First().CharacterNameDisplayText);
+        d.Press(Keys.Space);
     }
 
     [Fact]
