@@ -39,8 +39,8 @@ namespace Base_Defender.Sprites
             sprite.X = X;
             // Sprites drift slower than the object that exploded. For example, a velocity of 130
             // becomes 100.
-            sprite.XVelocity = (float)XVelocity / 1.3f;
-            sprite.YVelocity = (float)YVelocity / 1.3f;
+            sprite.XVelocity = XVelocity / 1.3f;
+            sprite.YVelocity = YVelocity / 1.3f;
             sprite.PixelSize = .5f;
             sprite.Animate = true;
             mSprites.Add(sprite);

@@ -177,7 +177,7 @@ namespace Base_Defender.Sprites
         {
             // Sets an acceleration from iMoveSpeed / 4 up to 3 * iMoveSpeed / 4, which is 50 to
             // 150 with the default speed of 200.
-            float XV = ((float)FlatRedBallServices.Random.NextDouble() * (float)iMoveSpeed / 2) + iMoveSpeed / 4;
+            float XV = ((float)FlatRedBallServices.Random.NextDouble() * iMoveSpeed / 2) + iMoveSpeed / 4;
             float temp = GlobalData.AngleInRadians(mCollisions[Ship].X, mCollisions[Ship].Y, fPlayerX, fPlayerY);
             mCollisions[Ship].YAcceleration = (float)(Math.Sin(temp) * (double)XV);
             // When the straight-line X gap is wider than WorldWidth, going the other way round the
@@ -196,7 +196,7 @@ namespace Base_Defender.Sprites
 
         void ChangeSpriteMove(int Ship)
         {
-            float XV = ((float)FlatRedBallServices.Random.NextDouble() * (float)iMoveSpeed/2) + iMoveSpeed / 4;
+            float XV = ((float)FlatRedBallServices.Random.NextDouble() * iMoveSpeed/2) + iMoveSpeed / 4;
             float Angle = (float)(FlatRedBallServices.Random.NextDouble() * 2 * Math.PI);
             mCollisions[Ship].XAcceleration = (float)(Math.Cos(Angle) * (double)XV);
             mCollisions[Ship].YAcceleration = (float)(Math.Sin(Angle) * (double)XV);

@@ -246,9 +246,9 @@ namespace Base_Defender.Sprites
         {
             // Ships wrap horizontally from one edge to the other.
             if (Collisions[Ship].X > GlobalData.WorldWidth)
-                Collisions[Ship].X = (float)-GlobalData.WorldWidth;
+                Collisions[Ship].X = -GlobalData.WorldWidth;
             if (Collisions[Ship].X < -GlobalData.WorldWidth)
-                Collisions[Ship].X = (float)GlobalData.WorldWidth;
+                Collisions[Ship].X = GlobalData.WorldWidth;
 
             // Vertically, ships bounce instead of wrapping; ScaleY is the half height, so the
             // bounce happens when the rectangle edge reaches the world edge.
@@ -265,9 +265,9 @@ namespace Base_Defender.Sprites
             for (int i = mBulletsAddedThisFrame.Count - 1; i > -1; i--)
             {
                 if (mBulletsAddedThisFrame[i].X > GlobalData.WorldWidth)
-                    mBulletsAddedThisFrame[i].X = (float)-GlobalData.WorldWidth;
+                    mBulletsAddedThisFrame[i].X = -GlobalData.WorldWidth;
                 if (mBulletsAddedThisFrame[i].X < -GlobalData.WorldWidth)
-                    mBulletsAddedThisFrame[i].X = (float)GlobalData.WorldWidth;
+                    mBulletsAddedThisFrame[i].X = GlobalData.WorldWidth;
 
                 // Bullets that reach the top or bottom are removed from the shape manager only;
                 // they remain in mBulletsAddedThisFrame.
@@ -340,8 +340,8 @@ namespace Base_Defender.Sprites
                 mCollision.YVelocity = (float)(Math.Sin(fAngle) * fVelocity);
                 // The rectangle is only a hidden hitbox; the attached sprite draws the ship.
                 mCollision.Visible = false;
-                Sprite mSprite = (Sprite)SpriteManager.AddSprite("Content/Textures/EnemyRaptor", contentManagerName);
-                Sprite mRadarSprite = (Sprite)SpriteManager.AddSprite("Content/Textures/RadarRaptorDot", contentManagerName + "RadarDot");
+                Sprite mSprite = SpriteManager.AddSprite("Content/Textures/EnemyRaptor", contentManagerName);
+                Sprite mRadarSprite = SpriteManager.AddSprite("Content/Textures/RadarRaptorDot", contentManagerName + "RadarDot");
                 mSprite.PixelSize = 0.5f;
                 mRadarSprite.PixelSize = 0.5f;
                 mSprite.X = mCollision.X;

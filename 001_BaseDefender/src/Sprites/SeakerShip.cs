@@ -73,7 +73,7 @@ namespace Base_Defender.Sprites
 
         public SeakerShip()
         {
-            soundFire = (Microsoft.Xna.Framework.Audio.SoundEffect)FlatRedBallServices.Load<Microsoft.Xna.Framework.Audio.SoundEffect>(@"Content/Sounds/AlienShot", "Sound");
+            soundFire = FlatRedBallServices.Load<Microsoft.Xna.Framework.Audio.SoundEffect>(@"Content/Sounds/AlienShot", "Sound");
             
             this.mCollisions = new FlatRedBall.Math.PositionedObjectList<FlatRedBall.Math.Geometry.AxisAlignedRectangle>();
             this.mSprites = new FlatRedBall.Math.PositionedObjectList<FlatRedBall.Sprite>();
