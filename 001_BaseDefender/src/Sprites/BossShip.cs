@@ -283,13 +283,11 @@ namespace Base_Defender.Sprites
 
             if (BossAIState == AIState.Search)
             {
-                float fTempHuntRate = fHuntRate;
-
                 if (TimeManager.CurrentTime > fHuntTimer)
                 {
                     // Next hunt falls between half and one and a half times fHuntRate from now,
                     // 1.5 to 4.5 seconds.
-                    fHuntTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fTempHuntRate) + (fTempHuntRate / 2);
+                    fHuntTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fHuntRate) + (fHuntRate / 2);
 
                     HuntPlayer();
                     BossAIState = AIState.Wait;
@@ -298,11 +296,9 @@ namespace Base_Defender.Sprites
 
             if (BossAIState == AIState.Attack)
             {
-                float fTempAttackRate = fAttackRate;                
-
                 if (TimeManager.CurrentTime > fAttackTimer)
                 {
-                    fAttackTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fTempAttackRate) + (fTempAttackRate / 2);
+                    fAttackTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fAttackRate) + (fAttackRate / 2);
 
                     AttackPlayer();
                      
@@ -316,11 +312,9 @@ namespace Base_Defender.Sprites
 
             if (BossAIState == AIState.Evade)
             {
-                float fTempEvadeRate = fEvadeRate;
-
                 if (TimeManager.CurrentTime > fEvadeTimer)
                 {
-                    fEvadeTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fTempEvadeRate) + (fTempEvadeRate / 2);
+                    fEvadeTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fEvadeRate) + (fEvadeRate / 2);
 
                     EvadePlayer();
                     BossAIState = AIState.Wait;
@@ -329,25 +323,22 @@ namespace Base_Defender.Sprites
 
             if (BossAIState == AIState.Wander)
             {
-                float fTempWonderRate = fWonderRate;
-
                 if (TimeManager.CurrentTime > fWonderTimer)
                 {
                     // Wonder checks fWonderTimer itself, so it runs before UpdateAI moves the
                     // timer into the future.
                     Wonder();
 
-                    fWonderTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fTempWonderRate) + (fTempWonderRate / 2);
+                    fWonderTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fWonderRate) + (fWonderRate / 2);
                 }
 
             }
 
             if (BossAIState == AIState.Wait)
             {
-                float fTempWaitRate = fWaitRate;
                 if (TimeManager.CurrentTime > fWaitTimer)
                 {
-                    fWaitTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fTempWaitRate) + (fTempWaitRate / 2);
+                    fWaitTimer = (float)TimeManager.CurrentTime + ((float)FlatRedBallServices.Random.NextDouble() * fWaitRate) + (fWaitRate / 2);
                     // Resets the wait window to its maximum for the next Wait period.
                     fWaitRate = fWaitMaxRate;
                     BossAIState = AIState.Wander;
