@@ -200,14 +200,12 @@ namespace Base_Defender.Sprites
             // Speed falls between a quarter and three quarters of iMoveSpeed: 162.5 to 487.5 with
             // 650.
             float Speed = (float)(FlatRedBallServices.Random.NextDouble()) * iMoveSpeed / 2 + iMoveSpeed / 4;
-            float iLocalPlayerX = fPlayerX;
-            float iLocalPlayerY = fPlayerY;
             float fAngle =
-                GlobalData.AngleInRadians(mCollisions[Ship].X, mCollisions[Ship].Y, iLocalPlayerX, iLocalPlayerY);
+                GlobalData.AngleInRadians(mCollisions[Ship].X, mCollisions[Ship].Y, fPlayerX, fPlayerY);
             Collisions[Ship].YVelocity = (float)(Math.Sin(fAngle) * Speed);
             // When the ship and player are more than a world width apart horizontally, the wrapped
             // path is shorter, so the horizontal direction is reversed.
-            if (Collisions[Ship].X - iLocalPlayerX > GlobalData.WorldWidth || iLocalPlayerX - Collisions[Ship].X > GlobalData.WorldWidth)
+            if (Collisions[Ship].X - fPlayerX > GlobalData.WorldWidth || fPlayerX - Collisions[Ship].X > GlobalData.WorldWidth)
                 Collisions[Ship].XVelocity = (float)(Math.Cos(fAngle) * Speed) * -1;
             else
                 Collisions[Ship].XVelocity = (float)(Math.Cos(fAngle) * Speed);
