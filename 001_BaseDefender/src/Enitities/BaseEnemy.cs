@@ -452,16 +452,16 @@ namespace Base_Defender.Enitities
         /// </summary>
         void RadarDot()
         {
-            float fyOffSet = SpriteManager.Camera.X;
-            float fRadarDot = X - fyOffSet;
+            float CameraPosition = SpriteManager.Camera.X;
+            float fRadarDot = X - CameraPosition;
 
             fRadarDot *= .1f;
-            fRadarDot += fyOffSet;
-            if (fRadarDot > fyOffSet + iRadarWidth)
+            fRadarDot += CameraPosition;
+            if (fRadarDot > CameraPosition + iRadarWidth)
             {
                 fRadarDot -= iRadarWidth * 2;
             }
-            else if (fRadarDot < fyOffSet - iRadarWidth)
+            else if (fRadarDot < CameraPosition - iRadarWidth)
             {
                 fRadarDot += iRadarWidth * 2;
             }

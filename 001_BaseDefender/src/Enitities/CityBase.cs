@@ -313,7 +313,7 @@ namespace Base_Defender.Enitities
 
 		void RadarDot()
 		{
-			float ShipToCameraX=SpriteManager.Camera.X;
+			float CameraPosition=SpriteManager.Camera.X;
 
 			float WorldWidth=Global.GameData.WorldWidth;
 
@@ -329,17 +329,17 @@ namespace Base_Defender.Enitities
 			// Three sets of bounds for map: -Map, 0 to Map, Map
 			// if Radar dot reachs 2 outter, go to the one on the other side 
 
-			float RadarX=this.X - ShipToCameraX;
+			float RadarX=this.X - CameraPosition;
 			// Converts the base's offset from the camera to radar scale, then re-anchors the
 			// result at the camera.
-			RadarX=RadarX * 0.1f + ShipToCameraX;
+			RadarX=RadarX * 0.1f + CameraPosition;
 
 			//Radar Max Start End
-			if (RadarX - RadarDotWidth > ShipToCameraX + MapBounds)
+			if (RadarX - RadarDotWidth > CameraPosition + MapBounds)
 			{
 				RadarX-=MapBounds * 2;
 			}
-			if (RadarX + RadarDotWidth < ShipToCameraX - MapBounds)
+			if (RadarX + RadarDotWidth < CameraPosition - MapBounds)
 			{
 				RadarX+=MapBounds * 2;
 			}
@@ -348,12 +348,12 @@ namespace Base_Defender.Enitities
 
 			//DotEdge Max Start End
 
-			if (RadarX + RadarDotWidth > ShipToCameraX + MapBounds)
+			if (RadarX + RadarDotWidth > CameraPosition + MapBounds)
 			{
 				this.spriteEdgeRadarDot.X=RadarX - MapBounds * 2;
 				this.spriteEdgeRadarDot.Visible=true;
 			}
-			else if (RadarX - RadarDotWidth < ShipToCameraX - MapBounds)
+			else if (RadarX - RadarDotWidth < CameraPosition - MapBounds)
 			{
 				this.spriteEdgeRadarDot.X=RadarX + MapBounds * 2;
 				this.spriteEdgeRadarDot.Visible=true;
