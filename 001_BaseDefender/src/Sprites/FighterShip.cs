@@ -178,14 +178,14 @@ namespace Base_Defender.Sprites
             // Sets an acceleration from iMoveSpeed / 4 up to 3 * iMoveSpeed / 4, which is 50 to
             // 150 with the default speed of 200.
             float XV = ((float)FlatRedBallServices.Random.NextDouble() * iMoveSpeed / 2) + iMoveSpeed / 4;
-            float temp = GlobalData.AngleInRadians(mCollisions[Ship].X, mCollisions[Ship].Y, fPlayerX, fPlayerY);
-            mCollisions[Ship].YAcceleration = (float)(Math.Sin(temp) * (double)XV);
+            float Angle = GlobalData.AngleInRadians(mCollisions[Ship].X, mCollisions[Ship].Y, fPlayerX, fPlayerY);
+            mCollisions[Ship].YAcceleration = (float)(Math.Sin(Angle) * (double)XV);
             // When the straight-line X gap is wider than WorldWidth, going the other way round the
             // wrapping world is shorter, so the X direction is flipped.
             if (mCollisions[Ship].X - fPlayerX > GlobalData.WorldWidth || fPlayerX - mCollisions[Ship].X > GlobalData.WorldWidth)
-                mCollisions[Ship].XAcceleration = (float)(Math.Cos(temp) * (double)XV) * -1;
+                mCollisions[Ship].XAcceleration = (float)(Math.Cos(Angle) * (double)XV) * -1;
             else
-                mCollisions[Ship].XAcceleration = (float)(Math.Cos(temp) * (double)XV);
+                mCollisions[Ship].XAcceleration = (float)(Math.Cos(Angle) * (double)XV);
         }
 
         void RadarDot(int Ship)
@@ -262,19 +262,19 @@ namespace Base_Defender.Sprites
                     float ftemp = fFireRate / (GlobalData.GameWave + 1);
                     fFireTimer[Ship] = (float)TimeManager.CurrentTime + (float)(FlatRedBallServices.Random.NextDouble() * ftemp + (ftemp / 2));
                     soundFire.Play();
-                    AxisAlignedRectangle tempShoot = ShapeManager.AddAxisAlignedRectangle();
-                    tempShoot.ScaleX = 2.0f;
-                    tempShoot.ScaleY = 2.0f;
+                    AxisAlignedRectangle bullet = ShapeManager.AddAxisAlignedRectangle();
+                    bullet.ScaleX = 2.0f;
+                    bullet.ScaleY = 2.0f;
                     float dieTime = 2.5f;
                     // Queues ShapeManager.Remove to run on the shot 2.5 seconds after it is fired.
-                    tempShoot.Instructions.Add(new FlatRedBall.Instructions.StaticMethodInstruction(typeof(ShapeManager).GetMethod(@"Remove", new[] { typeof(AxisAlignedRectangle) }), new Object[] { tempShoot }, TimeManager.CurrentTime + dieTime));
-                    tempShoot.Position = mCollisions[Ship].Position + mCollisions[Ship].RotationMatrix.Right;
+                    bullet.Instructions.Add(new FlatRedBall.Instructions.StaticMethodInstruction(typeof(ShapeManager).GetMethod(@"Remove", new[] { typeof(AxisAlignedRectangle) }), new Object[] { bullet }, TimeManager.CurrentTime + dieTime));
+                    bullet.Position = mCollisions[Ship].Position + mCollisions[Ship].RotationMatrix.Right;
                     float Angle = (float)(FlatRedBallServices.Random.NextDouble() * 2 * Math.PI);
                     // This value is the bullet speed, from 120 to 170, sent in a random direction.
-                    float TimeToHit = ((float)FlatRedBallServices.Random.NextDouble() * 50.0F) + 120;
-                    tempShoot.XVelocity = (float)(Math.Cos(Angle) * TimeToHit);
-                    tempShoot.YVelocity = (float)(Math.Sin(Angle) * TimeToHit);
-                    mBullets.Add(tempShoot);
+                    float Speed = ((float)FlatRedBallServices.Random.NextDouble() * 50.0F) + 120;
+                    bullet.XVelocity = (float)(Math.Cos(Angle) * Speed);
+                    bullet.YVelocity = (float)(Math.Sin(Angle) * Speed);
+                    mBullets.Add(bullet);
                 }
             }
         }
@@ -289,28 +289,28 @@ namespace Base_Defender.Sprites
             float huntRate = fHuntRate / (GlobalData.GameWave + 1);
             float moveRate = fMoveRate / (GlobalData.GameWave + 1);
             float fireRate = fFireRate / (GlobalData.GameWave + 1);
-            AxisAlignedRectangle temp = ShapeManager.AddAxisAlignedRectangle();
-            temp.ScaleX = 16.0f;
-            temp.ScaleY = 16.0f;
-            temp.X = X;
-            temp.Y = Y;
+            AxisAlignedRectangle Shape = ShapeManager.AddAxisAlignedRectangle();
+            Shape.ScaleX = 16.0f;
+            Shape.ScaleY = 16.0f;
+            Shape.X = X;
+            Shape.Y = Y;
             // A new ship starts drifting at 10 to 20 units per second in a random direction. The
             // collision box stays hidden; only the attached sprite is drawn.
             float XV = ((float)FlatRedBallServices.Random.NextDouble() * 10.0F) + 10;
             float Angle = (float)(FlatRedBallServices.Random.NextDouble() * 2 * Math.PI);
-            temp.XVelocity = (float)(Math.Cos(Angle) * XV);
-            temp.YVelocity = (float)(Math.Sin(Angle) * XV);
-            temp.Visible = false;
-            FlatRedBall.Sprite temp2 = SpriteManager.AddSprite(@"Content/Textures/EnemyFighter", contentManagerName);
-            FlatRedBall.Sprite temp3 = SpriteManager.AddSprite(@"Content/Textures/RadarFighterDot", contentManagerName + "RadarDot");
-            temp3.PixelSize = 0.5f;
-            mRadarSprites.Add(temp3);
-            temp2.PixelSize = 0.5f;
-            temp2.X = temp.X;
-            temp2.Y = temp.Y;
-            temp2.AttachTo(temp, false);
-            mSprites.Add(temp2);
-            mCollisions.Add(temp);
+            Shape.XVelocity = (float)(Math.Cos(Angle) * XV);
+            Shape.YVelocity = (float)(Math.Sin(Angle) * XV);
+            Shape.Visible = false;
+            FlatRedBall.Sprite Sprite = SpriteManager.AddSprite(@"Content/Textures/EnemyFighter", contentManagerName);
+            FlatRedBall.Sprite RadarSprite = SpriteManager.AddSprite(@"Content/Textures/RadarFighterDot", contentManagerName + "RadarDot");
+            RadarSprite.PixelSize = 0.5f;
+            mRadarSprites.Add(RadarSprite);
+            Sprite.PixelSize = 0.5f;
+            Sprite.X = Shape.X;
+            Sprite.Y = Shape.Y;
+            Sprite.AttachTo(Shape, false);
+            mSprites.Add(Sprite);
+            mCollisions.Add(Shape);
             iHitPoints.Add(40);
             // The first move tick comes a quarter of the move interval after spawning. The fire
             // and hunt timers start with a random offset so new ships do not all act at once.
