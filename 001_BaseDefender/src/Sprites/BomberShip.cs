@@ -175,30 +175,30 @@ namespace Base_Defender.Sprites
             for (int A = 0; A < GlobalData.NumberOfBombersInWave; A++)
             {
 
-                AxisAlignedRectangle ShotBox = ShapeManager.AddAxisAlignedRectangle();
-                ShotBox.ScaleX = 32;
-                ShotBox.ScaleY = 16;
-                ShotBox.X = (float)FlatRedBallServices.Random.NextDouble() * GlobalData.WorldWidth * 2 - GlobalData.WorldWidth;
-                ShotBox.Y = (float)FlatRedBallServices.Random.NextDouble() * GlobalData.WorldHight / 3 + GlobalData.WorldHight / 1.75f - ShotBox.ScaleY;
+                AxisAlignedRectangle Shape = ShapeManager.AddAxisAlignedRectangle();
+                Shape.ScaleX = 32;
+                Shape.ScaleY = 16;
+                Shape.X = (float)FlatRedBallServices.Random.NextDouble() * GlobalData.WorldWidth * 2 - GlobalData.WorldWidth;
+                Shape.Y = (float)FlatRedBallServices.Random.NextDouble() * GlobalData.WorldHight / 3 + GlobalData.WorldHight / 1.75f - Shape.ScaleY;
                 float Speed = (float)FlatRedBallServices.Random.NextDouble() * 50 + 30;
                 float Ang = (float)(FlatRedBallServices.Random.NextDouble() * 2 * Math.PI);
-                ShotBox.XVelocity = (float)(Math.Cos(Ang) * Speed);
-                ShotBox.YVelocity = (float)(Math.Sin(Ang) * Speed);
-                ShotBox.Visible = false;
-                Sprite Ship = SpriteManager.AddSprite("Content/Textures/EnemyBomber", contentManagerName );
+                Shape.XVelocity = (float)(Math.Cos(Ang) * Speed);
+                Shape.YVelocity = (float)(Math.Sin(Ang) * Speed);
+                Shape.Visible = false;
+                Sprite Sprite = SpriteManager.AddSprite("Content/Textures/EnemyBomber", contentManagerName );
                 Sprite SpriteRadar = SpriteManager.AddSprite("Content/Textures/RadarBomberDot", contentManagerName + "RadarDot");
                 SpriteRadar.PixelSize = .5f;
                 mRadarSprites.Add(SpriteRadar);
-                Ship.PixelSize = .5f;
-                Ship.X = ShotBox.X;
-                Ship.Y = ShotBox.Y;
-                Ship.AttachTo(ShotBox, false);
+                Sprite.PixelSize = .5f;
+                Sprite.X = Shape.X;
+                Sprite.Y = Shape.Y;
+                Sprite.AttachTo(Shape, false);
 
                 fFireTimer.Add((float)TimeManager.CurrentTime + (fRand / 2) + ((float)FlatRedBallServices.Random.NextDouble() * fRand));
                 iHitPoints.Add(50);
 
-                mSprites.Add(Ship);
-                mCollisions.Add(ShotBox);
+                mSprites.Add(Sprite);
+                mCollisions.Add(Shape);
                 CheckNotStrait(A);
             }
         }
