@@ -253,9 +253,9 @@ namespace BeaverGame.Entities
         {
             LayerProvidedByContainer = layerToAddTo;
             SpriteManager.AddPositionedObject(this);
-			float oldX = RotationX;
-			float oldY = RotationY;
-			float oldZ = RotationZ;
+			float oldRotationX = RotationX;
+			float oldRotationY = RotationY;
+			float oldRotationZ = RotationZ;
 			float oldRelativeX = X;
 			float oldRelativeY = Y;
 			float oldRelativeZ = Z;
@@ -274,9 +274,9 @@ namespace BeaverGame.Entities
 			X = oldRelativeX;
 			Y = oldRelativeY;
 			Z = oldRelativeZ;
-			RotationX = oldX;
-			RotationY = oldY;
-			RotationZ = oldZ;
+			RotationX = oldRotationX;
+			RotationY = oldRotationY;
+			RotationZ = oldRotationZ;
             CustomInitialize();
         }
         #endregion

@@ -107,12 +107,12 @@ namespace BeaverGame.Entities
             // Position and rotation are saved and zeroed first. AttachTo with relative values then
             // takes each clone's offset from the origin, which keeps the layout from the scene
             // file. Restoring the saved values afterwards moves the clones along with the border.
-            float storeZ = this.RotationX;
-            float storeY = this.RotationY;
-            float storeZ1 = this.RotationZ;
-            float storex = this.X;
-            float storey = this.Y;
-            float storez = this.Z;
+            float storeRotationX = this.RotationX;
+            float storeRotationY = this.RotationY;
+            float storeRotationZ = this.RotationZ;
+            float storeX = this.X;
+            float storeY = this.Y;
+            float storeZ = this.Z;
             this.X = 0;
             this.Y = 0;
             this.Z = 0;
@@ -125,12 +125,12 @@ namespace BeaverGame.Entities
             VisBottom.AttachTo(this, true);
             VisEdge.AddToManagers(layerToAddTo);
             VisEdge.AttachTo(this, true);
-            this.X = storex;
-            this.Y = storey;
-            this.Z = storez;
-            this.RotationX = storeZ;
-            this.RotationY = storeY;
-            this.RotationZ = storeZ1;
+            this.X = storeX;
+            this.Y = storeY;
+            this.Z = storeZ;
+            this.RotationX = storeRotationX;
+            this.RotationY = storeRotationY;
+            this.RotationZ = storeRotationZ;
 			CustomInitialize();
 		}
 		

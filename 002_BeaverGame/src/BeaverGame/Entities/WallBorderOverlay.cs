@@ -28,17 +28,17 @@ namespace BeaverGame.Entities
         public virtual void AddToManagers(FlatRedBall.Graphics.Layer layerToAddTo)
         {
             SpriteManager.AddPositionedObject(this);
-            float storex = this.X;
-            float storey = this.Y;
-            float storez = this.Z;
+            float storeX = this.X;
+            float storeY = this.Y;
+            float storeZ = this.Z;
             this.X = 0;
             this.Y = 0;
             this.Z = 0;
             VisualRepresentation.AddToManagers(layerToAddTo);
             VisualRepresentation.AttachTo(this, true);
-            this.X = storex;
-            this.Y = storey;
-            this.Z = storez;
+            this.X = storeX;
+            this.Y = storeY;
+            this.Z = storeZ;
         }
 
         public void Flip()

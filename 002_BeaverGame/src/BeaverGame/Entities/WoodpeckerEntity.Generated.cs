@@ -547,12 +547,12 @@ namespace BeaverGame.Entities
 		{
 			LayerProvidedByContainer = layerToAddTo;
 			SpriteManager.AddPositionedObject(this);
-            float storeZ = this.RotationX;
-            float storeY = this.RotationY;
-            float storeZ1 = this.RotationZ;
-            float storex = this.X;
-            float storey = this.Y;
-            float storez = this.Z;
+            float storeRotationX = this.RotationX;
+            float storeRotationY = this.RotationY;
+            float storeRotationZ = this.RotationZ;
+            float storeX = this.X;
+            float storeY = this.Y;
+            float storeZ = this.Z;
             this.X = 0;
             this.Y = 0;
             this.Z = 0;
@@ -561,12 +561,12 @@ namespace BeaverGame.Entities
             this.RotationZ = 0;
             VisualRepresentation.AddToManagers(layerToAddTo);
             VisualRepresentation.AttachTo(this, true);
-            this.X = storex;
-            this.Y = storey;
-            this.Z = storez;
-            this.RotationX = storeZ;
-            this.RotationY = storeY;
-            this.RotationZ = storeZ1;
+            this.X = storeX;
+            this.Y = storeY;
+            this.Z = storeZ;
+            this.RotationX = storeRotationX;
+            this.RotationY = storeRotationY;
+            this.RotationZ = storeRotationZ;
 			CustomInitialize();
 		}
 		
