@@ -195,56 +195,56 @@ namespace BeaverGame.Entities
             ContentManagerName = contentManagerName;
             bool registerUnload = false;
             #region VisBottomFile
-            string contentfolder87238492;
+            string visBottomFilePath;
 
-            contentfolder87238492 = "content/entities/wallborder/visbottomfile.scnx";
+            visBottomFilePath = "content/entities/wallborder/visbottomfile.scnx";
 
-            if(!FlatRedBall.FlatRedBallServices.IsLoaded(contentfolder87238492, ContentManagerName))
+            if(!FlatRedBall.FlatRedBallServices.IsLoaded(visBottomFilePath, ContentManagerName))
             {
                 registerUnload = true;
             
-                VisBottomFile = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(contentfolder87238492, ContentManagerName);
-                FlatRedBall.FlatRedBallServices.AddNonDisposable(contentfolder87238492, VisBottomFile, ContentManagerName);
+                VisBottomFile = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(visBottomFilePath, ContentManagerName);
+                FlatRedBall.FlatRedBallServices.AddNonDisposable(visBottomFilePath, VisBottomFile, ContentManagerName);
             }
             else
             {
-                VisBottomFile = (FlatRedBall.Scene)FlatRedBall.FlatRedBallServices.GetNonDisposable(contentfolder87238492, ContentManagerName);
+                VisBottomFile = (FlatRedBall.Scene)FlatRedBall.FlatRedBallServices.GetNonDisposable(visBottomFilePath, ContentManagerName);
             }
             #endregion
 
             #region VisEdgeFile
-            string contentfolder8573859;
+            string visEdgeFilePath;
 
-            contentfolder8573859 = "content/entities/wallborder/visedgefile.scnx";
+            visEdgeFilePath = "content/entities/wallborder/visedgefile.scnx";
 
-            if(!FlatRedBall.FlatRedBallServices.IsLoaded(contentfolder8573859, ContentManagerName))
+            if(!FlatRedBall.FlatRedBallServices.IsLoaded(visEdgeFilePath, ContentManagerName))
             {
                 registerUnload = true;
             
-                VisEdgeFile = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(contentfolder8573859, ContentManagerName);
-                FlatRedBall.FlatRedBallServices.AddNonDisposable(contentfolder8573859, VisEdgeFile, ContentManagerName);
+                VisEdgeFile = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(visEdgeFilePath, ContentManagerName);
+                FlatRedBall.FlatRedBallServices.AddNonDisposable(visEdgeFilePath, VisEdgeFile, ContentManagerName);
             }
             else
             {
-                VisEdgeFile = (FlatRedBall.Scene)FlatRedBall.FlatRedBallServices.GetNonDisposable(contentfolder8573859, ContentManagerName);
+                VisEdgeFile = (FlatRedBall.Scene)FlatRedBall.FlatRedBallServices.GetNonDisposable(visEdgeFilePath, ContentManagerName);
             }
             #endregion
 
             #region VisTopFile
-            string contentfolder80566447;
+            string visTopFilePath;
 
-            contentfolder80566447 = "content/entities/wallborder/vistopfile.scnx";
+            visTopFilePath = "content/entities/wallborder/vistopfile.scnx";
 
-            if(!FlatRedBall.FlatRedBallServices.IsLoaded(contentfolder80566447, ContentManagerName))
+            if(!FlatRedBall.FlatRedBallServices.IsLoaded(visTopFilePath, ContentManagerName))
             {
                 registerUnload = true;
             
-                VisTopFile = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(contentfolder80566447, ContentManagerName);
-                FlatRedBall.FlatRedBallServices.AddNonDisposable(contentfolder80566447, VisTopFile, ContentManagerName);
+                VisTopFile = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(visTopFilePath, ContentManagerName);
+                FlatRedBall.FlatRedBallServices.AddNonDisposable(visTopFilePath, VisTopFile, ContentManagerName);
             }
             else
             {
-                VisTopFile = (FlatRedBall.Scene)FlatRedBall.FlatRedBallServices.GetNonDisposable(contentfolder80566447, ContentManagerName);
+                VisTopFile = (FlatRedBall.Scene)FlatRedBall.FlatRedBallServices.GetNonDisposable(visTopFilePath, ContentManagerName);
             }
             #endregion
 

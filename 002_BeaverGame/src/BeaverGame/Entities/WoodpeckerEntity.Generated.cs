@@ -615,38 +615,38 @@ namespace BeaverGame.Entities
             ContentManagerName = contentManagerName;
             bool registerUnload = false;
             #region AnimationChainList
-            string contentfolder87238492;
+            string animationChainListPath;
 
-            contentfolder87238492 = "content/entities/woodpeckerentity/animationchainlist.achx";
+            animationChainListPath = "content/entities/woodpeckerentity/animationchainlist.achx";
 
-            if(!FlatRedBall.FlatRedBallServices.IsLoaded(contentfolder87238492, ContentManagerName))
+            if(!FlatRedBall.FlatRedBallServices.IsLoaded(animationChainListPath, ContentManagerName))
             {
                 registerUnload = true;
             
-                AnimationChainList = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Graphics.Animation.AnimationChainList>(contentfolder87238492, ContentManagerName);
-                FlatRedBall.FlatRedBallServices.AddNonDisposable(contentfolder87238492, AnimationChainList, ContentManagerName);
+                AnimationChainList = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Graphics.Animation.AnimationChainList>(animationChainListPath, ContentManagerName);
+                FlatRedBall.FlatRedBallServices.AddNonDisposable(animationChainListPath, AnimationChainList, ContentManagerName);
             }
             else
             {
-                AnimationChainList = (FlatRedBall.Graphics.Animation.AnimationChainList)FlatRedBall.FlatRedBallServices.GetNonDisposable(contentfolder87238492, ContentManagerName);
+                AnimationChainList = (FlatRedBall.Graphics.Animation.AnimationChainList)FlatRedBall.FlatRedBallServices.GetNonDisposable(animationChainListPath, ContentManagerName);
             }
             #endregion
 
             #region VisualRepresentationFile
-            string contentfolder5331785;
+            string visualRepresentationFilePath;
 
-            contentfolder5331785 = "content/entities/woodpeckerentity/visualrepresentationfile.scnx";
+            visualRepresentationFilePath = "content/entities/woodpeckerentity/visualrepresentationfile.scnx";
 
-            if(!FlatRedBall.FlatRedBallServices.IsLoaded(contentfolder5331785, ContentManagerName))
+            if(!FlatRedBall.FlatRedBallServices.IsLoaded(visualRepresentationFilePath, ContentManagerName))
             {
                 registerUnload = true;
             
-                VisualRepresentationFile = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(contentfolder5331785, ContentManagerName);
-                FlatRedBall.FlatRedBallServices.AddNonDisposable(contentfolder5331785, VisualRepresentationFile, ContentManagerName);
+                VisualRepresentationFile = FlatRedBall.FlatRedBallServices.Load<FlatRedBall.Scene>(visualRepresentationFilePath, ContentManagerName);
+                FlatRedBall.FlatRedBallServices.AddNonDisposable(visualRepresentationFilePath, VisualRepresentationFile, ContentManagerName);
             }
             else
             {
-                VisualRepresentationFile = (FlatRedBall.Scene)FlatRedBall.FlatRedBallServices.GetNonDisposable(contentfolder5331785, ContentManagerName);
+                VisualRepresentationFile = (FlatRedBall.Scene)FlatRedBall.FlatRedBallServices.GetNonDisposable(visualRepresentationFilePath, ContentManagerName);
             }
             #endregion
 
