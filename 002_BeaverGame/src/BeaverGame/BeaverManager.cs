@@ -45,7 +45,7 @@ namespace BeaverGame
       if (SkillClass == BeaverClass.OVERSEER && GlobalData.Debug)
       {
         Circle c = ShapeManager.AddCircle();
-        c.Radius = 200;
+        c.Radius = BeaverStats.OVERSEER_RANGE;
         c.AttachTo(b, true);
       }
       // Spawn at x 90 or 1190 with equal odds, just outside the left and right edges of the play
@@ -115,7 +115,7 @@ namespace BeaverGame
       foreach (var b in this.BeaverList)
       {
         // Outside the aura the bonus decays by elapsed seconds, truncated to whole milliseconds.
-        if (NearestOverseer(b) <= 200)
+        if (NearestOverseer(b) <= BeaverStats.OVERSEER_RANGE)
           b.OverseerAura = 1;
         else
           b.OverseerAura -= (int)(Seconds*1000)/1000f;

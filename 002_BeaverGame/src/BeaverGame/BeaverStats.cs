@@ -41,10 +41,6 @@ namespace BeaverGame
     public const BeaverClass DEFAULT_CLASS = BeaverClass.SOLDIER;
     public const float OVERSEER_MOVE_MULTIPLIER = 1.2f;
     public const float OVERSEER_REPAIR_MULTIPLIER = 1.5f;
-    /// <summary>
-    /// BeaverManager hard-codes 200 for the overseer aura check and the debug circle, so keep them
-    /// equal.
-    /// </summary>
     public const float OVERSEER_RANGE = 200f;
     public const float OVERSEER_BLEED_TIME = 1f;
 

@@ -185,12 +185,12 @@ namespace BeaverGame.Entities
 
         public float MoveSpeed
         {
-            get { if (OverseerAura > 0) return BeaverStats.MoveSpeed(SkillClass) * 1.2f; else return BeaverStats.MoveSpeed(SkillClass); }
+            get { if (OverseerAura > 0) return BeaverStats.MoveSpeed(SkillClass) * BeaverStats.OVERSEER_MOVE_MULTIPLIER; else return BeaverStats.MoveSpeed(SkillClass); }
         }
 
         public float RepairSpeed
         {
-            get { if (OverseerAura > 0) return BeaverStats.RepairSpeed(SkillClass) * 1.5f; else return BeaverStats.RepairSpeed(SkillClass); }
+            get { if (OverseerAura > 0) return BeaverStats.RepairSpeed(SkillClass) * BeaverStats.OVERSEER_REPAIR_MULTIPLIER; else return BeaverStats.RepairSpeed(SkillClass); }
         }
 
 
@@ -498,7 +498,7 @@ namespace BeaverGame.Entities
             if (!Dead && !GlobalData.GameOver && mDelayActionTimer <= 0)
             {
                 if (Vector2.Distance(Position2, playerPos) <= BeaverStats.AttackRange(SkillClass, tempStatus) && !playerFlying
-                    && GlobalData.Beavers.Manager.AttackBeaverCount() < 4 && MyTask != Task.Attack)
+                    && GlobalData.Beavers.Manager.AttackBeaverCount() < BeaverStats.MAX_ATTACKERS && MyTask != Task.Attack)
                 {
                     MyTask = Task.Attack;
                     Destination = playerPos;
@@ -560,7 +560,7 @@ namespace BeaverGame.Entities
                     int prevy = (int)Math.Sign(mMyPath[0].Y - Position2.Y);
                     Vector2 change = Vector2.Multiply(Vector2.Normalize(mMyPath[0] - Position2), MoveSpeed / 100) * TimeManager.SecondDifference;
                     Vector2 newPosition = change + new Vector2(X, Y);
-                    if (Vector2.Distance(Position2, playerPos) < 80 && !playerFlying)
+                    if (Vector2.Distance(Position2, playerPos) < BeaverStats.ATTACK_RANGE && !playerFlying)
                     {
                         Transit = false;
                         MyTask = Task.Attack;
@@ -611,7 +611,7 @@ namespace BeaverGame.Entities
             {
                 if (Dead)
                 {
-                    Acceleration = new Vector3(0, -300, 0);
+                    Acceleration = new Vector3(0, BeaverStats.GRAVITY, 0);
                     RotationZVelocity = DeathRotation;
                 }
             }
@@ -735,7 +735,7 @@ namespace BeaverGame.Entities
                 if (type > 0)
                 {
                     compare = Vector2.Distance(Position2, new Vector2(section.X, section.Y));
-                    if ((type == 1 && compare <= 100 || type == 2 && compare <= 5000) && compare < temp)
+                    if ((type == 1 && compare <= BeaverStats.REPAIR_RETARGET_1 || type == 2 && compare <= BeaverStats.REPAIR_RETARGET_2) && compare < temp)
                     {
                         temp = compare;
                         tempSec = section;

@@ -337,7 +337,7 @@ namespace BeaverGame.Entities
 
                             // This re-arms the repeating sound with the overshoot folded in. For
                             // example, a remaining time of -0.02 becomes 1.02 seconds.
-                            mSoundDelayRemaining = 1 - mSoundDelayRemaining;
+                            mSoundDelayRemaining = SOUND_DELAY - mSoundDelayRemaining;
                         }
                         else
                             mSoundDelayRemaining -= TimeManager.SecondDifference;
@@ -359,7 +359,7 @@ namespace BeaverGame.Entities
                         {
                             AudioManager.PlaySound("Wall crackling");
 
-                            mSoundDelayRemaining = 1 - mSoundDelayRemaining;
+                            mSoundDelayRemaining = SOUND_DELAY - mSoundDelayRemaining;
                         }
                         else
                             mSoundDelayRemaining -= TimeManager.SecondDifference;

@@ -51,9 +51,9 @@ namespace BeaverGame.Screens
 			float t = GlobalData.Options.BorderBound.Top;
 
 			//walls
-			for(float left = l; left < r; left = l + (++j * 75))
+			for(float left = l; left < r; left = l + (++j * WallSection.WALL_WIDTH))
 			{
-                for(float bottom = b; bottom < t; bottom = b + (++i * 75))
+                for(float bottom = b; bottom < t; bottom = b + (++i * WallSection.WALL_HEIGHT))
                 {
 					WallSection wSection = new WallSection(ContentManagerName, true);
 					wSection.X = left + 37.5f;
@@ -168,7 +168,7 @@ namespace BeaverGame.Screens
 						// cells that hits no section.
 						if(p.Y < wallSection.Y + 37 && p.Y > wallSection.Y - 37 && p.X < wallSection.X + 37 && p.X > wallSection.X - 37)
 						{
-							wallSection.Damage += 500;
+							wallSection.Damage += WoodpeckerEntity.PECK_DAMAGE;
 						}
 					}
 
@@ -196,7 +196,7 @@ namespace BeaverGame.Screens
 							// is pushed out.
 							wallSection.CollisionSolid.CollideAgainstMove(beaver.CollisionSolid, float.PositiveInfinity, beaver.CollisionMass);
 						}
-						if(!Wally.Flying) wallSection.CollisionSolid.CollideAgainstMove(Wally.CollisionSolid, float.PositiveInfinity, 2.0f);
+						if(!Wally.Flying) wallSection.CollisionSolid.CollideAgainstMove(Wally.CollisionSolid, float.PositiveInfinity, WoodpeckerEntity.COLLISION_MASS);
 						else
 						{
 							// While flying, Wally is not pushed away. Touching a greater spray
@@ -238,7 +238,7 @@ namespace BeaverGame.Screens
 				{
 					foreach(BeaverGlue beaver in Beavers.BeaverList)
 					{
-						Wally.CollisionSolid.CollideAgainstMove(beaver.CollisionSolid, 2.0f, beaver.CollisionMass);
+						Wally.CollisionSolid.CollideAgainstMove(beaver.CollisionSolid, WoodpeckerEntity.COLLISION_MASS, beaver.CollisionMass);
 					}
 				}
  
