@@ -126,7 +126,7 @@ namespace TelvoVan
 
         protected bool IsLessThan(T a, T b)
         {
-            return ( mComparer.Compare( (T)a, (T)b ) < 0);
+            return ( mComparer.Compare( a, b ) < 0);
         }
 
 //////////////////////////////////////////
@@ -136,7 +136,7 @@ namespace TelvoVan
             int child = nilIndex; //choose the one we just added
             // The integer division already rounds down for nonnegative children, so child 5 gives
             // parent 2.
-            int parent = (int)Math.Floor( (decimal)((child - 1) / 2)); //see what parent is using array formula
+            int parent = (child - 1) / 2; //see what parent is using array formula
 
         
             while (child > 0) //stop at the root
@@ -147,7 +147,7 @@ namespace TelvoVan
                     break;
 
                 child = parent;
-                parent = (int)Math.Floor( (decimal)((child - 1) / 2));
+                parent = (child - 1) / 2;
             }
         }
 

@@ -220,7 +220,7 @@ namespace TelvoVan
       // and a row step is taken whenever it exceeds 0.5. For dx 4, dy 2, grad is 0.4 and the walk
       // makes 4 column steps and 2 row steps. For dx 0, dy 3 it makes 3 row steps.
       double
-        grad      = (double)Math.Abs(y) / (double)( Math.Abs(x) + 1 ),
+        grad      = (double)Math.Abs(y) / ( Math.Abs(x) + 1 ),
         currGrad  = grad;
 
       if ( x != xLim ) // For a vertical line only the y's are checked below

@@ -556,8 +556,8 @@ namespace BeaverGame.Entities
                 }
                 if (Transit && mMyPath != null)
                 {
-                    int prevx = (int)Math.Sign(mMyPath[0].X - Position2.X);
-                    int prevy = (int)Math.Sign(mMyPath[0].Y - Position2.Y);
+                    int prevx = Math.Sign(mMyPath[0].X - Position2.X);
+                    int prevy = Math.Sign(mMyPath[0].Y - Position2.Y);
                     Vector2 change = Vector2.Multiply(Vector2.Normalize(mMyPath[0] - Position2), MoveSpeed / 100) * TimeManager.SecondDifference;
                     Vector2 newPosition = change + new Vector2(X, Y);
                     if (Vector2.Distance(Position2, playerPos) < BeaverStats.ATTACK_RANGE && !playerFlying)
@@ -572,8 +572,8 @@ namespace BeaverGame.Entities
 
                     Position.X = newPosition.X;
                     Position.Y = newPosition.Y;
-                    int curx = (int)Math.Sign(mMyPath[0].X - Position2.X);
-                    int cury = (int)Math.Sign(mMyPath[0].Y - Position2.Y);
+                    int curx = Math.Sign(mMyPath[0].X - Position2.X);
+                    int cury = Math.Sign(mMyPath[0].Y - Position2.Y);
                     if (curx <= 0)
                         LastDir = true;
                     else LastDir = false;

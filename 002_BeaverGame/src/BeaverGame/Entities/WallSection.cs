@@ -314,7 +314,7 @@ namespace BeaverGame.Entities
                 // Damage grows by one per Activity call in every state except Undamaged and the
                 // two transitions, so a wall frozen mid-transition stops worsening. Going from 101
                 // to 2001 takes 1900 calls.
-                if ((int)State > 0 && State != WallSection.WallStatus.Cracked_Spray_Transition && State != WallSection.WallStatus.Lesser_Greater_Spray_Transition)
+                if (State > 0 && State != WallSection.WallStatus.Cracked_Spray_Transition && State != WallSection.WallStatus.Lesser_Greater_Spray_Transition)
                 {
                     // leak on all the time:
                     Damage += 1;
@@ -329,7 +329,7 @@ namespace BeaverGame.Entities
                     // While below Greater_Spray, any damage over 5000 forces the later transition,
                     // even from Cracked, which skips Lesser_Spray. After the timer steps the wall
                     // into Greater_Spray, it stays there.
-                    if ((int)State < (int)WallStatus.Greater_Spray)
+                    if (State < WallStatus.Greater_Spray)
                     {
                         if (mSoundDelayRemaining <= 0)
                         {
@@ -353,7 +353,7 @@ namespace BeaverGame.Entities
                 {
                     // While below Lesser_Spray, damage over 2000 holds the wall in the first
                     // transition until the timer steps it into Lesser_Spray.
-                    if ((int)State < (int)WallStatus.Lesser_Spray)
+                    if (State < WallStatus.Lesser_Spray)
                     {
                         if (mSoundDelayRemaining <= 0)
                         {
