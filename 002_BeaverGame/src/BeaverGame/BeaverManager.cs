@@ -184,15 +184,15 @@ namespace BeaverGame
 
     public int AttackBeaverCount()
     {
-      int mod = 0;
+      int count = 0;
       foreach (var b in this.BeaverList)
       {
         if (b.MyTask == Entities.BeaverGlue.Task.Attack)
         {
-          ++mod;
+          ++count;
         }
       }
-      return mod;
+      return count;
     }
 
     public float NearestOverseer(BeaverGlue b)

@@ -450,20 +450,20 @@ namespace BeaverGame.Entities
                     return WoodPeckerAnimation.Fly_Still;
             }
 
-            // bird is 0 when idle, 1 when moving, 2 when pecking or still in the peck delay, plus
-            // 3 when wet. For example, wet and moving gives 4, which is Move_Climb_Wet.
-            int bird = 0;
+            // animation is 0 when idle, 1 when moving, 2 when pecking or still in the peck delay,
+            // plus 3 when wet. For example, wet and moving gives 4, which is Move_Climb_Wet.
+            int animation = 0;
 
             if (this.Pecking)
             {
                 // Pecking is true for only one frame per peck, so the sound plays once per peck.
                 // Because of this side effect, DetermineAnimation should run only once per frame.
                 AudioManager.PlaySound("Peck");
-                bird = 2;
+                animation = 2;
             }
             else if (mPeckDelayRemaining > 0)
             {
-                bird += 2;
+                animation += 2;
             }
             else if (InputManager.Keyboard.KeyDown(Keys.S) ||
                 InputManager.Keyboard.KeyDown(Keys.W) ||
@@ -476,16 +476,16 @@ namespace BeaverGame.Entities
                 InputManager.Mouse.ButtonDown(Mouse.MouseButtons.LeftButton) ||
                         InputManager.Keyboard.KeyDown(Keys.Space))
             {
-                bird++;
+                animation++;
             }
 
             if (this.IsWet)
             {
-                bird += 3;
+                animation += 3;
             }
 
 
-            return (WoodPeckerAnimation)bird;
+            return (WoodPeckerAnimation)animation;
 
         }
         #endregion

@@ -150,9 +150,9 @@ namespace BeaverGame.Screens
 				// The count is rebuilt from 100 every frame from the current section states. Each
 				// Cracked state subtracts 1, each Lesser state 2 and Greater_Spray 4. For example,
 				// 10 greater sprays and 5 cracks give 100 - 40 - 5 = 55.
-				int numberOfCracks = 100;
+				int damHealth = 100;
 				// although it is weird that beavers hang around a cracked dam instead of fixing them, that's the way it is. Even if beavers begin to crack
-				// the walls, numberOfCracks is never incremented. By design.
+				// the walls, damHealth is never incremented. By design.
                 foreach (WallSection wallSection in Section)
                 {
 					// Woodpecker attacked wall, collision check to deal damage
@@ -175,19 +175,19 @@ namespace BeaverGame.Screens
 					switch(wallSection.State)
 					{
 					case WallSection.WallStatus.Cracked:
-						numberOfCracks -= 1;
+						damHealth -= 1;
 						break;
 					case WallSection.WallStatus.Cracked_Spray_Transition:
-						numberOfCracks -= 1; 
+						damHealth -= 1; 
 						break;
 					case WallSection.WallStatus.Lesser_Spray:
-						numberOfCracks -= 2; 
+						damHealth -= 2; 
 						break;
 					case WallSection.WallStatus.Lesser_Greater_Spray_Transition:
-						numberOfCracks -= 2;
+						damHealth -= 2;
 						break;
 					case WallSection.WallStatus.Greater_Spray:
-						numberOfCracks -= 4;
+						damHealth -= 4;
 						
 						// If collides with a beaver, move the beaver backwards (mass = infinity)
 						foreach(BeaverGlue beaver in Beavers.BeaverList)
@@ -258,31 +258,31 @@ namespace BeaverGame.Screens
 				// The death is completed only after the dying Wally has fallen below Y = -200.
 				if(Wally.Y < -200 && Wally.Dying) FinalizeWoodPeckerDeath();
 
-				if(numberOfCracks < 0) numberOfCracks = 0;
+				if(damHealth < 0) damHealth = 0;
 
 				// gui.DamHealth still holds last frame's value here, so each branch fires only on
 				// the frame the count crosses its threshold. Going from 16 to 15 sets a 120-frame
 				// shake. Going from 50 to 30 sets an 80-frame shake.
-				if(gui.DamHealth > 0 && numberOfCracks <= 0)
+				if(gui.DamHealth > 0 && damHealth <= 0)
 				{
 					GameVictory();
 				}
-				else if(gui.DamHealth > 15 && numberOfCracks <= 15)
+				else if(gui.DamHealth > 15 && damHealth <= 15)
 				{
 					screenShake = 120;
 				}
-				else if(gui.DamHealth > 40 && numberOfCracks <= 40)
+				else if(gui.DamHealth > 40 && damHealth <= 40)
 				{
 					screenShake = 80;
 				}
 
 				// This must stay after the threshold checks above, which compare against the
 				// previous frame's value.
-				gui.DamHealth = numberOfCracks;
+				gui.DamHealth = damHealth;
 				
 				// Beavers appear once the dam has lost four points. mStartRealGame makes sure the
 				// four are added only once.
-				if(numberOfCracks <= 96)
+				if(damHealth <= 96)
 				{
 					if(!mStartRealGame)
 					{
