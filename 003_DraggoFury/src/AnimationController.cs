@@ -145,7 +145,7 @@ public sealed class AnimationController
         for (int i = hazards.Count - 1; i >= 0; i--)
         {
             IOptionTarget c = hazards[i];
-            if (draggo.vn(c.byk()))
+            if (draggo.CollidesWith(c.byk()))
             {
                 c.__ne90e98a6dc39435af877e96b(draggo);
             }
@@ -161,18 +161,18 @@ public sealed class AnimationController
         {
             return;
         }
-        GetPlayerShip().vq(false);
+        GetPlayerShip().SetOnPlatform(false);
         if (platforms != null)
         {
             foreach (Platform particleEmitter in platforms)
             {
                 if (particleEmitter.ady)
                 {
-                    GetPlayerShip().vq(true);
+                    GetPlayerShip().SetOnPlatform(true);
                 }
             }
         }
-        GetPlayerShip().vp(false);
+        GetPlayerShip().SetOnFan(false);
         CollideWithBoundaries (boundaries, polygons);
         // Ropes and fans are checked only while the ship is moving down; while it rises or holds
         // still it passes through them.
@@ -188,13 +188,13 @@ public sealed class AnimationController
                 {
                     // Landing on a fan carries the ship along at the fan's horizontal speed.
                     GetPlayerShip().XVelocity = fan.XVelocity;
-                    GetPlayerShip().vp(true);
+                    GetPlayerShip().SetOnFan(true);
                 }
             }
         }
         foreach (CursorEmitter buoyantObject in emitters)
         {
-            if (GetPlayerShip().vn(buoyantObject.byk()))
+            if (GetPlayerShip().CollidesWith(buoyantObject.byk()))
             {
                 buoyantObject.cnt();
             }
@@ -222,7 +222,7 @@ public sealed class AnimationController
             for (int i = pirate.AllEmittedBalls.Count - 1; i > -1; i--)
             {
                 Sprite ball = pirate.AllEmittedBalls[i];
-                if (GetPlayerShip().vn(ball.CollisionCircle))
+                if (GetPlayerShip().CollidesWith(ball.CollisionCircle))
                 {
                     AddDefaultAmmo();
                     pirate.AllEmittedBalls.Remove(ball);
@@ -230,7 +230,7 @@ public sealed class AnimationController
             }
         }
         ResolveHazardHits(GetPlayerShip());
-        foreach (Sprite particle in GetPlayerShip().byo())
+        foreach (Sprite particle in GetPlayerShip().GetFire())
         {
             for (int i = fireTargets.Count - 1; i > -1; i--)
             {
@@ -259,8 +259,8 @@ public sealed class AnimationController
     /// </summary>
     private void CollideWithBoundaries(List<AxisAlignedRectangle> boundaries, List<Polygon> polygons)
     {
-        GetPlayerShip().vu(false);
-        GetPlayerShip().vo(false);
+        GetPlayerShip().SetOnBoundary(false);
+        GetPlayerShip().SetOnPolygon(false);
         BlockingRectangles.ForEach(BounceOffBlocking);
         if (GetPlayerShip().YVelocity < 0)
         {
@@ -289,11 +289,11 @@ public sealed class AnimationController
         {
             percent = (int)(percent * 1.5f);
         }
-        GetPlayerShip().vq(percent);
+        GetPlayerShip().AddAmmo(percent);
     }
     public void ApplyHazard(IOptionTarget puff)
     {
-        if (GetPlayerShip().vn(puff.byk()))
+        if (GetPlayerShip().CollidesWith(puff.byk()))
         {
             puff.__ne90e98a6dc39435af877e96b(GetPlayerShip());
         }
@@ -311,7 +311,7 @@ public sealed class AnimationController
         UpdateCollisions(boundaries, fans, pushableRectangles, polygons);
         if (GetPlayerShip() != null)
         {
-            GetPlayerShip().cec();
+            GetPlayerShip().ShipActivity();
         }
     }
     public void ClearAll()
@@ -337,7 +337,7 @@ public sealed class AnimationController
     {
         if (boundary.CollideAgainstBounce(GetPlayerShip().byk(), 1, 0, 0))
         {
-            GetPlayerShip().vu(true);
+            GetPlayerShip().SetOnBoundary(true);
         }
     }
     /// <summary>
@@ -347,14 +347,14 @@ public sealed class AnimationController
     {
         if (particleEmitter.ady)
         {
-            GetPlayerShip().vu(true);
+            GetPlayerShip().SetOnBoundary(true);
         }
     }
     private static void CollideWithPolygon(Polygon polygon)
     {
         if (polygon.CollideAgainstBounce(GetPlayerShip().byk(), 1, 0, 0))
         {
-            GetPlayerShip().vo(true);
+            GetPlayerShip().SetOnPolygon(true);
         }
     }
 }

@@ -13,7 +13,7 @@ using Keys = Microsoft.Xna.Framework.Input.Keys;
 public class ExitMode : Enemy
 {
     /// <summary>The start screen: the menu.</summary>
-    public const int uy = 0;
+    public const int Menu = 0;
     /// <summary>The start screen: a new game.</summary>
     public const int StartGame = 1;
 
@@ -38,13 +38,13 @@ public class ExitMode : Enemy
     {
     }
 
-    public void vu(bool value) { onBoundary = value; }
-    public void vo(bool value) { onPolygon = value; }
-    public void vp(bool value) { onFan = value; }
-    public void vq(bool value) { onPlatform = value; }
+    public void SetOnBoundary(bool value) { onBoundary = value; }
+    public void SetOnPolygon(bool value) { onPolygon = value; }
+    public void SetOnFan(bool value) { onFan = value; }
+    public void SetOnPlatform(bool value) { onPlatform = value; }
 
     /// <summary>Adds ammunition, up to the maximum; each pick-up counts as treasure.</summary>
-    public void vq(int amount)
+    public void AddAmmo(int amount)
     {
         ammo = Math.Min(MaxAmmo, ammo + amount);
         treasure++;
@@ -54,18 +54,18 @@ public class ExitMode : Enemy
     public int GetDeathCount() { return deaths; }
     public int GetTreasureCount() { return treasure; }
 
-    public bool vn(AxisAlignedRectangle rectangle)
+    public bool CollidesWith(AxisAlignedRectangle rectangle)
     {
         return Collision.CollideAgainst(rectangle);
     }
 
-    public bool vn(Circle circle)
+    public bool CollidesWith(Circle circle)
     {
         return circle.CollideAgainst(Collision);
     }
 
     /// <summary>The fire the ship is breathing.</summary>
-    public IEnumerable<FlatRedBall.Sprite> byo()
+    public IEnumerable<FlatRedBall.Sprite> GetFire()
     {
         return fire;
     }
@@ -81,7 +81,7 @@ public class ExitMode : Enemy
     }
 
     /// <summary>The ship's step of a frame, after the collisions have set its ground flags.</summary>
-    public void cec()
+    public void ShipActivity()
     {
         bool grounded = onBoundary || onPolygon || onFan || onPlatform;
         if (InputManager.Keyboard.KeyDown(Keys.Left))

@@ -158,7 +158,7 @@ public class GameplayScreen : ScreenBase
                 MoveToNextLevel();
             }
         }
-        else if (mShip.vn(mExit.byk()))
+        else if (mShip.CollidesWith(mExit.byk()))
         {
             mHourglassCount = GetHourglassCount();
             mLevelEnd = (DraggoFury.Screens.LevelEnd)StateLog.CreateScreen(typeof(DraggoFury.Screens.LevelEnd).FullName, true);

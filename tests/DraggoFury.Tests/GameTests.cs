@@ -192,7 +192,7 @@ public class GameTests
         Assert.Equal("", level.GetHud().GetMessageText().DisplayText);
         Assert.Equal(1, PlayerInput.ActionCount);
         Assert.Equal(99, ship.GetAmmo());
-        Assert.Single(ship.byo());
+        Assert.Single(ship.GetFire());
 
         driver.Press(Keys.Up);
         driver.Frames(5);

@@ -44,7 +44,7 @@ namespace DraggoFury {
             try {
                 // The start screen is set before any file access, so it holds even if loading
                 // fails.
-                SetStartScreen(ExitMode.uy);
+                SetStartScreen(ExitMode.Menu);
                 String filePath = GetFilePath();
                 if (FileManager.FileExists(filePath)) {
                     Load();

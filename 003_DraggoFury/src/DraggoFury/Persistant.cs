@@ -22,7 +22,7 @@ namespace DraggoFury {
             SetEffectsVolume(5);
 			SetMusicVolume(4);
 			SetDifficulty(GameSettings.Difficulty.Easy);
-			SetLastScreen(ExitMode.uy);
+			SetLastScreen(ExitMode.Menu);
 		}
 
 		

@@ -235,7 +235,7 @@ public class Screen11 : GameplayScreen
 
 			// The goal message appears only before the player has taken any action, and it is
 			// cleared after the first action.
-			if(PlayerInput.ActionCount == 0 && GetPlayerProgress().vn(GoalRectangle))
+			if(PlayerInput.ActionCount == 0 && GetPlayerProgress().CollidesWith(GoalRectangle))
 			{
 				SetHudMessage(GoalMessage, false);
 			}
@@ -245,7 +245,7 @@ public class Screen11 : GameplayScreen
 				UpdateHud();
 			}
 
-			if(!Actor.IsLocked && GetPlayerProgress().vn(RestartRectangle))
+			if(!Actor.IsLocked && GetPlayerProgress().CollidesWith(RestartRectangle))
 			{
 				GameSession.GetCurrentScreen().ShowPauseHint();
 			}
