@@ -84,7 +84,7 @@ public sealed class AnimationController
             eb = (T)System.Activator.CreateInstance(typeof(T),  new object[]{spawnName ?? value3});
             eb.X = value1;
             eb.Y = value2;
-            eb.ju(this);
+            eb.SetAnimationController(this);
             actors.Add(eb);
             if (eb is Platform)
             {
@@ -145,9 +145,9 @@ public sealed class AnimationController
         for (int i = hazards.Count - 1; i >= 0; i--)
         {
             IOptionTarget c = hazards[i];
-            if (draggo.CollidesWith(c.byk()))
+            if (draggo.CollidesWith(c.GetCollision()))
             {
-                c.__ne90e98a6dc39435af877e96b(draggo);
+                c.HitShip(draggo);
             }
         }
     }
@@ -184,7 +184,7 @@ public sealed class AnimationController
             }
             foreach (MovingBlock fan in  fans)
             {
-                if (fan.cbw().CollideAgainstBounce(GetPlayerShip().byk(), 1, 0, 0))
+                if (fan.cbw().CollideAgainstBounce(GetPlayerShip().GetCollision(), 1, 0, 0))
                 {
                     // Landing on a fan carries the ship along at the fan's horizontal speed.
                     GetPlayerShip().XVelocity = fan.XVelocity;
@@ -194,7 +194,7 @@ public sealed class AnimationController
         }
         foreach (CursorEmitter buoyantObject in emitters)
         {
-            if (GetPlayerShip().CollidesWith(buoyantObject.byk()))
+            if (GetPlayerShip().CollidesWith(buoyantObject.GetCollision()))
             {
                 buoyantObject.cnt();
             }
@@ -208,7 +208,7 @@ public sealed class AnimationController
             {
                 foreach (Actor pirate in turrets)
                 {
-                    if (pirate.byk().CollideAgainstMove(drool.CollisionCircle, 0, 1))
+                    if (pirate.GetCollision().CollideAgainstMove(drool.CollisionCircle, 0, 1))
                     {
                         pirate.HitByCannonBall = drool;
                     }
@@ -241,7 +241,7 @@ public sealed class AnimationController
                     // current count first.
                     if (fireTargets.Count > i)
                     {
-                        if (@object.__nbc90cbdb62de0ab38e420e48())
+                        if (@object.HasDied())
                         {
                             if (fireTargets[i] is Pirate)
                             {
@@ -293,9 +293,9 @@ public sealed class AnimationController
     }
     public void ApplyHazard(IOptionTarget puff)
     {
-        if (GetPlayerShip().CollidesWith(puff.byk()))
+        if (GetPlayerShip().CollidesWith(puff.GetCollision()))
         {
-            puff.__ne90e98a6dc39435af877e96b(GetPlayerShip());
+            puff.HitShip(GetPlayerShip());
         }
     }
     /// <summary>
@@ -331,11 +331,11 @@ public sealed class AnimationController
     /// </summary>
     private static void BounceOffBlocking(AxisAlignedRectangle boundary)
     {
-        boundary.CollideAgainstBounce(GetPlayerShip().byk(), 1, 0, 0);
+        boundary.CollideAgainstBounce(GetPlayerShip().GetCollision(), 1, 0, 0);
     }
     private static void LandOnBoundary(AxisAlignedRectangle boundary)
     {
-        if (boundary.CollideAgainstBounce(GetPlayerShip().byk(), 1, 0, 0))
+        if (boundary.CollideAgainstBounce(GetPlayerShip().GetCollision(), 1, 0, 0))
         {
             GetPlayerShip().SetOnBoundary(true);
         }
@@ -352,7 +352,7 @@ public sealed class AnimationController
     }
     private static void CollideWithPolygon(Polygon polygon)
     {
-        if (polygon.CollideAgainstBounce(GetPlayerShip().byk(), 1, 0, 0))
+        if (polygon.CollideAgainstBounce(GetPlayerShip().GetCollision(), 1, 0, 0))
         {
             GetPlayerShip().SetOnPolygon(true);
         }

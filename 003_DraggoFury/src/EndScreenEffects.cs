@@ -42,9 +42,9 @@ internal sealed class EndScreenEffects
             Particles.Add(particle);
             particle.Detach();
             particle.Life = 1;
-            particle.byj().PixelSize = 0.35f;
+            particle.GetVisual().PixelSize = 0.35f;
             particle.Z = 15f;
-            particle.byj().Z = particle.Z;
+            particle.GetVisual().Z = particle.Z;
 
             _particles.Add(particle);
             // Sin for X and Cos for Y, so theta 0 lies directly above the origin. Theta is in
@@ -74,7 +74,7 @@ internal sealed class EndScreenEffects
             }
 
 
-            particle.byj().Alpha -= Speed;
+            particle.GetVisual().Alpha -= Speed;
             particle.Flow();
         }
     }

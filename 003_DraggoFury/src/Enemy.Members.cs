@@ -39,7 +39,7 @@ public partial class Enemy
     /// Builds the entity's sprite. A name ending in .achx is an animation file whose first chain
     /// the sprite plays; any other name gives a blank sprite.
     /// </summary>
-    private void ReAndPosition(string name)
+    private void CreateVisual(string name)
     {
         Visual = new Sprite();
         Visual.Texture = FlatRedBall.Content.ContentLoader.BlankTexture;
@@ -97,23 +97,23 @@ public partial class Enemy
         }
     }
 
-    public void ju(AnimationController controller)
+    public void SetAnimationController(AnimationController controller)
     {
         animationController = controller;
     }
 
     /// <summary>True once the entity has died.</summary>
-    public bool __nbc90cbdb62de0ab38e420e48()
+    public bool HasDied()
     {
         return !IsAlive;
     }
 
-    public Sprite byj()
+    public Sprite GetVisual()
     {
         return Visual;
     }
 
-    public AxisAlignedRectangle byk()
+    public AxisAlignedRectangle GetCollision()
     {
         return Collision;
     }
@@ -129,7 +129,7 @@ public partial class Enemy
     }
 
     /// <summary>A hazard the ship touches throws it back up and away.</summary>
-    public void __ne90e98a6dc39435af877e96b(ExitMode ship)
+    public void HitShip(ExitMode ship)
     {
         ship.YVelocity = 300f;
         ship.XVelocity = ship.X < X ? -200f : 200f;

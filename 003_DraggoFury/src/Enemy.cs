@@ -54,9 +54,9 @@ public partial class Enemy
     /// <param name="addToManagers">Whether to add the Entity to the engine managers.</param>
     protected virtual void InitializeEntity(bool addToManagers)
     {
-        // Collision is created after ReAndPosition but before PostInitialize, which attaches it to
+        // Collision is created after CreateVisual but before PostInitialize, which attaches it to
         // this entity when it has no parent.
-        ReAndPosition(EntityName);
+        CreateVisual(EntityName);
         Collision = new FlatRedBall.Math.Geometry.AxisAlignedRectangle();
         PostInitialize();
 

@@ -14,8 +14,8 @@ public interface IOptionTarget
     float GetHeight();
     void Detach();
     void AttachTo(PositionedObject newParent, bool changeRelative);
-    AxisAlignedRectangle byk();
-    void __ne90e98a6dc39435af877e96b(ExitMode ship);
+    AxisAlignedRectangle GetCollision();
+    void HitShip(ExitMode ship);
 }
 
 /// <summary>A turret and fire target; a cannon ball that hits it ends it.</summary>
@@ -151,7 +151,7 @@ public class Rope : Enemy
 
     public void nk(ExitMode ship)
     {
-        Collision.CollideAgainstBounce(ship.byk(), 1, 0, 0);
+        Collision.CollideAgainstBounce(ship.GetCollision(), 1, 0, 0);
     }
 }
 

@@ -23,14 +23,14 @@ internal sealed class EntitySpawner<T> where T : Actor, new()
 
         // Two thirds of the owner's texture width, e.g. a 96-pixel-wide texture gives an offset of
         // 64.
-        float offset = owner.byj().Texture.Width * 2 / 3f;
+        float offset = owner.GetVisual().Texture.Width * 2 / 3f;
         if (owner.CurrentChainName.Contains(StringTable.Get(341905519)))
             spawned.X += offset;
         else
             spawned.X -= offset;
 
         if (!(spawned is DraggoFury.Entities.Witch))
-            spawned.Y -= owner.byj().Texture.Height / 2;
+            spawned.Y -= owner.GetVisual().Texture.Height / 2;
     }
 
     /// <summary>
@@ -41,7 +41,7 @@ internal sealed class EntitySpawner<T> where T : Actor, new()
     {
         return spawnTime > 0 &&
             TimeManager.CurrentTime - spawnTime > 1 &&
-            !owner.byj().Animate &&
+            !owner.GetVisual().Animate &&
             spawned == null;
     }
 
@@ -56,8 +56,8 @@ internal sealed class EntitySpawner<T> where T : Actor, new()
 
         // Reaching frame 0 means the chain has wrapped around, so animation stops after a single
         // pass.
-        if (owner.byj().CurrentFrameIndex == 0)
-            owner.byj().Animate = false;
+        if (owner.GetVisual().CurrentFrameIndex == 0)
+            owner.GetVisual().Animate = false;
     }
 
     public void MarkSpawnTime()

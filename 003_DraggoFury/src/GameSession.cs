@@ -216,40 +216,40 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
             string file = "Content/Entities/01-SpaceCaptain2Fix.achx";
 
             BackdropLayer backdrop = new BackdropLayer(file);
-            backdrop.byj().Visible = false;
+            backdrop.GetVisual().Visible = false;
             list.Add(backdrop);
 
             OverlayLayer overlay = new OverlayLayer(file);
             list.Add(overlay);
-            overlay.byj().Visible = false;
+            overlay.GetVisual().Visible = false;
 
             CloudLayer clouds = new CloudLayer(file);
             list.Add(clouds);
-            clouds.byj().Visible = false;
+            clouds.GetVisual().Visible = false;
 
             BannerLayer banner = new BannerLayer(file);
             list.Add(banner);
-            banner.byj().Visible = false;
+            banner.GetVisual().Visible = false;
 
             Gargoyle gargoyle = new Gargoyle(file);
             list.Add(gargoyle);
-            gargoyle.byj().Visible = false;
+            gargoyle.GetVisual().Visible = false;
 
             PlayerInput playerInput = new PlayerInput(file);
             list.Add(playerInput);
-            playerInput.byj().Visible = false;
+            playerInput.GetVisual().Visible = false;
 
             WaterLayer water = new WaterLayer(file);
             list.Add(water);
-            water.byj().Visible = false;
+            water.GetVisual().Visible = false;
 
             ButtonRow buttonRow = new ButtonRow(file);
             list.Add(buttonRow);
-            buttonRow.byj().Visible = false;
+            buttonRow.GetVisual().Visible = false;
 
             FrameLayer frame = new FrameLayer(file);
             list.Add(frame);
-            frame.byj().Visible = false;
+            frame.GetVisual().Visible = false;
 
             ErrorReporter.LogInfo("Finished cache textures ");
         }

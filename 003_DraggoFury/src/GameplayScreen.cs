@@ -158,7 +158,7 @@ public class GameplayScreen : ScreenBase
                 MoveToNextLevel();
             }
         }
-        else if (mShip.CollidesWith(mExit.byk()))
+        else if (mShip.CollidesWith(mExit.GetCollision()))
         {
             mHourglassCount = GetHourglassCount();
             mLevelEnd = (DraggoFury.Screens.LevelEnd)StateLog.CreateScreen(typeof(DraggoFury.Screens.LevelEnd).FullName, true);

@@ -176,7 +176,7 @@ internal sealed class LevelGrid
 
     public string GetSelectedTextureName()
     {
-        Sprite sprite = Grid.GetSprite(row, column).byj();
+        Sprite sprite = Grid.GetSprite(row, column).GetVisual();
         return sprite.Texture.Name;
     }
 }

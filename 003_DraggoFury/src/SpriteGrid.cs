@@ -109,8 +109,8 @@ internal sealed class SpriteRow
         {
             var tile = new GridCell("TileRuntime");
             // Divided by PixelScale like the layout sizes above.
-            tile.byj().PixelSize = 0.5f/SpriteGrid.PixelScale;
-            tile.byj().Texture = textures[i];
+            tile.GetVisual().PixelSize = 0.5f/SpriteGrid.PixelScale;
+            tile.GetVisual().Texture = textures[i];
 
             RowSprites.Add(tile);
         }
