@@ -100,7 +100,7 @@ public sealed class AnimationController
             }
             if ( eb is Actor)
             {
-                (eb as Actor).ph(GetPlayerShip());
+                (eb as Actor).SetTarget(GetPlayerShip());
                 turrets.Add(eb as Actor);
             }
             if (eb is CursorEmitter)
@@ -166,7 +166,7 @@ public sealed class AnimationController
         {
             foreach (Platform particleEmitter in platforms)
             {
-                if (particleEmitter.ady)
+                if (particleEmitter.CarriesShip)
                 {
                     GetPlayerShip().SetOnPlatform(true);
                 }
@@ -180,11 +180,11 @@ public sealed class AnimationController
         {
             foreach (Rope pushableRectangle in pushableRectangles)
             {
-                pushableRectangle.nk(GetPlayerShip());
+                pushableRectangle.CollideWithShip(GetPlayerShip());
             }
             foreach (MovingBlock fan in  fans)
             {
-                if (fan.cbw().CollideAgainstBounce(GetPlayerShip().GetCollision(), 1, 0, 0))
+                if (fan.GetFanCollision().CollideAgainstBounce(GetPlayerShip().GetCollision(), 1, 0, 0))
                 {
                     // Landing on a fan carries the ship along at the fan's horizontal speed.
                     GetPlayerShip().XVelocity = fan.XVelocity;
@@ -196,7 +196,7 @@ public sealed class AnimationController
         {
             if (GetPlayerShip().CollidesWith(buoyantObject.GetCollision()))
             {
-                buoyantObject.cnt();
+                buoyantObject.Emit();
             }
         }
         foreach (Launcher cannon in launchers)
@@ -204,7 +204,7 @@ public sealed class AnimationController
             cannon.Activity();
             // Every cannon ball is tested against every turret. When several balls hit the same
             // turret, the last one tested is the one kept.
-            foreach (Sprite drool in cannon.cen())
+            foreach (Sprite drool in cannon.GetBalls())
             {
                 foreach (Actor pirate in turrets)
                 {
@@ -341,11 +341,11 @@ public sealed class AnimationController
         }
     }
     /// <summary>
-    /// A platform counts as ground only through its ady flag; there is no shape test here.
+    /// A platform counts as ground only through its CarriesShip flag; there is no shape test here.
     /// </summary>
     private static void LandOnPlatform(Platform particleEmitter)
     {
-        if (particleEmitter.ady)
+        if (particleEmitter.CarriesShip)
         {
             GetPlayerShip().SetOnBoundary(true);
         }

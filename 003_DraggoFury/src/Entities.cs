@@ -30,7 +30,7 @@ public class Actor : Enemy
     public Actor(string name) : base(name) { }
     public Actor(string name, bool addToManagers) : base(name, addToManagers) { }
 
-    public void ph(ExitMode ship)
+    public void SetTarget(ExitMode ship)
     {
         Target = ship;
     }
@@ -64,7 +64,7 @@ public class Launcher : Enemy
     readonly List<Sprite> mBalls = new List<Sprite>();
     public Launcher(string name) : base(name) { }
 
-    public IEnumerable<Sprite> cen()
+    public IEnumerable<Sprite> GetBalls()
     {
         return mBalls;
     }
@@ -73,7 +73,7 @@ public class Launcher : Enemy
 public class Platform : Enemy
 {
     /// <summary>The ship stands on this platform.</summary>
-    public bool ady;
+    public bool CarriesShip;
     public Platform(string name) : base(name) { }
 }
 
@@ -92,7 +92,7 @@ public class CursorEmitter : Enemy
         Emitter.AttachTo(this, false);
     }
 
-    public void cnt()
+    public void Emit()
     {
         Emitter.TimedEmit();
     }
@@ -149,7 +149,7 @@ public class Rope : Enemy
 {
     public Rope(string name) : base(name) { }
 
-    public void nk(ExitMode ship)
+    public void CollideWithShip(ExitMode ship)
     {
         Collision.CollideAgainstBounce(ship.GetCollision(), 1, 0, 0);
     }
@@ -160,7 +160,7 @@ public class MovingBlock : Enemy
 {
     public MovingBlock(string name) : base(name) { }
 
-    public AxisAlignedRectangle cbw()
+    public AxisAlignedRectangle GetFanCollision()
     {
         return Collision;
     }
