@@ -85,7 +85,7 @@ public static class EngineHooks
     {
         WitchName = null;
         witchList = null;
-        pool.azl();
+        pool.Clear();
         WitchCreated = null;
     }
     /// <summary>
@@ -96,7 +96,7 @@ public static class EngineHooks
         for (int i = 0; i < 20; i++)
         {
             Witch podObject = new Witch(WitchName, false);
-            pool.azl(podObject);
+            pool.Add(podObject);
         }
     }
     public static void DestroyWitch(Witch podObject)

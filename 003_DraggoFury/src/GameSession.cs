@@ -118,13 +118,13 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
 
         FlatRedBallServices.InitializeFlatRedBall(this, graphics);
         SetResolution();
-        CameraController.hs(FlatRedBall.SpriteManager.Camera);
+        CameraController.Initialize(FlatRedBall.SpriteManager.Camera);
 
 
 
         GameFlags.LockInput();
 
-        CameraController.hs(SpriteManager.Camera);
+        CameraController.Initialize(SpriteManager.Camera);
 
         if (!InputManager.Xbox360GamePads[0].IsConnected)
         {
@@ -136,7 +136,7 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
 
         DraggoFury.Persistant persistant = GameSettings.Current;
 
-        MusicPlaylist.hy(persistant.GetMusicVolume(), persistant.GetEffectsVolume());
+        MusicPlaylist.SetVolumes(persistant.GetMusicVolume(), persistant.GetEffectsVolume());
 
         // The splash screen starts first, and the level index is synced to its type.
         StateLog.StartScreen(typeof(SplashScreen).FullName);
@@ -149,7 +149,7 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
         ErrorReporter.LogInfo("GraphicsOptions.ResolutionWidth/Height: " + FlatRedBallServices.GraphicsOptions.ResolutionWidth + 
             "/" + FlatRedBallServices.GraphicsOptions.ResolutionHeight);
 
-        StartupLoader.azp();
+        StartupLoader.Load();
 
     }
 
@@ -267,7 +267,7 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
         base.Update(gameTime);
         if (GetCurrentScreen() != null)
         {
-            GetCurrentScreen().GetHud().__n01c3b741a8701fc7bc78541d();
+            GetCurrentScreen().GetHud().Update();
         }
         HandleCameraZoomKeys();
     }

@@ -84,7 +84,7 @@ internal sealed partial class MusicPlaylist
         effectsVolume = value;
     }
 
-    public static void hy(int music, int effects)
+    public static void SetVolumes(int music, int effects)
     {
         SetMusicVolume(music);
         SetEffectsVolume(effects);

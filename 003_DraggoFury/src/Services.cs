@@ -8,7 +8,7 @@ public static class CameraController
     static Camera mCamera;
 
     /// <summary>Takes the camera and places it at the origin.</summary>
-    public static void hs(Camera camera)
+    public static void Initialize(Camera camera)
     {
         mCamera = camera;
         mCamera.X = 0;
@@ -21,7 +21,7 @@ public static class StartupLoader
 {
     static readonly List<IDestroyable> mCache = new List<IDestroyable>();
 
-    public static void azp()
+    public static void Load()
     {
         if (mCache.Count == 0)
         {
@@ -52,12 +52,12 @@ public sealed class EntityPool<T>
 {
     readonly List<T> mItems = new List<T>();
 
-    public void azl()
+    public void Clear()
     {
         mItems.Clear();
     }
 
-    public void azl(T item)
+    public void Add(T item)
     {
         mItems.Add(item);
     }

@@ -65,7 +65,7 @@ public class Hud
     /// Per-frame update in a level: the timer shows the level's seconds as its tally counts them
     /// (GameplayScreen.GetHourglassCount) and the score the player's ammunition.
     /// </summary>
-    public void __n01c3b741a8701fc7bc78541d()
+    public void Update()
     {
         mTimerText.DisplayText = GameSession.GetCurrentScreen().GetHourglassCount().ToString();
         if (AnimationController.GetPlayerShip() != null)
