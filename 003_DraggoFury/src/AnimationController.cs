@@ -75,52 +75,52 @@ public sealed class AnimationController
     /// list whose type it matches. An Actor, for example, goes into actors, fireTargets and
     /// turrets. Any exception is logged and null is returned, so callers must check for null.
     /// </summary>
-    public T SpawnEntity<T>(float value1, float value2, string value3) where T : Enemy, new()
+    public T SpawnEntity<T>(float x, float y, string name) where T : Enemy, new()
     {
-        T eb = null;
+        T entity = null;
         try
         {
-            // spawnName, when not null, wins over value3 for every spawn.
-            eb = (T)System.Activator.CreateInstance(typeof(T),  new object[]{spawnName ?? value3});
-            eb.X = value1;
-            eb.Y = value2;
-            eb.SetAnimationController(this);
-            actors.Add(eb);
-            if (eb is Platform)
+            // spawnName, when not null, wins over name for every spawn.
+            entity = (T)System.Activator.CreateInstance(typeof(T),  new object[]{spawnName ?? name});
+            entity.X = x;
+            entity.Y = y;
+            entity.SetAnimationController(this);
+            actors.Add(entity);
+            if (entity is Platform)
             {
-                platforms.Add(eb as Platform);
+                platforms.Add(entity as Platform);
             }
-            if (eb is IOptionTarget)
+            if (entity is IOptionTarget)
             {
-                hazards.Add(eb as IOptionTarget);
+                hazards.Add(entity as IOptionTarget);
             }
-            if (eb is Actor || eb is Projectile)
+            if (entity is Actor || entity is Projectile)
             {
-                AddFireTarget(eb);
+                AddFireTarget(entity);
             }
-            if ( eb is Actor)
+            if ( entity is Actor)
             {
-                (eb as Actor).SetTarget(GetPlayerShip());
-                turrets.Add(eb as Actor);
+                (entity as Actor).SetTarget(GetPlayerShip());
+                turrets.Add(entity as Actor);
             }
-            if (eb is CursorEmitter)
+            if (entity is CursorEmitter)
             {
-                emitters.Add(eb as CursorEmitter);
+                emitters.Add(entity as CursorEmitter);
             }
-            if (eb is Launcher)
+            if (entity is Launcher)
             {
-                launchers.Add(eb as Launcher);
+                launchers.Add(entity as Launcher);
             }
-            if (eb is Pirate)
+            if (entity is Pirate)
             {
-                pirates.Add(eb as Pirate);
+                pirates.Add(entity as Pirate);
             }
             // Raised only after the entity is in all of its lists, with null as the event args.
             if (EntitySpawned != null)
             {
-                EntitySpawned(eb, null);
+                EntitySpawned(entity, null);
             }
-            return eb;
+            return entity;
         }
         catch (Exception err)
         {
@@ -144,10 +144,10 @@ public sealed class AnimationController
     {
         for (int i = hazards.Count - 1; i >= 0; i--)
         {
-            IOptionTarget c = hazards[i];
-            if (draggo.CollidesWith(c.GetCollision()))
+            IOptionTarget hazard = hazards[i];
+            if (draggo.CollidesWith(hazard.GetCollision()))
             {
-                c.HitShip(draggo);
+                hazard.HitShip(draggo);
             }
         }
     }
@@ -155,7 +155,7 @@ public sealed class AnimationController
     /// Does nothing until a player ship is set. Each state flag is cleared first and set again only
     /// by a collision this frame, so it never carries over from the last frame.
     /// </summary>
-    public void UpdateCollisions(List<AxisAlignedRectangle> boundaries, PositionedObjectList<MovingBlock> fans, PositionedObjectList<Rope> pushableRectangles, List<Polygon> polygons)
+    public void UpdateCollisions(List<AxisAlignedRectangle> boundaries, PositionedObjectList<MovingBlock> fans, PositionedObjectList<Rope> ropes, List<Polygon> polygons)
     {
         if (GetPlayerShip () == null)
         {
@@ -164,9 +164,9 @@ public sealed class AnimationController
         GetPlayerShip().SetOnPlatform(false);
         if (platforms != null)
         {
-            foreach (Platform particleEmitter in platforms)
+            foreach (Platform platform in platforms)
             {
-                if (particleEmitter.CarriesShip)
+                if (platform.CarriesShip)
                 {
                     GetPlayerShip().SetOnPlatform(true);
                 }
@@ -178,9 +178,9 @@ public sealed class AnimationController
         // still it passes through them.
         if (GetPlayerShip().YVelocity < 0)
         {
-            foreach (Rope pushableRectangle in pushableRectangles)
+            foreach (Rope rope in ropes)
             {
-                pushableRectangle.CollideWithShip(GetPlayerShip());
+                rope.CollideWithShip(GetPlayerShip());
             }
             foreach (MovingBlock fan in  fans)
             {
@@ -192,11 +192,11 @@ public sealed class AnimationController
                 }
             }
         }
-        foreach (CursorEmitter buoyantObject in emitters)
+        foreach (CursorEmitter emitter in emitters)
         {
-            if (GetPlayerShip().CollidesWith(buoyantObject.GetCollision()))
+            if (GetPlayerShip().CollidesWith(emitter.GetCollision()))
             {
-                buoyantObject.Emit();
+                emitter.Emit();
             }
         }
         foreach (Launcher cannon in launchers)
@@ -204,13 +204,13 @@ public sealed class AnimationController
             cannon.Activity();
             // Every cannon ball is tested against every turret. When several balls hit the same
             // turret, the last one tested is the one kept.
-            foreach (Sprite drool in cannon.GetBalls())
+            foreach (Sprite ball in cannon.GetBalls())
             {
-                foreach (Actor pirate in turrets)
+                foreach (Actor turret in turrets)
                 {
-                    if (pirate.GetCollision().CollideAgainstMove(drool.CollisionCircle, 0, 1))
+                    if (turret.GetCollision().CollideAgainstMove(ball.CollisionCircle, 0, 1))
                     {
-                        pirate.HitByCannonBall = drool;
+                        turret.HitByCannonBall = ball;
                     }
                 }
             }
@@ -234,14 +234,14 @@ public sealed class AnimationController
         {
             for (int i = fireTargets.Count - 1; i > -1; i--)
             {
-                Enemy @object = fireTargets[i];
-                if (@object.CollideAgainstDraggoFire(particle.CollisionCircle))
+                Enemy target = fireTargets[i];
+                if (target.CollideAgainstDraggoFire(particle.CollisionCircle))
                 {
                     // fireTargets[i] is read again below, so the index is checked against the
                     // current count first.
                     if (fireTargets.Count > i)
                     {
-                        if (@object.HasDied())
+                        if (target.HasDied())
                         {
                             if (fireTargets[i] is Pirate)
                             {
@@ -291,24 +291,24 @@ public sealed class AnimationController
         }
         GetPlayerShip().AddAmmo(percent);
     }
-    public void ApplyHazard(IOptionTarget puff)
+    public void ApplyHazard(IOptionTarget hazard)
     {
-        if (GetPlayerShip().CollidesWith(puff.GetCollision()))
+        if (GetPlayerShip().CollidesWith(hazard.GetCollision()))
         {
-            puff.HitShip(GetPlayerShip());
+            hazard.HitShip(GetPlayerShip());
         }
     }
     /// <summary>
     /// Entities move first, so collisions are resolved against this frame's positions, and the
     /// ship's own step runs last.
     /// </summary>
-    public void UpdateAll(List<AxisAlignedRectangle> boundaries, PositionedObjectList<MovingBlock> fans, PositionedObjectList<Rope> pushableRectangles, List<Polygon> polygons)
+    public void UpdateAll(List<AxisAlignedRectangle> boundaries, PositionedObjectList<MovingBlock> fans, PositionedObjectList<Rope> ropes, List<Polygon> polygons)
     {
-        foreach (Enemy eb in actors)
+        foreach (Enemy entity in actors)
         {
-            eb.Activity();
+            entity.Activity();
         }
-        UpdateCollisions(boundaries, fans, pushableRectangles, polygons);
+        UpdateCollisions(boundaries, fans, ropes, polygons);
         if (GetPlayerShip() != null)
         {
             GetPlayerShip().ShipActivity();
@@ -343,9 +343,9 @@ public sealed class AnimationController
     /// <summary>
     /// A platform counts as ground only through its CarriesShip flag; there is no shape test here.
     /// </summary>
-    private static void LandOnPlatform(Platform particleEmitter)
+    private static void LandOnPlatform(Platform platform)
     {
-        if (particleEmitter.CarriesShip)
+        if (platform.CarriesShip)
         {
             GetPlayerShip().SetOnBoundary(true);
         }

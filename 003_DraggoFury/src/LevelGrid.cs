@@ -41,12 +41,12 @@ internal sealed class LevelGrid
     /// <summary>
     /// The selector is detached so its X and Y are absolute. Z 10 keeps it above the cells at Z 9.
     /// </summary>
-    public LevelGrid(List<Texture2D> nineGridTextures, Sprite selector, Sprite boxFactory)
+    public LevelGrid(List<Texture2D> nineGridTextures, Sprite selector, Sprite template)
     {
         selector.Detach();
         cursor = selector;
         selector.Z = 10;
-        cellTemplate = boxFactory;
+        cellTemplate = template;
 
         Grid = new SpriteGrid(nineGridTextures, 3, 3, 10);
         if (cellTemplate != null)
@@ -77,9 +77,9 @@ internal sealed class LevelGrid
         {
             for (int y = 0; y < Grid.ColumnCount; y++)
             {
-                GridCell rectangle = Grid.GetSprite(x, y);
+                GridCell cell = Grid.GetSprite(x, y);
                 Sprite spriteToAdd = cellTemplate.Clone();
-                PlaceSprite(rectangle.X, rectangle.Y, spriteToAdd);
+                PlaceSprite(cell.X, cell.Y, spriteToAdd);
                 cellSprites.Add(spriteToAdd);
                 FlatRedBall.SpriteManager.AddSprite(spriteToAdd);
             }

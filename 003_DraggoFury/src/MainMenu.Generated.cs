@@ -369,10 +369,10 @@ public sealed partial class MainMenu : FlatRedBall.PositionedObject, FlatRedBall
     }
     public void OffsetElementsZ (int offset)
     {
-        ZOffsetContext temp = new ZOffsetContext();
-        temp.offset = offset;
+        ZOffsetContext context = new ZOffsetContext();
+        context.offset = offset;
         // Every carousel item is passed to ApplyOffset with the same captured offset.
-        Characters.Items.ForEach(temp.ApplyOffset);
+        Characters.Items.ForEach(context.ApplyOffset);
     }
     private sealed partial class ZOffsetContext
     {
