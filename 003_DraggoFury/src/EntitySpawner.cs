@@ -18,7 +18,7 @@ internal sealed class EntitySpawner<T> where T : Actor, new()
         // The spawned entity is placed at the owner's position first, then shifted sideways by
         // offset and, unless it is a Witch, down by half the owner's texture height.
         spawned = owner.ParentScreen.CreateEntity<T>(owner.X, owner.Y, StringTable.Get(341905506));
-        ((Enemy)(object)spawned).Destroyed += new EventHandler(OnSpawnedDestroyed);
+        spawned.Destroyed += new EventHandler(OnSpawnedDestroyed);
         spawnTime = 0;
 
         // Two thirds of the owner's texture width, e.g. a 96-pixel-wide texture gives an offset of
@@ -79,7 +79,7 @@ internal sealed class EntitySpawner<T> where T : Actor, new()
     public void ReleaseTarget()
     {
         if (spawned != null)
-            ((Enemy)(object)spawned).Destroyed -= new EventHandler(OnSpawnedDestroyed);
+            spawned.Destroyed -= new EventHandler(OnSpawnedDestroyed);
     }
 
     /// <summary>

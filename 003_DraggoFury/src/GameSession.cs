@@ -102,8 +102,6 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
         graphics = new GraphicsDeviceManager(this);
         graphics.PreferredBackBufferHeight = 600;
         Content.RootDirectory = "Content";
-        BackStack<string> screens = new BackStack<string>();
-        screens.Current = string.Empty;
         StateLog.SetDiagnosticsEnabled(false);
     }
 
@@ -140,8 +138,7 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
 
         // The splash screen starts first, and the level index is synced to its type.
         StateLog.StartScreen(typeof(SplashScreen).FullName);
-        System.Type firstType = StateLog.GetCurrentScreen().GetType();
-        SelectLevelIndex(firstType);
+        SelectLevelIndex(StateLog.GetCurrentScreen().GetType());
 
         base.Initialize();
 
@@ -158,9 +155,7 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
     /// </summary>
     public static void SelectLevelIndex(Type value)
     {
-        var value2 = GetLevelTypes().Where(item => item != value);
-
-        if (value2.Any())
+        if (GetLevelTypes().Where(item => item != value).Any())
         {
             CurrentLevelIndex = GetLevelTypes().Select(item => item.FullName).ToList().IndexOf(value.FullName);
         }

@@ -97,12 +97,10 @@ internal sealed class ObjectGrid
                 var anchor = new GridAnchor("TileRuntime");
                 anchor.X = _x;
                 anchor.Y = _y;
-                IOptionTarget target = anchor;
 
-                // Each anchor also joins the screen's enemy list. The cast requires the anchor to
-                // be an Enemy.
-                controller.currentScreen.GetEnemies().Add((Enemy) target);
-                Place(row, column, target);
+                // Each anchor also joins the screen's enemy list.
+                controller.currentScreen.GetEnemies().Add(anchor);
+                Place(row, column, anchor);
             }
         }
     }

@@ -401,7 +401,7 @@ public static class StateLog
     /// <typeparam name="T">The type of Screen to set.  This class must have a parameterless constructor.</typeparam>
     public static void CreateAndSetScreen<T>() where T : ScreenBase, new()
     {
-        _currentScreen = (ScreenBase)CreateScreenOfType<T>(null);
+        _currentScreen = CreateScreenOfType<T>(null);
     }
 
     /// <summary>
