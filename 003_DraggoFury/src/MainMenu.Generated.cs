@@ -341,8 +341,8 @@ public sealed partial class MainMenu : FlatRedBall.PositionedObject, FlatRedBall
     {
         RightIndicator = new SelectorIndicator("Global");
         LeftIndicator = new SelectorIndicator("Global");
-        // Both indicators must exist before they are anchored, and Select runs only after both
-        // anchors are set.
+        // Both indicators must exist before they are anchored, and ChangeBehaviorSetSelected
+        // runs only after both anchors are set.
         Characters.SetRightAnchor(RightIndicator);
         Characters.SetLeftAnchor(LeftIndicator);
         Characters.ChangeBehaviorSetSelected();

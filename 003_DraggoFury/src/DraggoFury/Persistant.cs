@@ -15,8 +15,8 @@ namespace DraggoFury {
 		
 		
 		/// <summary>
-		/// The defaults used when no save file exists are 5 slots, 4 stages, Easy difficulty and
-		/// the starting screen.
+		/// The defaults used when no save file exists are effects volume 5, music volume 4, Easy
+		/// difficulty and the menu as the start screen.
 		/// </summary>
 		public Persistant() {
             SetEffectsVolume(5);
