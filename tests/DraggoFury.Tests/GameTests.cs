@@ -32,7 +32,7 @@ public class GameTests
         var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
         typeof(StateLog).GetField("_currentScreen", flags).SetValue(null, null);
         typeof(StateLog).GetField("_backStack", flags).SetValue(null, new FlatRedBall.Utilities.BackStack<StackItem?>());
-        GameSettings.Reserved = 0;
+        GameSettings.LastMenuIndex = 0;
         return new GameDriver(new GameSession());
     }
 

@@ -31,7 +31,7 @@ namespace DraggoFury {
 , typeof(Screens.Screen2)
  };
 
-		public static int Reserved;
+		public static int LastMenuIndex;
 
         private static int startScreen;
         private static bool active;

@@ -127,11 +127,11 @@ public class MenuScreen : ScreenBase
 			cursorEmitter.X -= 65f;
 			cursorEmitter.RotationZ = -0.24f;
 			MainMenu.OffsetElementsZ(-10);
-			// Reserved holds the last selected index. 0 is the default selection, so it needs no
+			// LastMenuIndex holds the last selected index. 0 is the default selection, so it needs no
 			// restore.
-			if (GameSettings.Reserved > 0)
+			if (GameSettings.LastMenuIndex > 0)
 			{
-				MainMenu.GetOptionsMenu().SelectedIndex = GameSettings.Reserved;
+				MainMenu.GetOptionsMenu().SelectedIndex = GameSettings.LastMenuIndex;
 				MainMenu.GetOptionsMenu().ChangeBehaviorSetSelected();
 			}
 		}
@@ -146,7 +146,7 @@ public class MenuScreen : ScreenBase
 			{
 				IsActivityFinished(true);
 				// The selection is stored before leaving so the menu can restore it on return.
-				GameSettings.Reserved = MainMenu.GetOptionsMenu().SelectedIndex;
+				GameSettings.LastMenuIndex = MainMenu.GetOptionsMenu().SelectedIndex;
 				switch (MainMenu.GetOptionsMenu().SelectedIndex)
 				{
 					case 0:
