@@ -128,12 +128,12 @@ namespace EvnoTor.Entities.Activators.StateChanger
             PortalEmitter.AttachAllDetachedTo(this, false);
             this.X = 0f;
             this.Y = 0f;
-            this.DestroyedTime = (int)(-1);
+            this.DestroyedTime = -1;
             this.Width = 0.5f;
             this.Height = 0.5f;
-            this.Activated = (bool)(true);
-            this.PortalCooldown = (float)(1f);
-            this.FlipHorizontal = (bool)(false);
+            this.Activated = true;
+            this.PortalCooldown = 1f;
+            this.FlipHorizontal = false;
             FlatRedBall.Math.Geometry.ShapeManager.SuppressAddingOnVisibilityTrue = oldShapeManagerSuppressAdd;
         }
 
@@ -177,12 +177,12 @@ this.RotationZ = 0f;
             PortalEmitter.AddToManagers(layerToAddTo);
             this.X = 0f;
             this.Y = 0f;
-            this.DestroyedTime = (int)(-1);
+            this.DestroyedTime = -1;
             this.Width = 0.5f;
             this.Height = 0.5f;
-            this.Activated = (bool)(true);
-            this.PortalCooldown = (float)(1f);
-            this.FlipHorizontal = (bool)(false);
+            this.Activated = true;
+            this.PortalCooldown = 1f;
+            this.FlipHorizontal = false;
             this.X = oldX;
             this.Y = oldY;
             this.Z = oldZ;

@@ -170,12 +170,12 @@ namespace EvnoTor.Entities.Activators.StateChanger
 
             this.X = 0f;
             this.Y = 0f;
-            this.DestroyedTime = (int)(-1);
+            this.DestroyedTime = -1;
             this.Width = 1f;
             this.Height = 1f;
-            this.Activated = (bool)(false);
-            this.ActivateByHero = (bool)(true);
-            this.FlipHorizontal = (bool)(false);
+            this.Activated = false;
+            this.ActivateByHero = true;
+            this.FlipHorizontal = false;
             FlatRedBall.Math.Geometry.ShapeManager.SuppressAddingOnVisibilityTrue = oldShapeManagerSuppressAdd;
         }
 
@@ -239,12 +239,12 @@ this.RotationZ = 0f;
 
             this.X = 0f;
             this.Y = 0f;
-            this.DestroyedTime = (int)(-1);
+            this.DestroyedTime = -1;
             this.Width = 1f;
             this.Height = 1f;
-            this.Activated = (bool)(false);
-            this.ActivateByHero = (bool)(true);
-            this.FlipHorizontal = (bool)(false);
+            this.Activated = false;
+            this.ActivateByHero = true;
+            this.FlipHorizontal = false;
             this.X = oldX;
             this.Y = oldY;
             this.Z = oldZ;
