@@ -402,14 +402,14 @@ namespace EvnoTor.Entities.Activators.Puzzle
 
 			#region Variable Assignments
 			bool setHeight = true;
-			float heightForFirstState = (float)0;
-			float heightForSecondState = (float)0;
+			float heightForFirstState = 0f;
+			float heightForSecondState = 0f;
             bool setSpriteY = true;
-            float spriteYForFirstState = (float)0;
-            float spriteYForSecondState = (float)0;
+            float spriteYForFirstState = 0f;
+            float spriteYForSecondState = 0f;
 			bool setWidth = true;
-			float widthForFirstState = (float)0;
-			float widthForSecondState = (float)0;
+			float widthForFirstState = 0f;
+			float widthForSecondState = 0f;
 			#endregion
 
 			switch(firstState)
