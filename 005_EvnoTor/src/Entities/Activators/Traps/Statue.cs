@@ -358,7 +358,7 @@ namespace EvnoTor.Entities.Activators.Traps
                 Sprite.AttachTo(this, false);
             }
             Sprite.PixelSize = .0033f;
-            Sprite.AnimationChains = (FlatRedBall.Graphics.Animation.AnimationChainList)(StatuePresentFile);
+            Sprite.AnimationChains = StatuePresentFile;
             Sprite.CurrentChainName = "Inactive";
             Sprite.RelativeY = 0.15f;
             if (Sprite.Parent == null)
@@ -399,7 +399,7 @@ namespace EvnoTor.Entities.Activators.Traps
             this.ActivateByHero =  false;
             this.FlipHorizontal =  false;
             this.CurrentChainName = "Inactive";
-            this.AnimationChains = (FlatRedBall.Graphics.Animation.AnimationChainList)(StatuePresentFile);
+            this.AnimationChains = StatuePresentFile;
             this.StatueYOffset =  0.15f;
             FlatRedBall.Math.Geometry.ShapeManager.SuppressAddingOnVisibilityTrue = oldShapeManagerSuppressAddingOnVisibilityTrue;
 
@@ -424,7 +424,7 @@ namespace EvnoTor.Entities.Activators.Traps
 		    RotationY =  0f;
 		    RotationZ =  0f;
             Sprite.PixelSize = .0033f;
-            Sprite.AnimationChains = (FlatRedBall.Graphics.Animation.AnimationChainList)(StatuePresentFile);
+            Sprite.AnimationChains = StatuePresentFile;
             Sprite.CurrentChainName = "Inactive";
             Sprite.RelativeY = 0.15f;
             if (Sprite.Parent == null)
@@ -459,7 +459,7 @@ namespace EvnoTor.Entities.Activators.Traps
 		    this.ActivateByHero =  false;
 		    this.FlipHorizontal =  false;
 		    this.CurrentChainName = "Inactive";
-		    this.AnimationChains = (FlatRedBall.Graphics.Animation.AnimationChainList)(StatuePresentFile);
+		    this.AnimationChains = StatuePresentFile;
 		    this.StatueYOffset =  0.15f;
 		    X = oldX;
 		    Y = oldY;
