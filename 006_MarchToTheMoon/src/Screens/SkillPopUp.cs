@@ -33,8 +33,7 @@ namespace MarchToTheMoon.Screens
         public const int MaxAbilityPointsHero = 21;
         /// <summary>
         /// Abilities per skill set. An ability's global index is skill * 9 + slot, so skill 2, slot
-        /// 4 is ability 22; this must match the 9 used in those index formulas and the 9 zeros
-        /// written into a new skillPoints list.
+        /// 4 is ability 22; a new skillPoints list holds this many zeros.
         /// </summary>
         private const int MaxAbilities = 9;
         /// <summary>
@@ -435,7 +434,7 @@ namespace MarchToTheMoon.Screens
                             // Index of the ability in GlobalContent.Abilities; any button bound to
                             // it is emptied so no binding points at an ability that is not
                             // learned.
-                            int TempAbility = (skill * 9) + i;
+                            int TempAbility = (skill * MaxAbilities) + i;
                             if (GlobalData.saveData.HeroData[heroID].abilityA == TempAbility)
                                 GlobalData.saveData.HeroData[heroID].abilityA = -1;
                             if (GlobalData.saveData.HeroData[heroID].abilityB == TempAbility)
@@ -473,7 +472,7 @@ namespace MarchToTheMoon.Screens
                             GlobalData.audio.AddSFX("accept");
                             GlobalData.saveData.HeroData[heroID].skillPoints2[i]--;
                             GlobalData.saveData.HeroData[heroID].abilityPoints += 3;
-                            int TempAbility = (skill * 9) + i;
+                            int TempAbility = (skill * MaxAbilities) + i;
                             if (GlobalData.saveData.HeroData[heroID].abilityA == TempAbility)
                                 GlobalData.saveData.HeroData[heroID].abilityA = -1;
                             if (GlobalData.saveData.HeroData[heroID].abilityB == TempAbility)
@@ -520,13 +519,13 @@ namespace MarchToTheMoon.Screens
                     }
                     // Checks run in this order: minimum level, then whether the prerequisite in
                     // the same skill set has a point, then learning, binding or raising.
-                    if (GlobalContent.Abilities[(skill*9) + i].MinLevel > GlobalData.saveData.HeroData[heroID].level)
+                    if (GlobalContent.Abilities[(skill*MaxAbilities) + i].MinLevel > GlobalData.saveData.HeroData[heroID].level)
                     {
                         GlobalData.audio.AddSFX("error");
                     }
-                    else if (GlobalContent.Abilities[(skill*9) + i].PreReq != -1
-                        && (   (part1 && GlobalData.saveData.HeroData[heroID].skillPoints1[GlobalContent.Abilities[(skill*9) + i].PreReq] <= 0)
-                            || (!part1 && GlobalData.saveData.HeroData[heroID].skillPoints2[GlobalContent.Abilities[(skill*9) + i].PreReq] <= 0)))
+                    else if (GlobalContent.Abilities[(skill*MaxAbilities) + i].PreReq != -1
+                        && (   (part1 && GlobalData.saveData.HeroData[heroID].skillPoints1[GlobalContent.Abilities[(skill*MaxAbilities) + i].PreReq] <= 0)
+                            || (!part1 && GlobalData.saveData.HeroData[heroID].skillPoints2[GlobalContent.Abilities[(skill*MaxAbilities) + i].PreReq] <= 0)))
                     {
                         GlobalData.audio.AddSFX("error");
                     }
@@ -540,7 +539,7 @@ namespace MarchToTheMoon.Screens
                         }
                         else
                         {
-                            int TempAbility = (skill*9) + i;
+                            int TempAbility = (skill*MaxAbilities) + i;
                             // Learning costs 3 points and gives the ability its first point;
                             // Realloc refunds the same 3.
                             if (GlobalData.saveData.HeroData[heroID].abilityPoints >= 3)//make sure you have the points to buy new abilities
@@ -575,7 +574,7 @@ namespace MarchToTheMoon.Screens
                     }
                     else
                     {
-                        int TempAbility = (skill * 9) + i;
+                        int TempAbility = (skill * MaxAbilities) + i;
                         if (GlobalData.BindAbilityMode)//bind ability to A/B/X/Y
                         {
                             if (!GlobalContent.Abilities[TempAbility].Passive)
@@ -671,7 +670,7 @@ namespace MarchToTheMoon.Screens
                         // to the old abilities are left in place.
                         GlobalData.saveData.HeroData[GlobalData.currHeroID].skill1 = charSelectY + part1Offset;//set to new skill
                         GlobalData.saveData.HeroData[GlobalData.currHeroID].skillPoints1 = new List<int>();
-                        for(int i=0;i<9;i++)
+                        for(int i=0;i<MaxAbilities;i++)
                             GlobalData.saveData.HeroData[GlobalData.currHeroID].skillPoints1.Add(0);
                         GlobalData.audio.AddSFX("accept");
                         charSelectY = 0;
@@ -687,7 +686,7 @@ namespace MarchToTheMoon.Screens
                         GlobalData.audio.AddSFX("accept");
                         GlobalData.saveData.HeroData[GlobalData.currHeroID].skill2 = charSelectY + part1Offset;//set to new skill
                         GlobalData.saveData.HeroData[GlobalData.currHeroID].skillPoints2 = new List<int>();
-                        for(int i=0;i<9;i++)
+                        for(int i=0;i<MaxAbilities;i++)
                             GlobalData.saveData.HeroData[GlobalData.currHeroID].skillPoints2.Add(0);
                         part1Offset = 0;
                         charSelectY = 0;
