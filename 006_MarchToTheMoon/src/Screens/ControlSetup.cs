@@ -627,7 +627,7 @@ namespace MarchToTheMoon.Screens
                             // list scrolled to its end. With 13 rows, heightOffset is 12 and
                             // bindingOffset is 20 - 12 - 1 = 7, so the rows show actions 7 through
                             // 19 of the 20 bindable actions.
-                            bindingOffset = 20 - heightOffset-1;
+                            bindingOffset = Controls.TotalBindActions - heightOffset-1;
                         }
                         else
                         {
@@ -669,7 +669,7 @@ namespace MarchToTheMoon.Screens
                                 // 19. Stepping past it undoes the scroll and moves focus to the
                                 // buttons instead. For example, bindingOffset 8 plus heightOffset
                                 // 12 gives 20, so bindingOffset goes back to 7.
-                                if (bindingOffset+heightOffset >= 20)
+                                if (bindingOffset+heightOffset >= Controls.TotalBindActions)
                                 {
                                     bindingOffset--;
                                     MakeButtonsActive(true);
