@@ -38,10 +38,9 @@ namespace MarchToTheMoon.Screens
 
         private bool abilityMode;
         /// <summary>
-        /// Scroll offset of the selected column's list; despite the name it is also used for the
-        /// second column.
+        /// Scroll offset of the selected column's list.
         /// </summary>
-        private int part1Offset;
+        private int listOffset;
         /// <summary>
         /// 0 = cursor on the column headers, 1 = cursor in the list.
         /// </summary>

@@ -183,7 +183,7 @@ namespace MarchToTheMoon.Screens
 
         /// <summary>
         /// Rebuilds every visible element from the save data and the cursor state (part1, Y,
-        /// charSelectY, part1Offset); each move or purchase ends by calling this. abilityMode is
+        /// charSelectY, listOffset); each move or purchase ends by calling this. abilityMode is
         /// decided here: the selected column shows abilities once its skill set is chosen, and
         /// otherwise shows the list of skill sets.
         /// </summary>
@@ -246,8 +246,8 @@ namespace MarchToTheMoon.Screens
             else
                 skillList = GlobalData.saveData.HeroData[GlobalData.currHeroID].skill2;
 
-            // Row j shows entry part1Offset + j, so offset 2 puts entries 2 to 5 in the four rows.
-            int i = part1Offset;
+            // Row j shows entry listOffset + j, so offset 2 puts entries 2 to 5 in the four rows.
+            int i = listOffset;
             for (int j = 0; j < CharSelectList.Count; j++)
             {
                 CharSelectList[j].CurrentState = CharacterSelecter.VariableState.Inactive;
@@ -260,22 +260,22 @@ namespace MarchToTheMoon.Screens
                 this.CharSelectList[charSelectY].CurrentState = CharacterSelecter.VariableState.Active;
             // Largest scroll offset: with 4 rows this is 5 for abilities (9 - 4) and 8 for skill
             // sets (12 - 4).
-            int UpBadState = 0;
+            int maxListOffset = 0;
             if (abilityMode)
-                UpBadState = MaxAbilities - (CharSelectList.Count);
+                maxListOffset = MaxAbilities - (CharSelectList.Count);
             else
-                UpBadState = MaxSkills - (CharSelectList.Count);
-            if (part1Offset == 0)
+                maxListOffset = MaxSkills - (CharSelectList.Count);
+            if (listOffset == 0)
                 this.UpArrow.CurrentState = UpDownArrow.VariableState.UpInactive;
             else
                 this.UpArrow.CurrentState = UpDownArrow.VariableState.UpActive;
-            if (part1Offset < UpBadState)
+            if (listOffset < maxListOffset)
                 this.DownArrow.CurrentState = UpDownArrow.VariableState.DownActive;
             else
                 this.DownArrow.CurrentState = UpDownArrow.VariableState.DownInactive;
 
             // Index of the highlighted entry within the whole list, not within the visible rows.
-            int chosenSkill = charSelectY + part1Offset;
+            int chosenSkill = charSelectY + listOffset;
             if (abilityMode && Y != 0)
             {
                 this.Descriptor.DisplayAbility(chosenSkill, GlobalData.currHeroID, skillList);
@@ -309,7 +309,7 @@ namespace MarchToTheMoon.Screens
                 // charSelectY and Y are kept when switching, so they apply to the other column's
                 // list; the scroll offset starts again at the top.
                 part1 = !part1;//switch between parts
-                part1Offset = 0;
+                listOffset = 0;
                 RefreshData();
                 GlobalData.audio.AddSFX("click");
             }
@@ -326,8 +326,8 @@ namespace MarchToTheMoon.Screens
             {
                 if (charSelectY > 0)
                     charSelectY--;
-                else if (part1Offset > 0)
-                    part1Offset--;
+                else if (listOffset > 0)
+                    listOffset--;
                 else
                     Y = 0;
                 RefreshData();
@@ -339,12 +339,12 @@ namespace MarchToTheMoon.Screens
                 // scroll.
                 Y = 1;//change objects
                 charSelectY = CharSelectList.Count-1;
-                int UpBadState =0;
+                int maxListOffset =0;
                 if (abilityMode)
-                    UpBadState = MaxAbilities-(CharSelectList.Count);
+                    maxListOffset = MaxAbilities-(CharSelectList.Count);
                 else
-                    UpBadState = MaxSkills-(CharSelectList.Count);
-                part1Offset = UpBadState;
+                    maxListOffset = MaxSkills-(CharSelectList.Count);
+                listOffset = maxListOffset;
                 RefreshData();
                 GlobalData.audio.AddSFX("click");
             }
@@ -357,11 +357,11 @@ namespace MarchToTheMoon.Screens
         private void MoveDown()
         {
             //what is shown on the lowest label
-            int DownBadState = 0;
+            int maxListOffset = 0;
             if (abilityMode)
-                DownBadState = MaxAbilities - (CharSelectList.Count);
+                maxListOffset = MaxAbilities - (CharSelectList.Count);
             else
-                DownBadState = MaxSkills - (CharSelectList.Count);
+                maxListOffset = MaxSkills - (CharSelectList.Count);
 
             if (Y == 0)
             {
@@ -379,12 +379,12 @@ namespace MarchToTheMoon.Screens
                 }
                 else
                 {
-                    part1Offset++;
+                    listOffset++;
                     // Once the offset passes the maximum it returns to the header, so the offset
-                    // never stays above UpBadState.
-                    if (part1Offset > DownBadState)
+                    // never stays above maxListOffset.
+                    if (listOffset > maxListOffset)
                     {
-                        part1Offset = 0;
+                        listOffset = 0;
                         Y = 0;
                         charSelectY = 0;
                     }
@@ -407,7 +407,7 @@ namespace MarchToTheMoon.Screens
                 int heroID = GlobalData.currHeroID;
                 int skill = -1;
                 int i = charSelectY;
-                i += part1Offset;
+                i += listOffset;
                 if (part1)
                 {
                     skill =  GlobalData.saveData.HeroData[heroID].skill1;
@@ -508,7 +508,7 @@ namespace MarchToTheMoon.Screens
                     int heroID = GlobalData.currHeroID;
                     int skill = -1;
                     int i = charSelectY;		
-                    i += part1Offset;
+                    i += listOffset;
                     if (part1)
                     {
                         skill =  GlobalData.saveData.HeroData[heroID].skill1;
@@ -659,7 +659,7 @@ namespace MarchToTheMoon.Screens
                 }
                 else//learning new skills
                 {
-                    if (part1 && GlobalData.saveData.HeroData[GlobalData.currHeroID].skill2 == charSelectY + part1Offset)//not allow same skill on part 1
+                    if (part1 && GlobalData.saveData.HeroData[GlobalData.currHeroID].skill2 == charSelectY + listOffset)//not allow same skill on part 1
                     {
                         GlobalData.audio.AddSFX("error");
                     }
@@ -668,27 +668,27 @@ namespace MarchToTheMoon.Screens
                         // Choosing a skill set throws away every point in the old one: the list is
                         // replaced with 9 zeros. The spent points are not refunded, and bindings
                         // to the old abilities are left in place.
-                        GlobalData.saveData.HeroData[GlobalData.currHeroID].skill1 = charSelectY + part1Offset;//set to new skill
+                        GlobalData.saveData.HeroData[GlobalData.currHeroID].skill1 = charSelectY + listOffset;//set to new skill
                         GlobalData.saveData.HeroData[GlobalData.currHeroID].skillPoints1 = new List<int>();
                         for(int i=0;i<MaxAbilities;i++)
                             GlobalData.saveData.HeroData[GlobalData.currHeroID].skillPoints1.Add(0);
                         GlobalData.audio.AddSFX("accept");
                         charSelectY = 0;
-                        part1Offset = 0;
+                        listOffset = 0;
                         Y = 0;
                     }
-                    else if (GlobalData.saveData.HeroData[GlobalData.currHeroID].skill1 == charSelectY + part1Offset)//not allow same skill on part 2
+                    else if (GlobalData.saveData.HeroData[GlobalData.currHeroID].skill1 == charSelectY + listOffset)//not allow same skill on part 2
                     {
                         GlobalData.audio.AddSFX("error");
                     }
                     else//replacing skill 2
                     {
                         GlobalData.audio.AddSFX("accept");
-                        GlobalData.saveData.HeroData[GlobalData.currHeroID].skill2 = charSelectY + part1Offset;//set to new skill
+                        GlobalData.saveData.HeroData[GlobalData.currHeroID].skill2 = charSelectY + listOffset;//set to new skill
                         GlobalData.saveData.HeroData[GlobalData.currHeroID].skillPoints2 = new List<int>();
                         for(int i=0;i<MaxAbilities;i++)
                             GlobalData.saveData.HeroData[GlobalData.currHeroID].skillPoints2.Add(0);
-                        part1Offset = 0;
+                        listOffset = 0;
                         charSelectY = 0;
                         Y = 0;
                     }
