@@ -25,10 +25,9 @@ namespace MarchToTheMoon.Screens
                 {
                     IsPaused = true;
                     FlatRedBall.Instructions.InstructionManager.PauseEngine();
-                    var temp = false;
                     // The popup is opened with a false argument, the same as at every other place
                     // this file opens it.
-                    LoadPopup(typeof(SkillPopUp).FullName, temp);
+                    LoadPopup(typeof(SkillPopUp).FullName, false);
                     // Gamepad state is cleared after the popup opens so that a stale press does
                     // not act in the menu at once.
                     Controls.ClearDirectInputGamepads();
@@ -47,8 +46,7 @@ namespace MarchToTheMoon.Screens
                     {
                         IsPaused = true;
                         FlatRedBall.Instructions.InstructionManager.PauseEngine();
-                        var temp = false;
-                        LoadPopup(typeof(SkillPopUp).FullName, temp);
+                        LoadPopup(typeof(SkillPopUp).FullName, false);
                         Controls.ClearDirectInputGamepads();
                     }
                 }
@@ -979,40 +977,36 @@ namespace MarchToTheMoon.Screens
                         // Okay, this sucks.
                         if (Controls.Input_Ability3(Controls.ButtonMethod.Pushed))
                         {
-                            bool temp = false;
                             GlobalData.BindButton = "X";
                             GlobalData.BindAbilityMode = true;
-                            LoadPopup(typeof(SkillPopUp).FullName, temp);
+                            LoadPopup(typeof(SkillPopUp).FullName, false);
                             Controls.ClearDirectInputGamepads();
                             FlatRedBall.Instructions.InstructionManager.PauseEngine();
                             IsPaused = true;
                         }
                         else if (Controls.Input_Ability4(Controls.ButtonMethod.Pushed))
                         {
-                            bool temp = false;
                             GlobalData.BindButton = "Y";
                             GlobalData.BindAbilityMode = true;
-                            LoadPopup(typeof(SkillPopUp).FullName, temp);
+                            LoadPopup(typeof(SkillPopUp).FullName, false);
                             Controls.ClearDirectInputGamepads();
                             FlatRedBall.Instructions.InstructionManager.PauseEngine();
                             IsPaused = true;
                         }
                         else if (Controls.Input_Ability1(Controls.ButtonMethod.Pushed))
                         {
-                            bool temp = false;
                             GlobalData.BindButton = "A";
                             GlobalData.BindAbilityMode = true;
-                            LoadPopup(typeof(SkillPopUp).FullName, temp);
+                            LoadPopup(typeof(SkillPopUp).FullName, false);
                             Controls.ClearDirectInputGamepads();
                             FlatRedBall.Instructions.InstructionManager.PauseEngine();
                             IsPaused = true;
                         }
                         else if (Controls.Input_Ability2(Controls.ButtonMethod.Pushed))
                         {
-                            bool temp = false;
                             GlobalData.BindButton = "B";
                             GlobalData.BindAbilityMode = true;
-                            LoadPopup(typeof(SkillPopUp).FullName, temp);
+                            LoadPopup(typeof(SkillPopUp).FullName, false);
                             Controls.ClearDirectInputGamepads();
                             FlatRedBall.Instructions.InstructionManager.PauseEngine();
                             IsPaused = true;
@@ -1088,11 +1082,10 @@ namespace MarchToTheMoon.Screens
             {
                 if (IsPaused == false)
                 {
-                    bool temp = false;
                     IsPaused = true;
                     FlatRedBall.Instructions.InstructionManager.PauseEngine();
                     Controls.ClearDirectInputGamepads();
-                    LoadPopup(typeof(SkillPopUp).FullName, temp);
+                    LoadPopup(typeof(SkillPopUp).FullName, false);
                 }
                 else
                 {
