@@ -661,7 +661,7 @@ namespace MarchToTheMoon.Screens
                             heightOffset++;
                             // At the bottom row, moving down scrolls the list instead of moving
                             // the marker.
-                            if (heightOffset >= (int)BindingNameList.Count)
+                            if (heightOffset >= BindingNameList.Count)
                             {
                                 heightOffset = BindingNameList.Count - 1;
                                 bindingOffset++;

@@ -26,7 +26,7 @@ namespace MarchToTheMoon.Screens
                     // Animals take the blast's damage scaled by AnimalDamage and truncated toward
                     // zero. For example, 20 damage at a 1.5 multiplier gives 30, and 7 damage at
                     // 0.5 gives 3.
-                    damage = (int)((float)blast.Damage * blast.AnimalDamage);
+                    damage = (int)(blast.Damage * blast.AnimalDamage);
                 }
                 else
                 {
