@@ -65,9 +65,9 @@ namespace MarchToTheMoon
             if (mPower <= 0)
             {
                 mActive = false;
-                int thingy = ((int)(-mPower));
+                int shortfall = ((int)(-mPower));
                 mPower = 0;
-                return thingy;
+                return shortfall;
             }
             else { return 0; }
         }
