@@ -130,8 +130,8 @@ namespace Kill2Kill_Linedup.NonGameObjects
         public void Update()
         {
             // Calculate distance between camera and target
-            Vector2 vecDistance = new Vector2((float)objPlayer.X, (float)objPlayer.Y)
-                - new Vector2((float)objCamera.X, (float)objCamera.Y);
+            Vector2 vecDistance = new Vector2(objPlayer.X, objPlayer.Y)
+                - new Vector2(objCamera.X, objCamera.Y);
 
             // Calculate force which is proportional with the distance (like a spring)
             Vector2 vecForce = fStiffness * vecDistance;
@@ -206,7 +206,7 @@ namespace Kill2Kill_Linedup.NonGameObjects
             else
             {
                 // Hits add up, capped at 1, and then fade out at fDSAlphaRate per second.
-                objDamageSquare.Alpha += (float)iDamage * fDSDamageFactor;
+                objDamageSquare.Alpha += iDamage * fDSDamageFactor;
                 if (objDamageSquare.Alpha > 1.0f)
                 {
                     objDamageSquare.Alpha = 1.0f;

@@ -28,7 +28,7 @@ namespace Kill2Kill_Linedup.NonGameObjects
             //calculating for a rectangle
             double sinAlphaDiv2 = System.Math.Sin(Math.PI / 8);
             double cosAlphaDiv2 = System.Math.Cos(Math.PI / 8);
-            double rectangleHalfHeight = sinAlphaDiv2 * (double)fRectangleHeight / (double)600;
+            double rectangleHalfHeight = sinAlphaDiv2 * fRectangleHeight / 600;
             float theta = (float)(System.Math.Atan2(rectangleHalfHeight, cosAlphaDiv2));
             float alpha = 2 * theta;
 

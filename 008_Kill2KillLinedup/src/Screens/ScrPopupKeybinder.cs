@@ -46,7 +46,7 @@ namespace Kill2Kill_Linedup.Screens
             base.Initialize();
 
             objMainWindow = new Window(GuiManager.Cursor);
-            objMainWindow.X = NonGameObjects.Info.PixelXToGuiX(SpriteManager.Camera, (int)0, true);
+            objMainWindow.X = NonGameObjects.Info.PixelXToGuiX(SpriteManager.Camera, 0, true);
             objMainWindow.Y = NonGameObjects.Info.PixelYToGuiY(SpriteManager.Camera, 0, true);
             objMainWindow.ScaleX = NonGameObjects.Info.PixelXToGuiX(SpriteManager.Camera, 230, false) * 0.5f;
             objMainWindow.ScaleY = NonGameObjects.Info.PixelYToGuiY(SpriteManager.Camera, 100, false) * 0.5f;

@@ -47,8 +47,8 @@ namespace Kill2Kill_Linedup.Screens
             SpriteManager.Camera.FieldOfView = NonGameObjects.Info.objGame1.OriginalCamFieldOfView;
             SpriteManager.Camera.DestinationRectangle = new Microsoft.Xna.Framework.Rectangle(0, 0, FlatRedBallServices.ClientWidth, FlatRedBallServices.ClientHeight);
             SpriteManager.Camera.Orthogonal = true;
-            SpriteManager.Camera.OrthogonalWidth = (float)FlatRedBallServices.ClientWidth;
-            SpriteManager.Camera.OrthogonalHeight = (float)FlatRedBallServices.ClientHeight;
+            SpriteManager.Camera.OrthogonalWidth = FlatRedBallServices.ClientWidth;
+            SpriteManager.Camera.OrthogonalHeight = FlatRedBallServices.ClientHeight;
             SpriteManager.Camera.UsePixelCoordinates(false);
 
             // Destroy turns the UI and cursor off again.
@@ -133,8 +133,8 @@ namespace Kill2Kill_Linedup.Screens
 
             // The layout is written for 1024x768 and scaled to the client. At 1280x720 the ratios
             // are 1.25 and 0.9375, so the title sits at Y 281.25.
-            float scaleRatioX = (float)FlatRedBallServices.ClientWidth / 1024f;
-            float scaleRatioY = (float)FlatRedBallServices.ClientHeight / 768f;
+            float scaleRatioX = FlatRedBallServices.ClientWidth / 1024f;
+            float scaleRatioY = FlatRedBallServices.ClientHeight / 768f;
 
             objTextTitle.X = scaleRatioX * 0f;
             objTextTitle.Y = scaleRatioY * 300f;
@@ -150,13 +150,13 @@ namespace Kill2Kill_Linedup.Screens
             objTogglesDamage.ReOrder(-100, 20, scaleRatioX, scaleRatioY);
             objTogglesHealthpickup.ReOrder(100, 20, scaleRatioX, scaleRatioY);
 
-            objButtonStart.X = NonGameObjects.Info.PixelXToGuiX(SpriteManager.Camera, (int)0, true);
-            objButtonStart.Y = NonGameObjects.Info.PixelYToGuiY(SpriteManager.Camera, (int)180, true);
+            objButtonStart.X = NonGameObjects.Info.PixelXToGuiX(SpriteManager.Camera, 0, true);
+            objButtonStart.Y = NonGameObjects.Info.PixelYToGuiY(SpriteManager.Camera, 180, true);
             objButtonStart.ScaleX = NonGameObjects.Info.PixelXToGuiX(SpriteManager.Camera, 300, false) * 0.5f;
             objButtonStart.ScaleY = NonGameObjects.Info.PixelYToGuiY(SpriteManager.Camera, 40, false) * 0.5f;
 
-            objButtonBack.X = NonGameObjects.Info.PixelXToGuiX(SpriteManager.Camera, (int)0, true);
-            objButtonBack.Y = NonGameObjects.Info.PixelYToGuiY(SpriteManager.Camera, (int)340, true);
+            objButtonBack.X = NonGameObjects.Info.PixelXToGuiX(SpriteManager.Camera, 0, true);
+            objButtonBack.Y = NonGameObjects.Info.PixelYToGuiY(SpriteManager.Camera, 340, true);
             objButtonBack.ScaleX = NonGameObjects.Info.PixelXToGuiX(SpriteManager.Camera, 100, false) * 0.5f;
             objButtonBack.ScaleY = NonGameObjects.Info.PixelYToGuiY(SpriteManager.Camera, 40, false) * 0.5f;
 
