@@ -63,8 +63,7 @@ namespace Kill2Kill_Linedup
         protected override void Initialize()
         {
             // *** GET RESOLUTION ***
-            DisplayMode currDispMode = GraphicsAdapter.DefaultAdapter.CurrentDisplayMode;
-            Info.iInitialResolutionWidth = currDispMode.Width;
+            Info.iInitialResolutionWidth = GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Width;
             // Records the desktop size, which later decides between fullscreen and windowed mode.
             Info.iInitialResolutionHeight = GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Height;
 
