@@ -167,8 +167,8 @@ namespace Kill2Kill_Linedup.GameObjects
         private void ChangeSprite_Scale(Texture2D texTarget)
         {
             // Size follows the pixel size, e.g. a 100 px wide texture gives ScaleX 2.76.
-            this.ScaleX = texTarget.Width * 0.0276f;
-            this.ScaleY = texTarget.Height * 0.0276f;
+            this.ScaleX = texTarget.Width * Info.fGENERALSCALING;
+            this.ScaleY = texTarget.Height * Info.fGENERALSCALING;
         }
 
         //Animations

@@ -103,7 +103,7 @@ namespace Kill2Kill_Linedup.NonGameObjects
                 objBorder.Y = objCamera.Y + objCamera.RelativeYEdgeAt(objBorder.Z);
             objBorder.Z = 0.012f;
             objBorder.ScaleX = objCamera.RelativeXEdgeAt(objBorder.Z);
-            objBorder.ScaleY *= 0.0276f;
+            objBorder.ScaleY *= Info.fGENERALSCALING;
             // Attached with relative values kept, so the sprite stays fixed on screen as the
             // camera moves.
             objBorder.AttachTo(objCamera, true); //Don't move (well, or rotate) relative

@@ -48,8 +48,8 @@ namespace Kill2Kill_Linedup.NonGameObjects
             iGridHeight = iLevelHeight;
             // World size: tiles x 16 pixels x 0.0276 x 2 units, so one tile is 0.8832 units and 10
             // tiles are 8.832 units.
-            fGridWithUnits = iGridWidth * 16 * 0.0276f * 2;
-            fGridHeightUnits = iGridHeight * 16 * 0.0276f * 2;
+            fGridWithUnits = iGridWidth * 16 * Info.fGENERALSCALING * 2;
+            fGridHeightUnits = iGridHeight * 16 * Info.fGENERALSCALING * 2;
 
             //Everything else
             objBackgroundTiles = new TileGrid(this, -0.009f);

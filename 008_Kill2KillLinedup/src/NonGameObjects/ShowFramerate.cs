@@ -31,15 +31,15 @@ namespace Kill2Kill_Linedup.NonGameObjects
 			objTextUpdate.AttachTo(SpriteManager.Camera, true);
 			// The X offset scales with the viewport width, e.g. 1024 pixels gives 1024 * 0.0276 -
 			// 5 = 23.3 units.
-			objTextUpdate.RelativeX = SpriteManager.Camera.DestinationRectangle.Width * 0.0276f - 5;
-			objTextUpdate.RelativeY = SpriteManager.Camera.DestinationRectangle.Height * 0.5f * 0.0276f - 1;
+			objTextUpdate.RelativeX = SpriteManager.Camera.DestinationRectangle.Width * Info.fGENERALSCALING - 5;
+			objTextUpdate.RelativeY = SpriteManager.Camera.DestinationRectangle.Height * 0.5f * Info.fGENERALSCALING - 1;
 
 			objTextDraw.X = SpriteManager.Camera.X;
 			objTextDraw.Y = SpriteManager.Camera.Y;
 			objTextDraw.AttachTo(SpriteManager.Camera, true);
-			objTextDraw.RelativeX = SpriteManager.Camera.DestinationRectangle.Width * 0.0276f - 5;
+			objTextDraw.RelativeX = SpriteManager.Camera.DestinationRectangle.Width * Info.fGENERALSCALING - 5;
 			// The draw rate sits one unit below the update rate.
-			objTextDraw.RelativeY = SpriteManager.Camera.DestinationRectangle.Height * 0.5f * 0.0276f - 2;
+			objTextDraw.RelativeY = SpriteManager.Camera.DestinationRectangle.Height * 0.5f * Info.fGENERALSCALING - 2;
 		}
 
 		/// <summary>

@@ -101,8 +101,8 @@ namespace Kill2Kill_Linedup.GameObjects.Characters
             objWeapon.Z = 0.01f;
             // 0.0276 scales texture pixels to world units; GridController sizes its tiles with the
             // same factor.
-            objWeapon.ScaleX = objWeapon.Texture.Width * 0.0276f;
-            objWeapon.ScaleY = objWeapon.Texture.Height * 0.0276f;
+            objWeapon.ScaleX = objWeapon.Texture.Width * NonGameObjects.Info.fGENERALSCALING;
+            objWeapon.ScaleY = objWeapon.Texture.Height * NonGameObjects.Info.fGENERALSCALING;
             objWeapon.AttachTo(objPlayerCamera, true);
             objWeapon.RelativeY = -(objPlayerCamera.DestinationRectangle.Height / 2.5f) / fPixelsPerUnitAt010;
             objWeapon.Alpha = 0;
