@@ -274,7 +274,7 @@ namespace Kill2Kill_Linedup.Screens
                     int iWallGridX = (int)vecGridLowerLeftCorner.X - 1;
                     int iWallGridY = (int)vecGridLowerLeftCorner.Y - 1;
 
-                    float fHalfPixelPerUnit = 0.01f;
+                    float fHalfPixelPerUnit = Info.fMOVECOLLISIONSTEP;
                     if (objCWO.bDoPreciseCollisionCheck_)
                     {
                         if (objCWO.XVelocity != 0 || objCWO.YVelocity != 0)
@@ -523,8 +523,8 @@ namespace Kill2Kill_Linedup.Screens
                 {
                     if (objCWO.fYPrevious == fOldY)
                     {
-                        objCWO.X = objCWO.fXPrevious + (fOldX - objCWO.fXPrevious) * 0.7f;
-                        objCWO.Y = objCWO.fYPrevious + System.Math.Abs((fOldX - objCWO.fXPrevious) * 0.7f);
+                        objCWO.X = objCWO.fXPrevious + (fOldX - objCWO.fXPrevious) * Info.fPLAYERRUNUPSPEEDFACTOR;
+                        objCWO.Y = objCWO.fYPrevious + System.Math.Abs((fOldX - objCWO.fXPrevious) * Info.fPLAYERRUNUPSPEEDFACTOR);
 
                         objCWO.ForceBBoxUpdate();
                         objCWO.objBoundingBox_.Color = Microsoft.Xna.Framework.Color.Yellow;
@@ -569,7 +569,7 @@ namespace Kill2Kill_Linedup.Screens
 
         bool MoveToWall(ComplexWorldObject objCWO, float fXSpeed, float fYSpeed)
         {
-            float fHalfPixelPerUnit = 0.01f;
+            float fHalfPixelPerUnit = Info.fMOVECOLLISIONSTEP;
 
             fXSpeed *= TimeManager.SecondDifference;
             fYSpeed *= TimeManager.SecondDifference;

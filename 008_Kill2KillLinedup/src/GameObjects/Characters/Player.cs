@@ -283,7 +283,7 @@ namespace Kill2Kill_Linedup.GameObjects.Characters
 					// Setting the velocity instead of adding to it, and only on the ground,
 					// prevents double jumps. Holding the key re-jumps on landing.
 					if (!this.bInAir)	//one jump at once only for non-dinosours => classical gameplay
-						this.YVelocity = 40f;
+						this.YVelocity = Info.fPLAYERJUMPSPEED;
 				}
 				#endregion
 
@@ -313,7 +313,7 @@ namespace Kill2Kill_Linedup.GameObjects.Characters
 			//set running animation
 			objLegs.ChangeSprite(Info.objContent.aniChaLegsRun, !bRunRight, null);
 
-			this.XVelocity = 40f;
+			this.XVelocity = Info.fPLAYERRUNSPEED;
 			if (!bRunRight)
 				this.XVelocity = -this.XVelocity;
 		}

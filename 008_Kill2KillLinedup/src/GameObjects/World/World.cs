@@ -219,7 +219,7 @@ namespace Kill2Kill_Linedup.GameObjects
             // Only subclasses that set the gravity flag before this runs get acceleration here;
             // otherwise Update sets it on the first fall.
             if (bAttractedByGravity)
-                this.YAcceleration = -70f;
+                this.YAcceleration = -Info.fGRAVITY;
         }
 
         public override void Destroy()
@@ -248,8 +248,8 @@ namespace Kill2Kill_Linedup.GameObjects
             if (bAttractedByGravity)
             {
                 //There's terminal velocity str8 up
-                if (this.YVelocity < -60f)
-                    this.YVelocity = -60f;
+                if (this.YVelocity < -Info.fMAXFALLSPEED)
+                    this.YVelocity = -Info.fMAXFALLSPEED;
 
                 if (this.bSetYVelocityToZero)
                 {
@@ -272,7 +272,7 @@ namespace Kill2Kill_Linedup.GameObjects
                     // With no wall under the object, gravity is turned back on.
                     if (objScrGame.CollisionWithWall(this) == null)
                     {
-                        this.YAcceleration = -70f;
+                        this.YAcceleration = -Info.fGRAVITY;
                         this.bInAir = true;
                     }
                     else
