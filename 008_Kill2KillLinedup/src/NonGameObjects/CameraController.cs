@@ -21,9 +21,9 @@ namespace Kill2Kill_Linedup.NonGameObjects
         #region Settings
 
         /// <summary>
-        /// With stiffness 2000, damping 300 and mass 20, the spring is overdamped (critical damping
-        /// is 2 * sqrt(2000 * 20), about 400 would need 400 &lt; 300... ) so it settles by its
-        /// damping.
+        /// With stiffness 2000, damping 300 and mass 20, the spring is underdamped (critical damping
+        /// is 2 * sqrt(2000 * 20), about 400, more than 300), so it overshoots a little before it
+        /// settles.
         /// </summary>
         private float fStiffness = 2000.0f; // Force which is towards target
         private float fMass = 20.0f;

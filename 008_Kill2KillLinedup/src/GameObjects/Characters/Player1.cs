@@ -38,7 +38,7 @@ namespace Kill2Kill_Linedup.GameObjects.Characters
             : base(AObjScrGame)
         {
 
-            // Saves the camera state before it is changed here.
+            // Restores the original camera state before it is changed here.
             Info.objGame1.OriginalCamSave.SetCamera(SpriteManager.Camera);
 
             // Setup camera for player 1
