@@ -142,10 +142,10 @@ namespace Kill2Kill_Linedup.Screens
         private void Reorder()
         {
             // determine scale of window relative to minimum ...
-            float fWScale = System.Math.Min(FlatRedBallServices.ClientWidth / 1024f, 1f);
+            float fWScale = System.Math.Min(FlatRedBallServices.ClientWidth / (float)Info.iMENUIDEALWIDTH, 1f);
             // Scales stop at 1, so the panel only shrinks below 1024x768 and never grows. Example:
             // at 800x600 the width scale is 0.78 and the height scale 0.78.
-            float fHScale = System.Math.Min(FlatRedBallServices.ClientHeight / 768f, 1f);
+            float fHScale = System.Math.Min(FlatRedBallServices.ClientHeight / (float)Info.iMENUIDEALHEIGHT, 1f);
 
             // *** BACKGROUND ***
 

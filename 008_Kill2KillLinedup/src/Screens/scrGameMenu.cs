@@ -133,8 +133,8 @@ namespace Kill2Kill_Linedup.Screens
 
             // The layout is written for 1024x768 and scaled to the client. At 1280x720 the ratios
             // are 1.25 and 0.9375, so the title sits at Y 281.25.
-            float scaleRatioX = FlatRedBallServices.ClientWidth / 1024f;
-            float scaleRatioY = FlatRedBallServices.ClientHeight / 768f;
+            float scaleRatioX = FlatRedBallServices.ClientWidth / (float)NonGameObjects.Info.iMENUIDEALWIDTH;
+            float scaleRatioY = FlatRedBallServices.ClientHeight / (float)NonGameObjects.Info.iMENUIDEALHEIGHT;
 
             objTextTitle.X = scaleRatioX * 0f;
             objTextTitle.Y = scaleRatioY * 300f;

@@ -243,8 +243,8 @@ namespace Kill2Kill_Linedup.Screens
         private void ReOrderElements()
         {
             // Example: at 1280x1024, fScaleX is 1.25 and fScaleY is 1.333.
-            float fScaleX = FlatRedBallServices.ClientWidth / 1024f;
-            float fScaleY = FlatRedBallServices.ClientHeight / 768f;
+            float fScaleX = FlatRedBallServices.ClientWidth / (float)Info.iMENUIDEALWIDTH;
+            float fScaleY = FlatRedBallServices.ClientHeight / (float)Info.iMENUIDEALHEIGHT;
 
             // Logo
             objSpriteLogo.X = 13 * fScaleX;
