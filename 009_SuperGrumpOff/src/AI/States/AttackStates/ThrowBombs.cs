@@ -78,18 +78,17 @@ namespace SuperGrumpOff.AI.States.AttackStates
 
                     if (_collisionCheck.GetLength() < ThrowDistance)
                     {
-                        bool los = false;
+                        bool blocked = false;
                         for (int j = 0; j < _collision.Rectangles.Count; j++)
                         {
-                            // Any rectangle touching the segment blocks the shot; despite its
-                            // name, los is true when the line is blocked.
+                            // Any rectangle touching the segment blocks the shot.
                             if (_collisionCheck.CollideAgainst(_collision.Rectangles[j]))
                             {
-                                los = true;
+                                blocked = true;
                                 break;
                             }
                         }
-                        if (!los)
+                        if (!blocked)
                         {
                             var f = Vector3.Distance(player.Position, _players[i].Position);
                             if (distance > f)
