@@ -84,9 +84,7 @@ namespace SuperGrumpOff.AI
                     }
                     else if (_bombs[i].CurrentFuseState == Bomb.Fuse.Lit || _bombs[i].CurrentFuseState == Bomb.Fuse.Critical)
                     {
-                        // The 60 here matches RunFromBomb.PanicDistance; keep them equal or the
-                        // bot may enter the flee state with nothing inside the flee radius.
-                        if (Vector3.Distance(player.Position, _bombs[i].Position) < 60)
+                        if (Vector3.Distance(player.Position, _bombs[i].Position) < RunFromBomb.PanicDistance)
                             danger = true;
                     }
                 }
