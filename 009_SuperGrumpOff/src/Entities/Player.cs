@@ -488,7 +488,7 @@ namespace SuperGrumpOff.Entities
                         // Invulnerable-to-Active step.
                         CurrentState = Player.VariableState.Invulnerable;
                     }
-                    ).After((float)RespawnTime);
+                    ).After(RespawnTime);
                     break;
                 case VariableState.Invulnerable:
                     // InvulnerableTime is read when this state is entered. Changing it later does
@@ -497,7 +497,7 @@ namespace SuperGrumpOff.Entities
                     {
                         CurrentState = Player.VariableState.Active;
                     }
-                    ).After((float)InvulnerableTime);
+                    ).After(InvulnerableTime);
                     break;
                 case VariableState.Active:
                     // Blinking may have left the sprite at BlinkOpacity, so full opacity is
