@@ -847,7 +847,7 @@ namespace SuperGrumpOff.Screens
                         }
                         else
                         {
-                            var collide = player.Collision.CollideAgainstBounce(bomb.CircleInstance, 2, 1, .8f);
+                            player.Collision.CollideAgainstBounce(bomb.CircleInstance, 2, 1, .8f);
 
                         }
                     }
