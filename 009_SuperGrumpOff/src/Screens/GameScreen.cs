@@ -554,9 +554,8 @@ namespace SuperGrumpOff.Screens
 
             // Second pass links each node to whichever of its four grid neighbours exist, so every
             // link joins two cells that both passed the wall test.
-            foreach (var key in _existingNodes.Keys)
+            foreach (var p in _existingNodes.Keys)
             {
-                var p = key;
                 var up = new Vector3(p.X, p.Y + Increment, 0);
                 if (_existingNodes.ContainsKey(up))
                 {
