@@ -406,8 +406,8 @@ namespace ToJam10.Entities
             {
                 // This compares the full 2D distance, while IsEnemyInRange compares X alone. An
                 // enemy can pass one test and fail the other.
-                float distX = (this.Position - e.Position).Length();
-                if (distX < this.mAttackDistance) possible = true;
+                float distance = (this.Position - e.Position).Length();
+                if (distance < this.mAttackDistance) possible = true;
             }
             if (possible == false) return null;
             return e;
@@ -419,8 +419,8 @@ namespace ToJam10.Entities
             bool possible=false;
             if (e != null)
             {
-                float distX = (this.Position - e.Position).Length();
-                if (distX < this.mAttackDistance) possible = true;
+                float distance = (this.Position - e.Position).Length();
+                if (distance < this.mAttackDistance) possible = true;
             }
             if (possible == false) return null;
             return e;
