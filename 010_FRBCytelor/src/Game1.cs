@@ -52,8 +52,7 @@ namespace FRBCytelor
             SpriteManager.Camera.Orthogonal = true;
             SpriteManager.Camera.OrthogonalWidth = GameConstant.Width;
             SpriteManager.Camera.OrthogonalHeight = GameConstant.Height;
-            bool usePixelCoordinates = true;
-            SpriteManager.Camera.UsePixelCoordinates(usePixelCoordinates);
+            SpriteManager.Camera.UsePixelCoordinates(true);
 
             // Setup of Pad.
             if (!InputManager.Xbox360GamePads[0].IsConnected)
