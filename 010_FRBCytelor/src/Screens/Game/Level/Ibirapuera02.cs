@@ -144,7 +144,7 @@ namespace FRBCytelor.Screens.Game.Level
 		{
 			this.darkLight = FRBCytelor.Sprites.SpriteHelper.SpriteFactory("Content/Image/Level/Ibirapuera/dark_light", false);
 			// The dark overlay is hidden in debug builds so the scene stays visible.
-			this.darkLight.Visible = ((bool)((FRBCytelor.DataTypes.GameConstant.DEBUG == false)));
+			this.darkLight.Visible = (FRBCytelor.DataTypes.GameConstant.DEBUG == false);
 			this.mSprites.Add(this.darkLight);
 		}
 
