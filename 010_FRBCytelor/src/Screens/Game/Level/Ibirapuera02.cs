@@ -179,10 +179,10 @@ namespace FRBCytelor.Screens.Game.Level
 			this.player.CanMoveLeft = true;
 			this.player.CanMoveRight = true;
 			this.player.RealCollision = true;
-			System.Collections.Generic.List<FlatRedBall.Math.Geometry.Polygon>.Enumerator enumerator = this.grounds.GetEnumerator();
+			System.Collections.Generic.List<FlatRedBall.Math.Geometry.Polygon>.Enumerator groundEnumerator = this.grounds.GetEnumerator();
 			try {
-				for (; enumerator.MoveNext(); ) {
-					FlatRedBall.Math.Geometry.Polygon collision = enumerator.Current;
+				for (; groundEnumerator.MoveNext(); ) {
+					FlatRedBall.Math.Geometry.Polygon collision = groundEnumerator.Current;
 					if (FRBCytelor.Sprites.PolygonHelper.IsOnScreen(collision)) {
 						FlatRedBall.Sprite sprite = ((FlatRedBall.Sprite)(collision.Parent));
 						float thisMass;
@@ -235,16 +235,16 @@ namespace FRBCytelor.Screens.Game.Level
 				}
 			}
 			finally {
-				enumerator.Dispose();
+				groundEnumerator.Dispose();
 			}
 			player.CurrentCollision = FRBCytelor.DataTypes.Enumerator.CollisionType.None;
 			if (solidCollision) {
 				player.CurrentCollision = FRBCytelor.DataTypes.Enumerator.CollisionType.Scene;
 			}
-			System.Collections.Generic.List<FlatRedBall.Math.Geometry.Polygon>.Enumerator enumerator2 = this.waypointDialog.GetEnumerator();
+			System.Collections.Generic.List<FlatRedBall.Math.Geometry.Polygon>.Enumerator waypointEnumerator = this.waypointDialog.GetEnumerator();
 			try {
-				for (; enumerator2.MoveNext(); ) {
-					FlatRedBall.Math.Geometry.Polygon collision = enumerator2.Current;
+				for (; waypointEnumerator.MoveNext(); ) {
+					FlatRedBall.Math.Geometry.Polygon collision = waypointEnumerator.Current;
 					// Touching a waypoint shows its own entry of allDialogs (paired by index),
 					// split into pages on '|'.
 					if (FRBCytelor.Sprites.PolygonHelper.IsOnScreen(collision)) {
@@ -272,12 +272,12 @@ namespace FRBCytelor.Screens.Game.Level
 				}
 			}
 			finally {
-				enumerator2.Dispose();
+				waypointEnumerator.Dispose();
 			}
-			System.Collections.Generic.List<FlatRedBall.Math.Geometry.Polygon>.Enumerator enumerator3 = this.items.GetEnumerator();
+			System.Collections.Generic.List<FlatRedBall.Math.Geometry.Polygon>.Enumerator itemEnumerator = this.items.GetEnumerator();
 			try {
-				for (; enumerator3.MoveNext(); ) {
-					FlatRedBall.Math.Geometry.Polygon collision = enumerator3.Current;
+				for (; itemEnumerator.MoveNext(); ) {
+					FlatRedBall.Math.Geometry.Polygon collision = itemEnumerator.Current;
 					if (FRBCytelor.Sprites.PolygonHelper.IsOnScreen(collision)) {
 						if (player.CollisionArea.CollideAgainst(collision)) {
 							FlatRedBall.Sprite sprite = ((FlatRedBall.Sprite)(collision.Parent));
@@ -302,21 +302,21 @@ namespace FRBCytelor.Screens.Game.Level
 				}
 			}
 			finally {
-				enumerator3.Dispose();
+				itemEnumerator.Dispose();
 			}
-			System.Collections.Generic.List<FlatRedBall.Math.Geometry.Polygon>.Enumerator enumerator4 = this.deadZones.GetEnumerator();
+			System.Collections.Generic.List<FlatRedBall.Math.Geometry.Polygon>.Enumerator deadZoneEnumerator = this.deadZones.GetEnumerator();
 			try {
-				for (; enumerator4.MoveNext(); ) {
+				for (; deadZoneEnumerator.MoveNext(); ) {
 					// Deadzones are tested even when off screen. Touching any of them reloads this
 					// level.
-					FlatRedBall.Math.Geometry.Polygon collision = enumerator4.Current;
+					FlatRedBall.Math.Geometry.Polygon collision = deadZoneEnumerator.Current;
 					if (player.CollisionArea.CollideAgainst(collision)) {
 						this.GameOver();
 					}
 				}
 			}
 			finally {
-				enumerator4.Dispose();
+				deadZoneEnumerator.Dispose();
 			}
 			foreach (FRBCytelor.Interfaces.ICharacter enemy in enemies) {
 				// An enemy that is dead and has finished animating drops items toward the side the
@@ -398,10 +398,10 @@ namespace FRBCytelor.Screens.Game.Level
 			player.CanMoveLeft = true;
 			player.CanMoveRight = true;
 			solidCollision = false;
-			System.Collections.Generic.List<FlatRedBall.Math.Geometry.Polygon>.Enumerator enumerator5 = this.objects.GetEnumerator();
+			System.Collections.Generic.List<FlatRedBall.Math.Geometry.Polygon>.Enumerator objectEnumerator = this.objects.GetEnumerator();
 			try {
-				for (; enumerator5.MoveNext(); ) {
-					FlatRedBall.Math.Geometry.Polygon collision = enumerator5.Current;
+				for (; objectEnumerator.MoveNext(); ) {
+					FlatRedBall.Math.Geometry.Polygon collision = objectEnumerator.Current;
 					if (FRBCytelor.Sprites.PolygonHelper.IsOnScreen(collision)) {
 						FlatRedBall.Sprite sprite = ((FlatRedBall.Sprite)(collision.Parent));
 						// After each object collision the sprite's Y is restored, so pushing only
@@ -436,7 +436,7 @@ namespace FRBCytelor.Screens.Game.Level
 				}
 			}
 			finally {
-				enumerator5.Dispose();
+				objectEnumerator.Dispose();
 			}
 			// Objects are separated pairwise only while the player is not standing on one. This
 			// pass is quadratic in the number of objects, though only on-screen pairs are moved.
