@@ -374,33 +374,33 @@ namespace FRBCytelor.Entities.Enemies {
 
 			float time = 0.1f;
 
-			FlatRedBall.Graphics.Animation.AnimationChain characterHUDAnimation = new FlatRedBall.Graphics.Animation.AnimationChain();
+			FlatRedBall.Graphics.Animation.AnimationChain lifeBarHUDAnimation = new FlatRedBall.Graphics.Animation.AnimationChain();
 
-			characterHUDAnimation.Name = "lifeAnimation";
+			lifeBarHUDAnimation.Name = "lifeAnimation";
 
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_01", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_02", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_03", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_04", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_05", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_06", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_07", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_08", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_09", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_10", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_11", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_12", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_13", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_14", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_15", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_16", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_17", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_18", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_19", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_20", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_01", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_02", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_03", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_04", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_05", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_06", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_07", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_08", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_09", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_10", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_11", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_12", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_13", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_14", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_15", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_16", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_17", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_18", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_19", time, "Global"));
+			lifeBarHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/HUD/Boss_Frame_HP_20", time, "Global"));
 
-			this.lifeBarHUD = FlatRedBall.SpriteManager.AddSprite(characterHUDAnimation);
+			this.lifeBarHUD = FlatRedBall.SpriteManager.AddSprite(lifeBarHUDAnimation);
 			this.lifeBarHUD.PixelSize = GameConstant.PixelSize;
 			// On narrow screens the bar and frame shift 300 right. Both use the same position so
 			// the bar sits inside the frame.
@@ -474,21 +474,21 @@ namespace FRBCytelor.Entities.Enemies {
 
 			float time = 0.1f;
 
-			FlatRedBall.Graphics.Animation.AnimationChain characterHUDAnimation = new FlatRedBall.Graphics.Animation.AnimationChain();
+			FlatRedBall.Graphics.Animation.AnimationChain tentacleAttackAnimation = new FlatRedBall.Graphics.Animation.AnimationChain();
 
-			characterHUDAnimation.Name = "tentacleAttackAnimation";
+			tentacleAttackAnimation.Name = "tentacleAttackAnimation";
 
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk00", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk01", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk02", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk03", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk04", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk05", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk06", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk07", time, "Global"));
-			characterHUDAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk08", time, "Global"));
+			tentacleAttackAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk00", time, "Global"));
+			tentacleAttackAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk01", time, "Global"));
+			tentacleAttackAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk02", time, "Global"));
+			tentacleAttackAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk03", time, "Global"));
+			tentacleAttackAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk04", time, "Global"));
+			tentacleAttackAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk05", time, "Global"));
+			tentacleAttackAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk06", time, "Global"));
+			tentacleAttackAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk07", time, "Global"));
+			tentacleAttackAnimation.Add(new AnimationFrame("Content/Image/Enemy/Boss-Ibirapuera/Boss_Atk/Boss_Atk08", time, "Global"));
 
-			this.tentacleAttack = FlatRedBall.SpriteManager.AddSprite(characterHUDAnimation);
+			this.tentacleAttack = FlatRedBall.SpriteManager.AddSprite(tentacleAttackAnimation);
 			this.tentacleAttack.PixelSize = GameConstant.PixelSize;
 			this.tentacleAttack.X = GameConstant.HalfWidth - 150;
 			this.tentacleAttack.Y = 300;
