@@ -32,7 +32,7 @@ namespace FRBCytelor.Screens.Loading
         {
             Text loadingText = TextManager.AddText("Loading...");
             loadingText.X = 10;
-            // Placed from ScaleY before the later Scale change at line 34 takes effect.
+            // Placed from ScaleY before the Scale change below takes effect.
             loadingText.Y = loadingText.ScaleY * 2 + 10;
             BitmapFont font = new BitmapFont(@"Content\Font\" + Enumerator.FontType.Verdana_40px.ToString(), @"Content\Font\" + Enumerator.FontType.Verdana_40px.ToString() + ".fnt", FlatRedBall.FlatRedBallServices.GlobalContentManager);
             loadingText.Font = font;
