@@ -36,7 +36,7 @@ namespace FRBCytelor.Screens.Loading
             loadingText.Y = loadingText.ScaleY * 2 + 10;
             BitmapFont font = new BitmapFont(@"Content\Font\" + Enumerator.FontType.Verdana_40px.ToString(), @"Content\Font\" + Enumerator.FontType.Verdana_40px.ToString() + ".fnt", FlatRedBall.FlatRedBallServices.GlobalContentManager);
             loadingText.Font = font;
-            loadingText.Scale = loadingText.Spacing = 20;
+            loadingText.Scale = loadingText.Spacing = (int)Enumerator.FontType.Verdana_40px;
             mTexts.Add(loadingText);
 
             NumberOfFramesSpendLoading = 0;
