@@ -348,8 +348,6 @@ public class GameTests
             Park(Attackers.Collisions[0], Player.X + 300, 200);
             return Attackers.Bullets.Count > 0;
         }, 200));
-        // The bullets are checked from the next kind's turn on: a fighter is flying far away.
-        Field<FighterShip>(Game, "Fighter").Spawn("Fighter", (int)Player.X - 1500, 250);
         var bullet = Attackers.Bullets[0];
         Park(bullet, Player.X, Player.Y);
         driver.Frames();

@@ -40,18 +40,16 @@ namespace Base_Defender.Screens
 
                 PlayerShotVsAttacker();
 
+                foreach (AxisAlignedRectangle AAR in Attacker.Bullets)
+                    mAlienBullets.Add(AAR);
+
                 if (!bPlayerDead)
                 {
                     AttackerVsPlayer();
-                    // Runs before this frame's Attacker bullets are added to the list, so it uses
-                    // bullets gathered by the calls below it.
                     AlienBulletsVsPlayer();
                 }
 
                 AttackerFindBase();
-
-                foreach (AxisAlignedRectangle AAR in Attacker.Bullets)
-                    mAlienBullets.Add(AAR);
 
                 I = Attacker.Collisions.Count - 1;
 
@@ -85,14 +83,14 @@ namespace Base_Defender.Screens
 
                 PlayerShotVsFighter();
 
+                foreach (AxisAlignedRectangle AAR in Fighter.Bullets)
+                    mAlienBullets.Add(AAR);
+
                 if (!bPlayerDead)
                 {
                     AlienBulletsVsPlayer();
                     FighterVsPlayer();
                 }
-
-                foreach (AxisAlignedRectangle AAR in Fighter.Bullets)
-                    mAlienBullets.Add(AAR);
             }
 
             if (Seaker.Collisions.Count > 0)
@@ -101,14 +99,14 @@ namespace Base_Defender.Screens
 
                 PlayerShotVsSeaker();
 
+                foreach (AxisAlignedRectangle AAR in Seaker.Bullets)
+                    mAlienBullets.Add(AAR);
+
                 if (!bPlayerDead)
                 {
                     AlienBulletsVsPlayer();
                     SeakerVsPlayer();
                 }
-
-                foreach (AxisAlignedRectangle AAR in Seaker.Bullets)
-                    mAlienBullets.Add(AAR);
             }
 
             if (Carrier.Collisions.Count > 0)
