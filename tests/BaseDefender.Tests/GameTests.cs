@@ -339,7 +339,7 @@ public class GameTests
     }
 
     [Fact]
-    public void AttackersInViewShootAndABulletCostsTenShield()
+    public void AttackersAndRaptorsInViewShootAndABulletCostsTenShield()
     {
         using var driver = Start(s => s.Wave = 9);
         PastStartWait(driver);
@@ -353,5 +353,18 @@ public class GameTests
         driver.Frames();
         Assert.Equal(90, GlobalData.PlayerShield);
         Assert.DoesNotContain(bullet, Attackers.Bullets);
+
+        Park(Attackers.Collisions[0], Player.X + 1500, 250);
+        driver.Press(Keys.R);
+        var raptors = Field<RaptorShip>(Game, "Raptor");
+        Assert.True(driver.Until(() =>
+        {
+            Park(raptors.Collisions[0], Player.X + 300, 200);
+            return raptors.BulletsAddedThisFrame.Count > 0;
+        }, 200));
+        int shield = GlobalData.PlayerShield;
+        Park(raptors.BulletsAddedThisFrame[0], Player.X, Player.Y);
+        driver.Frames();
+        Assert.Equal(shield - 10, GlobalData.PlayerShield);
     }
 }

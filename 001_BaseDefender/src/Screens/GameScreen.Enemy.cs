@@ -127,14 +127,14 @@ namespace Base_Defender.Screens
             {
                 PlayerShotVsRaptor();
 
+                foreach (AxisAlignedRectangle AAR in Raptor.BulletsAddedThisFrame)
+                    mAlienBullets.Add(AAR);
+
                 if (!bPlayerDead)
                 {
                     AlienBulletsVsPlayer();
                     RaptorVsPlayer();
                 }
-
-                foreach (AxisAlignedRectangle AAR in Raptor.BulletsAddedThisFrame)
-                    mAlienBullets.Add(AAR);
             }
 
             if (Bomber.Collisions.Count > 0)
