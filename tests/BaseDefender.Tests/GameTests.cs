@@ -339,8 +339,24 @@ public class GameTests
     }
 
     [Fact]
-    public void AttackersAndRaptorsInViewShootAndABulletCostsTenShield()
+    public void EnemiesInViewShootAndABulletCostsTenShield()
     {
+        using (var seakerDriver = Start(s => s.Wave = 3))
+        {
+            // Wave 3 (shown as 4) brings the first carrier; the seakers it lets out fire again and again.
+            PastStartWait(seakerDriver);
+            var seakers = Field<SeakerShip>(Game, "Seaker");
+            seakers.Spawn("Seakers", (int)Player.X + 300, 200);
+            var shots = new System.Collections.Generic.HashSet<AxisAlignedRectangle>();
+            for (int frame = 0; frame < 240; frame++)
+            {
+                for (int i = 0; i < seakers.Collisions.Count; i++) Park(seakers.Collisions[i], Player.X + 300, 200 - 20 * i);
+                shots.UnionWith(seakers.Bullets);
+                seakerDriver.Frames();
+            }
+            Assert.True(shots.Count > 2 * seakers.Collisions.Count, $"{shots.Count} shots from {seakers.Collisions.Count} seakers in 4 s");
+        }
+
         using var driver = Start(s => s.Wave = 9);
         PastStartWait(driver);
         Assert.True(driver.Until(() =>

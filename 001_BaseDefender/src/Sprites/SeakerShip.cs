@@ -253,8 +253,8 @@ namespace Base_Defender.Sprites
             {
                 if (TimeManager.CurrentTime > fFireTimer[Ship])
                 {
-                    // At wave 5, fFire = 4 / 2 = 2, so the next shot comes 1 to 3 seconds later.
-                    float fFire = fFireRate / ((Base_Defender.Data.GlobalData.GameWave) - 3);
+                    // At wave 3, fFire = 4 / 4 = 1, so the next shot comes 0.5 to 1.5 seconds later.
+                    float fFire = fFireRate / ((Base_Defender.Data.GlobalData.GameWave) + 1);
                     fFireTimer[Ship] = (float)TimeManager.CurrentTime + ((float)(FlatRedBallServices.Random.NextDouble() * fFire) + (fFire / 2));
                     soundFire.Play();
                     AxisAlignedRectangle bullet = ShapeManager.AddAxisAlignedRectangle();
@@ -278,8 +278,8 @@ namespace Base_Defender.Sprites
         }
         private void CreateCollision(string contentManagerName, int CarrierX, int CarrierY)
         {
-            // The first timers use wave + 1 as the divisor for all three rates, unlike the later
-            // firing interval.
+            // The first timers use wave + 1 as the divisor for all three rates, as the later
+            // intervals do.
             float fHunt = fHuntRate / ((Base_Defender.Data.GlobalData.GameWave) + 1);
             float fMove = fMoveRate / ((Base_Defender.Data.GlobalData.GameWave) + 1);
             float fFire = fFireRate / ((Base_Defender.Data.GlobalData.GameWave) + 1);
