@@ -781,11 +781,10 @@ namespace Base_Defender.Enitities
                 ShipMaxSpeed();
             }
 
-            // The check repeats every frame while the key is held, so holding it uses one bomb per
-            // frame until none remain.
+            // Only the frame the key or button goes down counts, so one press uses one bomb.
             if (PlayerData.SmartBombs > 0)
             {
-                if (InputManager.Keyboard.KeyDown(Microsoft.Xna.Framework.Input.Keys.Space) || p1Pad.ButtonDown(Xbox360GamePad.Button.Y) )
+                if (InputManager.Keyboard.KeyPushed(Microsoft.Xna.Framework.Input.Keys.Space) || p1Pad.ButtonPushed(Xbox360GamePad.Button.Y) )
                 {
                     GameScreen.EnemyControl.SmartBombActivated();
 
