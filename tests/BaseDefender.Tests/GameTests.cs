@@ -180,7 +180,7 @@ public class GameTests
     [Fact]
     public void GameOverNWritesAFreshSave()
     {
-        using var driver = Start(s => { s.PlayerCredits = 900; s.Wave = 3; });
+        using var driver = Start(s => { s.PlayerCredits = 900; s.Wave = 3; s.PlayerHighWave = 0; });
         Assert.Equal(900, GlobalData.PlayerCredits);
         FrbScreens.CurrentScreen.MoveToScreen(typeof(GameOverScreen).FullName);
         driver.Frames(2);
