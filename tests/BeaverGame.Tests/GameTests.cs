@@ -252,6 +252,12 @@ public class GameTests
 
         finder.AddMapBlockade(new Vector2(10, 2));
         Assert.Null(finder.FindPath(new Vector2(2, 5), new Vector2(18, 5)));
+
+        // An 8 by 5 grid with a wall at column 4 open only in the bottom row: the diagonal through
+        // the gap is 7 steps, so 8 tiles.
+        var grid = new System.Collections.BitArray(8 * 5);
+        for (int y = 0; y < 4; y++) grid[y * 8 + 4] = true;
+        Assert.Equal(8, new PathFinder(grid, 8, 5).FindPath(new Vector2(0, 0), new Vector2(7, 1)).Count);
     }
 
     [Fact]

@@ -81,10 +81,15 @@ namespace TelvoVan
 
             // BubbleUp starts at nilIndex, so the count has to rise only after the new item has
             // been placed.
-            BubbleUp();
+            BubbleUp(nilIndex);
 
             ++nilIndex;
           
+        }
+        //Moves a stored item up to its place after the comparer's value for it has dropped
+        public void DecreaseKey(T val)
+        {
+            BubbleUp(Array.IndexOf(heap, val, 0, nilIndex));
         }
         //**********************Removing************************
         public T Remove()
@@ -131,9 +136,8 @@ namespace TelvoVan
 
 //////////////////////////////////////////
         // We want to move child to parent
-        protected void BubbleUp()
+        protected void BubbleUp(int child) //the slot whose item may be less than its parent
         {
-            int child = nilIndex; //choose the one we just added
             // The integer division already rounds down for nonnegative children, so child 5 gives
             // parent 2.
             int parent = (child - 1) / 2; //see what parent is using array formula

@@ -26,8 +26,8 @@ namespace TelvoVan
     }
 
     /// <summary>
-    /// Orders node indices by their current F. A node that gets a shorter G is inserted again
-    /// rather than moved, so the heap can hold one index more than once.
+    /// Orders node indices by their current F. A node that gets a shorter G while in the heap is
+    /// moved up to its new place, so the heap holds each index once.
     /// </summary>
     internal class NodeComparer : IComparer<int>
     {
@@ -140,7 +140,10 @@ namespace TelvoVan
           nodeGrid[ neighbor ].PIndex = currentIndex;
           nodeGrid[ neighbor ].G = givenDist;
           nodeGrid[ neighbor ].F = givenDist + ManhattanDist( neighbor, goalIndex );
-          openSet.Insert( neighbor );
+          if ( openSetGrid[ neighbor ] )
+            openSet.DecreaseKey( neighbor );
+          else
+            openSet.Insert( neighbor );
           openSetGrid[ neighbor ] = true;
         }
       }
