@@ -129,8 +129,16 @@ public sealed class GameSession : Microsoft.Xna.Framework.Game
             InputManager.Xbox360GamePads[0].CreateDefaultButtonMap();
         }
 
-        // Settings have to be loaded before GameSettings.Current is read below.
-        GameSettings.Load();
+        // Settings have to be loaded before GameSettings.Current is read below. A file that cannot
+        // be read is only logged: Current keeps the defaults the GameSettings constructor gave it.
+        try
+        {
+            GameSettings.Load();
+        }
+        catch (Exception exc)
+        {
+            ErrorReporter.LogError(exc);
+        }
 
         DraggoFury.Persistant persistant = GameSettings.Current;
 

@@ -277,6 +277,25 @@ public class GameTests
             Assert.Equal(9, GameSettings.Current.GetEffectsVolume());
             Assert.Equal(GameSettings.Difficulty.Hard, GameSettings.Current.GetDifficulty());
         }
+
+        // A start with a settings file that cannot be read gives the defaults, and Escape saves them.
+        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        File.WriteAllText((string)typeof(GameSettings).GetMethod("GetFilePath", flags).Invoke(null, null), "not a settings file");
+        // The settings' static constructor runs again, as at a fresh start.
+        GameSettings.Current = null;
+        var start = new System.Reflection.Emit.DynamicMethod("Start", null, null, typeof(GameSettings), true);
+        var il = start.GetILGenerator();
+        il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(GameSettings).TypeInitializer);
+        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+        start.Invoke(null, null);
+        using (var driver = ToMenu())
+        {
+            Assert.Equal(4, GameSettings.Current.GetMusicVolume());
+            Pick(driver, 3);
+            Assert.IsType<OptionsScreen>(Screen);
+            driver.Press(Keys.Escape);
+            Assert.IsType<MenuScreen>(Screen);
+        }
     }
 
     [Fact]

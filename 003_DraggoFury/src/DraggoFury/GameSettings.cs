@@ -37,8 +37,8 @@ namespace DraggoFury {
         private static bool active;
 
         /// <summary>
-        /// Any failure here is reported rather than thrown. Current is only assigned once the file
-        /// loads or the defaults are built.
+        /// Any failure here is reported rather than thrown, and Current then gets the defaults, as
+        /// it does when there is no file.
         /// </summary>
         static GameSettings() {
             try {
@@ -53,6 +53,7 @@ namespace DraggoFury {
                 }
             } catch (Exception ex) {
                 ErrorReporter.LogError(ex);
+                Current = new Persistant();
             }
         }
 
