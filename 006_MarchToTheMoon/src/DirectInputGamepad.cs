@@ -91,6 +91,14 @@ namespace MarchToTheMoon
 			mDirectInputPrev = mDirectInputCurr;
 			mDirectInputCurr = Game1.DIManager.GetGamePad((Nuclex.Input.ExtendedPlayerIndex)mIndex).GetExtendedState();
 
+			// The dictionaries are sized from the device's counts; if a pad is swapped or
+			// reconnects with different counts, rebuild them before this frame's push times are
+			// stamped, so those are kept and indexing by offset does not throw.
+			if (mLastButtonPush.Count != mDirectInputCurr.ButtonCount || mLastButtonRepeatRate.Count != mDirectInputCurr.ButtonCount ||
+				mLastAxisPush.Count != mDirectInputCurr.AxisCount || mLastAxisRepeatRate.Count != mDirectInputCurr.AxisCount)
+			{
+				Initialize(mIndex);
+			}
 			// Check for button pushes:
 			for (int i = 0; i < mDirectInputCurr.ButtonCount; i++)
 			{
@@ -98,13 +106,6 @@ namespace MarchToTheMoon
 				{
 					mLastButtonPush[i] = TimeManager.CurrentTime;
 				}
-			}
-			// The dictionaries are sized from the device's counts; if a pad is swapped or
-			// reconnects with different counts, rebuild them so indexing by offset does not throw.
-			if (mLastButtonPush.Count != mDirectInputCurr.ButtonCount || mLastButtonRepeatRate.Count != mDirectInputCurr.ButtonCount ||
-				mLastAxisPush.Count != mDirectInputCurr.AxisCount || mLastAxisRepeatRate.Count != mDirectInputCurr.AxisCount)
-			{
-				Initialize(mIndex);
 			}
 			ExtendedAxes[] ad = (ExtendedAxes[])Enum.GetValues(typeof(ExtendedAxes));
 			foreach (ExtendedAxes a in ad)
