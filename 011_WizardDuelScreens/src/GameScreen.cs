@@ -182,12 +182,16 @@ namespace Wizard_Duel.Screens
 			// before this frame's input, collision and drawing.
 			routine_init();
 			
-			// Fireball acceleration is rebuilt every frame: it is cleared here, then
-			// collision_update adds the pull of each attractor a fireball currently overlaps.
+			// Fireball and lightning acceleration is rebuilt every frame: it is cleared here, then
+			// collision_update adds the pull of each attractor a shot currently overlaps.
 			// Without this reset the pull would keep adding up from frame to frame.
 			for (int i = fireballs.Count -1; i> -1; i--)
 			{
 				fireballs[i].Acceleration = new Vector3(0,0,0);
+			}
+			for (int i = lightnings.Count -1; i> -1; i--)
+			{
+				lightnings[i].Acceleration = new Vector3(0,0,0);
 			}
 			
 			// The cursor is updated before the shoot methods so shots aim at this frame's mouse

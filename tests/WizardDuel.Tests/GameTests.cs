@@ -12,6 +12,7 @@ using FlatRedBall.Math;
 using FlatRedBall.Screens;
 using FlatRedBall_XNA;
 using Lidgren.Network;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using TomShane.Neoforce.Controls;
 using Wizard_Duel;
@@ -296,10 +297,13 @@ public class GameTests : IDisposable
 
         ClickWorld(15, W(Host, 1).Y);
         var fireball = List<Fireball>(Host, "fireballs")[0];
+        ClickWorld(15, W(Host, 1).Y, right: true);
+        var lightning = List<Lightning>(Host, "lightnings")[0];
         driver.Frames(40);
         Assert.True(fireball.Y > W(Host, 1).Y + 0.5f, "the attractor above the path pulls the fireball up");
         driver.Seconds(2);
         Assert.Empty(List<Attractor>(Host, "attractors"));
+        Assert.Equal(Vector3.Zero, lightning.Acceleration);
     }
 
     [Fact]
