@@ -5,6 +5,8 @@
 // message handling (and, while no input is given, its whole Activity) the test runs after each frame.
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using FlatRedBall;
@@ -81,14 +83,14 @@ public class GameTests : IDisposable
     }
 
     /// <summary>The Game hosts from the lobby; the test joins with these settings and picks wizard 0.</summary>
-    void StartDuel(float startingHealth = 10)
+    void StartDuel(float startingHealth = 10, int port = 14242)
     {
         driver = new GameDriver(new Game1());
         ClickLobby(0, 5);
         driver.Click(385, 476);
         net = new NetClient(new NetPeerConfiguration("WizardNetConfig"));
         net.Start();
-        ((NetClient)net).Connect("localhost", 14242);
+        ((NetClient)net).Connect(port == 14242 ? "localhost" : "127.0.0.1", port);
         Assert.Equal(NetConnectionStatus.Connected, (NetConnectionStatus)Next(NetIncomingMessageType.StatusChanged).ReadByte());
         Send((byte)MessageTypes2.CHANGE_SETTINGS, 8f, 95f, 2f, 1f, 15f, 3f, 20f, startingHealth, 10f, 1f);
         Assert.True(Wait(() => ScreenManager.CurrentScreen is WizardSelectionScreen));
@@ -110,6 +112,24 @@ public class GameTests : IDisposable
 
     /// <summary>Frames in which the peer runs its whole Activity; no input may be given meanwhile.</summary>
     bool BothRun(Func<bool> condition, int frames = 600) => Wait(() => { peer.Activity(false); return condition(); }, frames);
+
+    /// <summary>Passes UDP between the test's client and the host, dropping what the host sends while Lose is set.</summary>
+    sealed class LossyLink : IDisposable
+    {
+        readonly UdpClient outer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)), inner = new UdpClient();
+        IPEndPoint client;
+        public volatile bool Lose;
+        public int Port => ((IPEndPoint)outer.Client.LocalEndPoint).Port;
+
+        public LossyLink()
+        {
+            inner.Connect(IPAddress.Loopback, 14242);
+            Task.Run(async () => { while (true) { var r = await outer.ReceiveAsync(); client = r.RemoteEndPoint; await inner.SendAsync(r.Buffer, r.Buffer.Length); } });
+            Task.Run(async () => { while (true) { var r = await inner.ReceiveAsync(); if (!Lose) await outer.SendAsync(r.Buffer, r.Buffer.Length, client); } });
+        }
+
+        public void Dispose() { outer.Dispose(); inner.Dispose(); }
+    }
 
     static Wizard W(GameScreen s, int n) => Field<Wizard>(s, "wizard" + n);
     static PositionedObjectList<T> List<T>(GameScreen s, string name) where T : PositionedObject => Field<PositionedObjectList<T>>(s, name);
@@ -208,7 +228,8 @@ public class GameTests : IDisposable
     [Fact]
     public void WasdMovesTheOwnWizardAndEachSideSeesTheOthersMoves()
     {
-        StartDuel();
+        using var link = new LossyLink();
+        StartDuel(port: link.Port);
         driver.Hold(Keys.W, Keys.A);
         driver.Frames(30);
         Assert.Equal((-8f, 8f), (W(Host, 1).XVelocity, W(Host, 1).YVelocity));
@@ -218,6 +239,17 @@ public class GameTests : IDisposable
         driver.Frames(1);
         Assert.Equal(0f, W(Host, 1).YVelocity);
         Assert.True(PeerSees(() => W(peer, 1).XVelocity == 0 && W(peer, 1).YVelocity == 0));
+
+        link.Lose = true;
+        driver.Hold(Keys.S);
+        Wait(() => false, 50);
+        link.Lose = false;
+        Assert.True(PeerSees(() => W(peer, 1).YVelocity == -8), "a move lost on the way still reaches the peer");
+        link.Lose = true;
+        driver.Release(Keys.S);
+        Wait(() => false, 50);
+        link.Lose = false;
+        Assert.True(PeerSees(() => W(peer, 1).YVelocity == 0), "a stop lost on the way still reaches the peer");
 
         Send((byte)MessageTypes.MOVE_DOWN);
         Assert.True(Wait(() => W(Host, 2).YVelocity == -8));
