@@ -1150,7 +1150,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(fireballDirection.Y);
 							outgoing.Write(wizard1.mana);
 							outgoing.Write(wizard1.manabar);
-							server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+							server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
@@ -1197,7 +1197,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(fireballDirection.Y);
 							outgoing.Write(wizard2.mana);
 							outgoing.Write(wizard2.manabar);
-							client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+							client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
@@ -1257,7 +1257,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(lightningDirection.Y);
 							outgoing.Write(wizard1.mana);
 							outgoing.Write(wizard1.manabar);
-							server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+							server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
@@ -1302,7 +1302,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(lightningDirection.Y);
 							outgoing.Write(wizard2.mana);
 							outgoing.Write(wizard2.manabar);
-							client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+							client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
@@ -1480,7 +1480,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(imp.Y);
 							outgoing.Write(wizard1.mana);
 							outgoing.Write(wizard1.manabar);
-							server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+							server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
@@ -1513,7 +1513,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(imp.Y);
 							outgoing.Write(wizard2.mana);
 							outgoing.Write(wizard2.manabar);
-							client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+							client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{

@@ -270,8 +270,12 @@ public class GameTests : IDisposable
     [Fact]
     public void AFireballCostsManaAndItsHitLowersHealthOnBothSides()
     {
-        StartDuel();
+        using var link = new LossyLink();
+        StartDuel(port: link.Port);
+        link.Lose = true;
         ClickWorld(15, 0);
+        Wait(() => false, 50);
+        link.Lose = false;
         Assert.Single(List<Fireball>(Host, "fireballs"));
         Assert.Equal(9f, W(Host, 1).mana);
         Assert.True(PeerSees(() => List<Fireball>(peer, "fireballs").Count == 1));
