@@ -488,7 +488,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.MOVE_UP);
-					client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					vert_check = false;
 					
 				}
@@ -499,7 +499,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.MOVE_DOWN);
-					client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					vert_check = false;
 				}
 			
@@ -511,7 +511,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.VERTICAL_STOP);
-					client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					vert_check = true;
 				}
 			
@@ -523,7 +523,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.MOVE_LEFT);
-					client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					hor_check = false;
 				}
 			
@@ -535,7 +535,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.MOVE_RIGHT);
-					client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					hor_check = false;
 				}
 			
@@ -547,7 +547,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.HORIZONTAL_STOP);
-					client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					hor_check = true;
 				}
 			}
@@ -568,7 +568,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.MOVE_UP);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						vert_check = false;
 					}
@@ -582,7 +582,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.MOVE_DOWN);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						vert_check = false;
 					}
@@ -596,7 +596,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.VERTICAL_STOP);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						vert_check = true;
 					}
@@ -610,7 +610,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.MOVE_LEFT);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						hor_check = false;
 					}
@@ -624,7 +624,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.MOVE_RIGHT);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						hor_check = false;
 					}
@@ -638,7 +638,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.HORIZONTAL_STOP);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						hor_check = true;
 					}

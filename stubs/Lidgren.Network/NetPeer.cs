@@ -11,7 +11,7 @@ namespace Lidgren.Network
 
     public enum NetConnectionStatus : byte { Connected, Disconnected }
 
-    public enum NetDeliveryMethod { Unreliable, ReliableUnordered }
+    public enum NetDeliveryMethod { Unreliable, ReliableUnordered, ReliableOrdered }
 
     public class NetPeerConfiguration
     {
@@ -111,7 +111,8 @@ namespace Lidgren.Network
         protected void ConnectTo(string host, int port) => mManager.Connect(host, port, mConfiguration.AppIdentifier);
 
         protected static void Send(NetOutgoingMessage message, NetConnection recipient, NetDeliveryMethod method) =>
-            recipient.Peer.Send(message.Data, method == NetDeliveryMethod.Unreliable ? DeliveryMethod.Unreliable : DeliveryMethod.ReliableUnordered);
+            recipient.Peer.Send(message.Data, method == NetDeliveryMethod.Unreliable ? DeliveryMethod.Unreliable
+                : method == NetDeliveryMethod.ReliableOrdered ? DeliveryMethod.ReliableOrdered : DeliveryMethod.ReliableUnordered);
     }
 
     public class NetServer : NetPeer
