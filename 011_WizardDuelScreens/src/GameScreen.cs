@@ -182,12 +182,16 @@ namespace Wizard_Duel.Screens
 			// before this frame's input, collision and drawing.
 			routine_init();
 			
-			// Fireball acceleration is rebuilt every frame: it is cleared here, then
-			// collision_update adds the pull of each attractor a fireball currently overlaps.
+			// Fireball and lightning acceleration is rebuilt every frame: it is cleared here, then
+			// collision_update adds the pull of each attractor a shot currently overlaps.
 			// Without this reset the pull would keep adding up from frame to frame.
 			for (int i = fireballs.Count -1; i> -1; i--)
 			{
 				fireballs[i].Acceleration = new Vector3(0,0,0);
+			}
+			for (int i = lightnings.Count -1; i> -1; i--)
+			{
+				lightnings[i].Acceleration = new Vector3(0,0,0);
 			}
 			
 			// The cursor is updated before the shoot methods so shots aim at this frame's mouse
@@ -484,7 +488,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.MOVE_UP);
-					client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					vert_check = false;
 					
 				}
@@ -495,7 +499,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.MOVE_DOWN);
-					client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					vert_check = false;
 				}
 			
@@ -507,7 +511,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.VERTICAL_STOP);
-					client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					vert_check = true;
 				}
 			
@@ -519,7 +523,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.MOVE_LEFT);
-					client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					hor_check = false;
 				}
 			
@@ -531,7 +535,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.MOVE_RIGHT);
-					client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					hor_check = false;
 				}
 			
@@ -543,7 +547,7 @@ namespace Wizard_Duel.Screens
 					
 					NetOutgoingMessage outgoing = client.CreateMessage();
 					outgoing.Write((byte)MessageTypes.HORIZONTAL_STOP);
-					client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+					client.SendMessage(outgoing, NetDeliveryMethod.ReliableOrdered);
 					hor_check = true;
 				}
 			}
@@ -564,7 +568,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.MOVE_UP);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						vert_check = false;
 					}
@@ -578,7 +582,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.MOVE_DOWN);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						vert_check = false;
 					}
@@ -592,7 +596,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.VERTICAL_STOP);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						vert_check = true;
 					}
@@ -606,7 +610,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.MOVE_LEFT);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						hor_check = false;
 					}
@@ -620,7 +624,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.MOVE_RIGHT);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						hor_check = false;
 					}
@@ -634,7 +638,7 @@ namespace Wizard_Duel.Screens
 						NetConnection recipient = server.Connections[0];
 						NetOutgoingMessage outgoing = server.CreateMessage();
 						outgoing.Write((byte)MessageTypes.HORIZONTAL_STOP);
-						server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+						server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableOrdered);
 					
 						hor_check = true;
 					}
@@ -1146,7 +1150,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(fireballDirection.Y);
 							outgoing.Write(wizard1.mana);
 							outgoing.Write(wizard1.manabar);
-							server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+							server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
@@ -1193,7 +1197,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(fireballDirection.Y);
 							outgoing.Write(wizard2.mana);
 							outgoing.Write(wizard2.manabar);
-							client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+							client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
@@ -1253,7 +1257,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(lightningDirection.Y);
 							outgoing.Write(wizard1.mana);
 							outgoing.Write(wizard1.manabar);
-							server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+							server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
@@ -1298,7 +1302,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(lightningDirection.Y);
 							outgoing.Write(wizard2.mana);
 							outgoing.Write(wizard2.manabar);
-							client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+							client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
@@ -1476,7 +1480,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(imp.Y);
 							outgoing.Write(wizard1.mana);
 							outgoing.Write(wizard1.manabar);
-							server.SendMessage(outgoing, recipient, NetDeliveryMethod.Unreliable);
+							server.SendMessage(outgoing, recipient, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
@@ -1509,7 +1513,7 @@ namespace Wizard_Duel.Screens
 							outgoing.Write(imp.Y);
 							outgoing.Write(wizard2.mana);
 							outgoing.Write(wizard2.manabar);
-							client.SendMessage(outgoing, NetDeliveryMethod.Unreliable);
+							client.SendMessage(outgoing, NetDeliveryMethod.ReliableUnordered);
 						}
 						else
 						{
